@@ -1,0 +1,1791 @@
+/*
+ * Exposes each Spanish screen text as a static string property that looks up its own key in one
+ * embedded resource set. All properties share one ResourceManager, built on the first read of any
+ * of them and kept in a static field. They also share a culture override that starts out null.
+ * Every property passes its key and that override to GetString, so setting Culture once changes
+ * the lookup for all later reads in the process, and leaving it null makes each lookup follow the
+ * calling thread's UI culture. Nothing has to be called first, and no instance is needed, because
+ * every member is static and the manager is created on demand.
+ */
+namespace EvteTo.Resources.Strings {
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    internal class es_ES {
+        
+        /// <summary>
+        /// Cached manager shared by every property. It is null until the first read of
+        /// ResourceManager and is never reset, so the base name and assembly chosen on that first
+        /// read hold for the rest of the process.
+        /// </summary>
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        /// <summary>
+        /// Culture override passed to every GetString call; it stays null unless Culture is set.
+        /// With null, ResourceManager uses the calling thread's CurrentUICulture, so two threads
+        /// with different UI cultures can get different text from the same property at the same
+        /// moment.
+        /// </summary>
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        /// <summary>
+        /// The constructor does nothing, because every member is static and reached through the
+        /// type. The attribute only silences the analyzer rule about private code that has no
+        /// callers.
+        /// </summary>
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal es_ES() {
+        }
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                // The null check runs on every property read, but the manager is built only while
+                // the field is still empty. No lock is taken, so two concurrent first reads can
+                // each build one; whichever is stored last is kept, and both read the same
+                // embedded resources.
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    // The base name must equal the embedded resource's manifest name without its
+                    // .resources suffix, and the search is done in the assembly that defines this
+                    // class. If the namespace or resource file is renamed without updating this
+                    // string, lookups throw MissingManifestResourceException instead of returning
+                    // text.
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("EvteTo.Resources.Strings.es-ES", typeof(es_ES).Assembly);
+                    // The instance is built in a local first, so the shared field only ever holds
+                    // a fully constructed manager.
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            // Returns the override exactly as last set, or null when it was never set, which means
+            // lookups follow each thread's UI culture.
+            get {
+                return resourceCulture;
+            }
+            set {
+                // A new value takes effect for every later property read in the process, not per
+                // thread or per form, and setting null restores thread-based lookup. Because the
+                // base name is already fixed, a value such as fr-FR makes ResourceManager first
+                // look for a satellite set for that culture under this base name. Failing that, it
+                // falls back through parent cultures to the set in the main assembly.
+                resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        /// Each accessor fetches afresh on every read and keeps no copy of its own. A change to
+        /// Culture between two reads of the same property can therefore give two different texts.
+        /// </summary>
+        internal static string ACCEPT {
+            get {
+                // Trace: with Culture null and the thread's UI culture es-ES, this call asks for
+                // key ACCEPT under es-ES, falls back to es and then to the main assembly's set,
+                // and returns the first entry found. If no set holds ACCEPT, GetString returns
+                // null rather than throwing, so callers that display the result should expect
+                // null.
+                return ResourceManager.GetString("ACCEPT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The four ADF_ keys are separate entries. Nothing in this class derives text from the
+        /// number in the key, so each value is whatever the resource holds for that exact name.
+        /// </summary>
+        internal static string ADF_100 {
+            get {
+                return ResourceManager.GetString("ADF_100", resourceCulture);
+            }
+        }
+        
+        internal static string ADF_250 {
+            get {
+                return ResourceManager.GetString("ADF_250", resourceCulture);
+            }
+        }
+        
+        internal static string ADF_500 {
+            get {
+                return ResourceManager.GetString("ADF_500", resourceCulture);
+            }
+        }
+        
+        internal static string ADF_750 {
+            get {
+                return ResourceManager.GetString("ADF_750", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// ResourceManager compares keys case-sensitively unless its IgnoreCase flag is set, and
+        /// this class never sets it. An entry stored under a differently cased name would not be
+        /// found, and null would come back.
+        /// </summary>
+        internal static string ADJUST_BATCH_COUNT {
+            get {
+                return ResourceManager.GetString("ADJUST_BATCH_COUNT", resourceCulture);
+            }
+        }
+        
+        internal static string ADJUST_IMAGE_ADDRESS {
+            get {
+                return ResourceManager.GetString("ADJUST_IMAGE_ADDRESS", resourceCulture);
+            }
+        }
+        
+        internal static string ADJUST_PRINT_COUNT {
+            get {
+                return ResourceManager.GetString("ADJUST_PRINT_COUNT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The warning body and its title are separate keys. A dialog showing both makes two
+        /// lookups, and each one can fall back to a different culture's set on its own when an
+        /// entry is absent.
+        /// </summary>
+        internal static string ALTERATION_WARNING {
+            get {
+                return ResourceManager.GetString("ALTERATION_WARNING", resourceCulture);
+            }
+        }
+        
+        internal static string ALTERATION_WARNING_TITLE {
+            get {
+                return ResourceManager.GetString("ALTERATION_WARNING_TITLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The key string always matches the property name in this class. Renaming the property
+        /// alone leaves the lookup unchanged, while renaming only the resource entry makes the
+        /// property return null.
+        /// </summary>
+        internal static string ALTERATIONS {
+            get {
+                return ResourceManager.GetString("ALTERATIONS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// APPLICATION_OVERRIDES and OVERRIDES are unrelated lookups. GetString matches whole keys,
+        /// so the shared word does not link their texts.
+        /// </summary>
+        internal static string APPLICATION_OVERRIDES {
+            get {
+                return ResourceManager.GetString("APPLICATION_OVERRIDES", resourceCulture);
+            }
+        }
+        
+        internal static string APPLICATION_SETTING {
+            get {
+                return ResourceManager.GetString("APPLICATION_SETTING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The language-name keys, from ARABIC through TURKISH, are plain lookups like every other
+        /// label. Reading one does not change Culture or the thread culture, so choosing a language
+        /// on screen has no effect here unless a caller also sets Culture.
+        /// </summary>
+        internal static string ARABIC {
+            get {
+                return ResourceManager.GetString("ARABIC", resourceCulture);
+            }
+        }
+        
+        internal static string AUTO_START {
+            get {
+                return ResourceManager.GetString("AUTO_START", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// AUTOMATIC_ELEVATOR, ELEVATOR and LOWER_ELEVATOR only supply display text. This class
+        /// sends nothing to the machine, so any action tied to them happens in the caller.
+        /// </summary>
+        internal static string AUTOMATIC_ELEVATOR {
+            get {
+                return ResourceManager.GetString("AUTOMATIC_ELEVATOR", resourceCulture);
+            }
+        }
+        
+        internal static string BLOCK {
+            get {
+                return ResourceManager.GetString("BLOCK", resourceCulture);
+            }
+        }
+        
+        internal static string BRAZIL_PORTUGUESE {
+            get {
+                return ResourceManager.GetString("BRAZIL_PORTUGUESE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The sound-name keys (BUTTON_CLICK, CHIMES, the CHORD_, DING and POP_ families, TONE and
+        /// TONES) only supply display text. This class plays nothing and holds no link between a
+        /// name and a sound.
+        /// </summary>
+        internal static string BUTTON_CLICK {
+            get {
+                return ResourceManager.GetString("BUTTON_CLICK", resourceCulture);
+            }
+        }
+        
+        internal static string BUTTON_PRESS {
+            get {
+                return ResourceManager.GetString("BUTTON_PRESS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Like every accessor, this depends on the shared manager existing. The first read of any
+        /// property in the process pays for constructing it, and later reads reuse it.
+        /// </summary>
+        internal static string CAL_SUCCEEDED {
+            get {
+                return ResourceManager.GetString("CAL_SUCCEEDED", resourceCulture);
+            }
+        }
+        
+        internal static string CANCEL {
+            get {
+                return ResourceManager.GetString("CANCEL", resourceCulture);
+            }
+        }
+        
+        internal static string CHIMES {
+            get {
+                return ResourceManager.GetString("CHIMES", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The CHORD_ keys share a prefix, but each is looked up by its full name. Adding a new
+        /// variant needs both a new resource entry and a new property, because no list of these
+        /// keys is built at run time.
+        /// </summary>
+        internal static string CHORD_DOWN {
+            get {
+                return ResourceManager.GetString("CHORD_DOWN", resourceCulture);
+            }
+        }
+        
+        internal static string CHORD_FLAT {
+            get {
+                return ResourceManager.GetString("CHORD_FLAT", resourceCulture);
+            }
+        }
+        
+        internal static string CHORD_LOW {
+            get {
+                return ResourceManager.GetString("CHORD_LOW", resourceCulture);
+            }
+        }
+        
+        internal static string CHORD_SHARP {
+            get {
+                return ResourceManager.GetString("CHORD_SHARP", resourceCulture);
+            }
+        }
+        
+        internal static string CHORD_SYNTH {
+            get {
+                return ResourceManager.GetString("CHORD_SYNTH", resourceCulture);
+            }
+        }
+        
+        internal static string CHORD_SYNTH_LOW {
+            get {
+                return ResourceManager.GetString("CHORD_SYNTH_LOW", resourceCulture);
+            }
+        }
+        
+        internal static string CHORD_SYNTH_UP {
+            get {
+                return ResourceManager.GetString("CHORD_SYNTH_UP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The returned text is used as it is. Any placeholders it contains are filled by callers,
+        /// because no formatting happens in this class.
+        /// </summary>
+        internal static string CLEAR_PATH {
+            get {
+                return ResourceManager.GetString("CLEAR_PATH", resourceCulture);
+            }
+        }
+        
+        internal static string CLICKS {
+            get {
+                return ResourceManager.GetString("CLICKS", resourceCulture);
+            }
+        }
+        
+        internal static string CLOSE {
+            get {
+                return ResourceManager.GetString("CLOSE", resourceCulture);
+            }
+        }
+        
+        internal static string CLOSED {
+            get {
+                return ResourceManager.GetString("CLOSED", resourceCulture);
+            }
+        }
+        
+        internal static string CODE {
+            get {
+                return ResourceManager.GetString("CODE", resourceCulture);
+            }
+        }
+        
+        internal static string CONTROL_PANEL {
+            get {
+                return ResourceManager.GetString("CONTROL_PANEL", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// COUNT_ONLY and the four COUNT_ONLY_ keys are independent lookups. GetString performs no
+        /// prefix search or grouping, so each must exist under its exact name.
+        /// </summary>
+        internal static string COUNT_ONLY {
+            get {
+                return ResourceManager.GetString("COUNT_ONLY", resourceCulture);
+            }
+        }
+        
+        internal static string COUNT_ONLY_MODE {
+            get {
+                return ResourceManager.GetString("COUNT_ONLY_MODE", resourceCulture);
+            }
+        }
+        
+        internal static string COUNT_ONLY_MSG {
+            get {
+                return ResourceManager.GetString("COUNT_ONLY_MSG", resourceCulture);
+            }
+        }
+        
+        internal static string COUNT_ONLY_MULTIFEED {
+            get {
+                return ResourceManager.GetString("COUNT_ONLY_MULTIFEED", resourceCulture);
+            }
+        }
+        
+        internal static string COUNT_ONLY_TEST {
+            get {
+                return ResourceManager.GetString("COUNT_ONLY_TEST", resourceCulture);
+            }
+        }
+        
+        internal static string CZECH {
+            get {
+                return ResourceManager.GetString("CZECH", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The DATE and TIME labels come back as fixed text. Formatting the actual date or time
+        /// with this culture's conventions is left to the caller, because this class only returns
+        /// strings.
+        /// </summary>
+        internal static string DATE {
+            get {
+                return ResourceManager.GetString("DATE", resourceCulture);
+            }
+        }
+        
+        internal static string DELETE {
+            get {
+                return ResourceManager.GetString("DELETE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// DELETE and DELETE_ALTERATIONS are separate entries. Changing one in the resource file
+        /// has no effect on the other.
+        /// </summary>
+        internal static string DELETE_ALTERATIONS {
+            get {
+                return ResourceManager.GetString("DELETE_ALTERATIONS", resourceCulture);
+            }
+        }
+        
+        internal static string DIAGNOSTICS {
+            get {
+                return ResourceManager.GetString("DIAGNOSTICS", resourceCulture);
+            }
+        }
+        
+        internal static string DING {
+            get {
+                return ResourceManager.GetString("DING", resourceCulture);
+            }
+        }
+        
+        internal static string DING_FLAT {
+            get {
+                return ResourceManager.GetString("DING_FLAT", resourceCulture);
+            }
+        }
+        
+        internal static string DING_THREE {
+            get {
+                return ResourceManager.GetString("DING_THREE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The batch variant has its own key, so a screen that shows both length-check texts reads
+        /// two independent entries.
+        /// </summary>
+        internal static string DISABLE_LENGTH_CHECK {
+            get {
+                return ResourceManager.GetString("DISABLE_LENGTH_CHECK", resourceCulture);
+            }
+        }
+        
+        internal static string DISABLE_LENGTH_CHECK_BATCH {
+            get {
+                return ResourceManager.GetString("DISABLE_LENGTH_CHECK_BATCH", resourceCulture);
+            }
+        }
+        
+        internal static string DISABLE_MULTIFEED {
+            get {
+                return ResourceManager.GetString("DISABLE_MULTIFEED", resourceCulture);
+            }
+        }
+        
+        internal static string DISABLE_PRINTING {
+            get {
+                return ResourceManager.GetString("DISABLE_PRINTING", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENT {
+            get {
+                return ResourceManager.GetString("DOCUMENT", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENT_FEEDER {
+            get {
+                return ResourceManager.GetString("DOCUMENT_FEEDER", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENT_HANDLING {
+            get {
+                return ResourceManager.GetString("DOCUMENT_HANDLING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The DOCUMENT_HANDLING_ keys are display labels only. Nothing here orders them or ties
+        /// them to a setting value, so the order they appear on screen is decided by the caller.
+        /// </summary>
+        internal static string DOCUMENT_HANDLING_BEST {
+            get {
+                return ResourceManager.GetString("DOCUMENT_HANDLING_BEST", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENT_HANDLING_FRAGILE {
+            get {
+                return ResourceManager.GetString("DOCUMENT_HANDLING_FRAGILE", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENT_HANDLING_IMPROVED {
+            get {
+                return ResourceManager.GetString("DOCUMENT_HANDLING_IMPROVED", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENT_HANDLING_NORMAL {
+            get {
+                return ResourceManager.GetString("DOCUMENT_HANDLING_NORMAL", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENT_HANDLING_THICK {
+            get {
+                return ResourceManager.GetString("DOCUMENT_HANDLING_THICK", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENT_HANDLING_THIN {
+            get {
+                return ResourceManager.GetString("DOCUMENT_HANDLING_THIN", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENT_HISTORY {
+            get {
+                return ResourceManager.GetString("DOCUMENT_HISTORY", resourceCulture);
+            }
+        }
+        
+        internal static string DOCUMENTS {
+            get {
+                return ResourceManager.GetString("DOCUMENTS", resourceCulture);
+            }
+        }
+        
+        internal static string DONE {
+            get {
+                return ResourceManager.GetString("DONE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// DOWNLOAD_COMPLETE, DOWNLOAD_FAILED, DOWNLOAD_SUCCESS and DOWNLOADING_WAIT are looked up
+        /// on demand each time. A screen that refreshes repeatedly during a download repeats the
+        /// lookup; the manager's own set cache keeps this from rereading the assembly.
+        /// </summary>
+        internal static string DOWNLOAD_COMPLETE {
+            get {
+                return ResourceManager.GetString("DOWNLOAD_COMPLETE", resourceCulture);
+            }
+        }
+        
+        internal static string DOWNLOAD_FAILED {
+            get {
+                return ResourceManager.GetString("DOWNLOAD_FAILED", resourceCulture);
+            }
+        }
+        
+        internal static string DOWNLOAD_SUCCESS {
+            get {
+                return ResourceManager.GetString("DOWNLOAD_SUCCESS", resourceCulture);
+            }
+        }
+        
+        internal static string DOWNLOADING_WAIT {
+            get {
+                return ResourceManager.GetString("DOWNLOADING_WAIT", resourceCulture);
+            }
+        }
+        
+        internal static string DUAL_STACKING {
+            get {
+                return ResourceManager.GetString("DUAL_STACKING", resourceCulture);
+            }
+        }
+        
+        internal static string DUTCH {
+            get {
+                return ResourceManager.GetString("DUTCH", resourceCulture);
+            }
+        }
+        
+        internal static string ELEVATOR {
+            get {
+                return ResourceManager.GetString("ELEVATOR", resourceCulture);
+            }
+        }
+        
+        internal static string END_BATCH {
+            get {
+                return ResourceManager.GetString("END_BATCH", resourceCulture);
+            }
+        }
+        
+        internal static string ENGLISH {
+            get {
+                return ResourceManager.GetString("ENGLISH", resourceCulture);
+            }
+        }
+        
+        internal static string ERROR {
+            get {
+                return ResourceManager.GetString("ERROR", resourceCulture);
+            }
+        }
+        
+        internal static string EVENT {
+            get {
+                return ResourceManager.GetString("EVENT", resourceCulture);
+            }
+        }
+        
+        internal static string EVENT_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("EVENT_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        internal static string EXCLAMATION {
+            get {
+                return ResourceManager.GetString("EXCLAMATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The _X key is distinct from the plain one; nothing here appends or strips the suffix. If
+        /// its text carries a placeholder, the caller must supply the value, because the string is
+        /// returned unformatted.
+        /// </summary>
+        internal static string EXIT_TRAY_TOGGLE_PATCH {
+            get {
+                return ResourceManager.GetString("EXIT_TRAY_TOGGLE_PATCH", resourceCulture);
+            }
+        }
+        
+        internal static string EXIT_TRAY_TOGGLE_PATCH_X {
+            get {
+                return ResourceManager.GetString("EXIT_TRAY_TOGGLE_PATCH_X", resourceCulture);
+            }
+        }
+        
+        internal static string FEED_SPEED_ADJUSTMENT {
+            get {
+                return ResourceManager.GetString("FEED_SPEED_ADJUSTMENT", resourceCulture);
+            }
+        }
+        
+        internal static string FIRMWARE_VERSION {
+            get {
+                return ResourceManager.GetString("FIRMWARE_VERSION", resourceCulture);
+            }
+        }
+        
+        internal static string FIRST_SCAN_DATE {
+            get {
+                return ResourceManager.GetString("FIRST_SCAN_DATE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Retrieving this message needs no free storage on the machine, only the embedded
+        /// resources, so it can still be shown when that condition arises.
+        /// </summary>
+        internal static string FLASHMEM_SHORTAGE {
+            get {
+                return ResourceManager.GetString("FLASHMEM_SHORTAGE", resourceCulture);
+            }
+        }
+        
+        internal static string FRENCH {
+            get {
+                return ResourceManager.GetString("FRENCH", resourceCulture);
+            }
+        }
+        
+        internal static string FRONT {
+            get {
+                return ResourceManager.GetString("FRONT", resourceCulture);
+            }
+        }
+        
+        internal static string FRONT_LAMPS_ON_HOURS {
+            get {
+                return ResourceManager.GetString("FRONT_LAMPS_ON_HOURS", resourceCulture);
+            }
+        }
+        
+        internal static string GERMAN {
+            get {
+                return ResourceManager.GetString("GERMAN", resourceCulture);
+            }
+        }
+        
+        internal static string GREEK {
+            get {
+                return ResourceManager.GetString("GREEK", resourceCulture);
+            }
+        }
+        
+        internal static string HIDE_ALTERATION_VALUE {
+            get {
+                return ResourceManager.GetString("HIDE_ALTERATION_VALUE", resourceCulture);
+            }
+        }
+        
+        internal static string HIGH {
+            get {
+                return ResourceManager.GetString("HIGH", resourceCulture);
+            }
+        }
+        
+        internal static string HIGHEST_QUALITY {
+            get {
+                return ResourceManager.GetString("HIGHEST_QUALITY", resourceCulture);
+            }
+        }
+        
+        internal static string HIGHEST_SPEED {
+            get {
+                return ResourceManager.GetString("HIGHEST_SPEED", resourceCulture);
+            }
+        }
+        
+        internal static string HUNGARIAN {
+            get {
+                return ResourceManager.GetString("HUNGARIAN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The three IA_LEVEL_ keys differ only by their final character. That character is part of
+        /// the key string, not an index, so the lookup does no arithmetic on it.
+        /// </summary>
+        internal static string IA_LEVEL_1 {
+            get {
+                return ResourceManager.GetString("IA_LEVEL_1", resourceCulture);
+            }
+        }
+        
+        internal static string IA_LEVEL_2 {
+            get {
+                return ResourceManager.GetString("IA_LEVEL_2", resourceCulture);
+            }
+        }
+        
+        internal static string IA_LEVEL_3 {
+            get {
+                return ResourceManager.GetString("IA_LEVEL_3", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Status texts such as IDLE_STATE, PAUSED, READY and SCANNING are returned with no state
+        /// checks here. Which one appears is decided entirely by the caller.
+        /// </summary>
+        internal static string IDLE_STATE {
+            get {
+                return ResourceManager.GetString("IDLE_STATE", resourceCulture);
+            }
+        }
+        
+        internal static string IMAGE_ADDRESS {
+            get {
+                return ResourceManager.GetString("IMAGE_ADDRESS", resourceCulture);
+            }
+        }
+        
+        internal static string IMAGE_ADDRESS_MODE {
+            get {
+                return ResourceManager.GetString("IMAGE_ADDRESS_MODE", resourceCulture);
+            }
+        }
+        
+        internal static string IMAGE_CAL_MSG {
+            get {
+                return ResourceManager.GetString("IMAGE_CAL_MSG", resourceCulture);
+            }
+        }
+        
+        internal static string IMAGE_CALIBRATION_TITLE {
+            get {
+                return ResourceManager.GetString("IMAGE_CALIBRATION_TITLE", resourceCulture);
+            }
+        }
+        
+        internal static string IMAGE_PROCESSING {
+            get {
+                return ResourceManager.GetString("IMAGE_PROCESSING", resourceCulture);
+            }
+        }
+        
+        internal static string INDEXING_FORMAT_BATES_STAMP {
+            get {
+                return ResourceManager.GetString("INDEXING_FORMAT_BATES_STAMP", resourceCulture);
+            }
+        }
+        
+        internal static string INDEXING_FORMAT_MULTIPLE_PAGES {
+            get {
+                return ResourceManager.GetString("INDEXING_FORMAT_MULTIPLE_PAGES", resourceCulture);
+            }
+        }
+        
+        internal static string INDEXING_FORMAT_SINGLE_PAGE {
+            get {
+                return ResourceManager.GetString("INDEXING_FORMAT_SINGLE_PAGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The GMT and local clock labels are separate entries. The clock values shown beside them
+        /// are not produced by this class.
+        /// </summary>
+        internal static string INFO_GMT_CLOCK {
+            get {
+                return ResourceManager.GetString("INFO_GMT_CLOCK", resourceCulture);
+            }
+        }
+        
+        internal static string INFO_LOCAL_CLOCK {
+            get {
+                return ResourceManager.GetString("INFO_LOCAL_CLOCK", resourceCulture);
+            }
+        }
+        
+        internal static string INFORMATION {
+            get {
+                return ResourceManager.GetString("INFORMATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// If the main assembly's resource set cannot be found at all, GetString throws
+        /// MissingManifestResourceException instead of returning text. An error path that reads
+        /// this message can then fail as well, so the property is only as dependable as the
+        /// embedded resources.
+        /// </summary>
+        internal static string INIT_FAILED_MSG {
+            get {
+                return ResourceManager.GetString("INIT_FAILED_MSG", resourceCulture);
+            }
+        }
+        
+        internal static string INIT_MESSAGE_1 {
+            get {
+                return ResourceManager.GetString("INIT_MESSAGE_1", resourceCulture);
+            }
+        }
+        
+        internal static string INITIALIZED {
+            get {
+                return ResourceManager.GetString("INITIALIZED", resourceCulture);
+            }
+        }
+        
+        internal static string ITALIAN {
+            get {
+                return ResourceManager.GetString("ITALIAN", resourceCulture);
+            }
+        }
+        
+        internal static string JAM {
+            get {
+                return ResourceManager.GetString("JAM", resourceCulture);
+            }
+        }
+        
+        internal static string JAPANESE {
+            get {
+                return ResourceManager.GetString("JAPANESE", resourceCulture);
+            }
+        }
+        
+        internal static string KOREAN {
+            get {
+                return ResourceManager.GetString("KOREAN", resourceCulture);
+            }
+        }
+        
+        internal static string LANGUAGE {
+            get {
+                return ResourceManager.GetString("LANGUAGE", resourceCulture);
+            }
+        }
+        
+        internal static string LAST_IMAGE_ADDRESS {
+            get {
+                return ResourceManager.GetString("LAST_IMAGE_ADDRESS", resourceCulture);
+            }
+        }
+        
+        internal static string LAST_INDEXING_FORMAT {
+            get {
+                return ResourceManager.GetString("LAST_INDEXING_FORMAT", resourceCulture);
+            }
+        }
+        
+        internal static string LAST_INDEXING_VALUE {
+            get {
+                return ResourceManager.GetString("LAST_INDEXING_VALUE", resourceCulture);
+            }
+        }
+        
+        internal static string LEFT {
+            get {
+                return ResourceManager.GetString("LEFT", resourceCulture);
+            }
+        }
+        
+        internal static string LOW {
+            get {
+                return ResourceManager.GetString("LOW", resourceCulture);
+            }
+        }
+        
+        internal static string LOWER_ELEVATOR {
+            get {
+                return ResourceManager.GetString("LOWER_ELEVATOR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The maintenance and meter keys up to TRANSPORT_ON_HOURS supply captions only. Counter
+        /// and hour values come from elsewhere and are combined with these texts by the caller.
+        /// </summary>
+        internal static string MAINTENANCE_INTERVALS {
+            get {
+                return ResourceManager.GetString("MAINTENANCE_INTERVALS", resourceCulture);
+            }
+        }
+        
+        internal static string MECH_CAL_MSG {
+            get {
+                return ResourceManager.GetString("MECH_CAL_MSG", resourceCulture);
+            }
+        }
+        
+        internal static string MECH_CALIBRATION {
+            get {
+                return ResourceManager.GetString("MECH_CALIBRATION", resourceCulture);
+            }
+        }
+        
+        internal static string MECHANICAL {
+            get {
+                return ResourceManager.GetString("MECHANICAL", resourceCulture);
+            }
+        }
+        
+        internal static string MEDIUM {
+            get {
+                return ResourceManager.GetString("MEDIUM", resourceCulture);
+            }
+        }
+        
+        internal static string METER_FEED_MODULE {
+            get {
+                return ResourceManager.GetString("METER_FEED_MODULE", resourceCulture);
+            }
+        }
+        
+        internal static string METER_FEED_TIRES {
+            get {
+                return ResourceManager.GetString("METER_FEED_TIRES", resourceCulture);
+            }
+        }
+        
+        internal static string METER_HOURS {
+            get {
+                return ResourceManager.GetString("METER_HOURS", resourceCulture);
+            }
+        }
+        
+        internal static string METER_MANAGEMENT {
+            get {
+                return ResourceManager.GetString("METER_MANAGEMENT", resourceCulture);
+            }
+        }
+        
+        internal static string METER_RESET {
+            get {
+                return ResourceManager.GetString("METER_RESET", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The single and multiple confirmations are separate keys. The caller chooses between
+        /// them, since nothing here inspects a count.
+        /// </summary>
+        internal static string METER_RESET_CONFIRMATION {
+            get {
+                return ResourceManager.GetString("METER_RESET_CONFIRMATION", resourceCulture);
+            }
+        }
+        
+        internal static string METER_RESET_CONFIRMATION_MULTIPLE {
+            get {
+                return ResourceManager.GetString("METER_RESET_CONFIRMATION_MULTIPLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The key is spelled exactly as the property name. A resource entry spelled any other way
+        /// would not match, and the property would return null.
+        /// </summary>
+        internal static string METER_SPERATOR_MODULE {
+            get {
+                return ResourceManager.GetString("METER_SPERATOR_MODULE", resourceCulture);
+            }
+        }
+        
+        internal static string METER_SPERATOR_PAD {
+            get {
+                return ResourceManager.GetString("METER_SPERATOR_PAD", resourceCulture);
+            }
+        }
+        
+        internal static string METER_SPERATOR_TIRES {
+            get {
+                return ResourceManager.GetString("METER_SPERATOR_TIRES", resourceCulture);
+            }
+        }
+        
+        internal static string MICROPHONE_TEST {
+            get {
+                return ResourceManager.GetString("MICROPHONE_TEST", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The MINUS_ keys and PLUS_ONE only return display text. No value is parsed or converted,
+        /// so a caller that needs a numeric setting must keep its own mapping from key to value.
+        /// </summary>
+        internal static string MINUS_EIGHT {
+            get {
+                return ResourceManager.GetString("MINUS_EIGHT", resourceCulture);
+            }
+        }
+        
+        internal static string MINUS_FIVE {
+            get {
+                return ResourceManager.GetString("MINUS_FIVE", resourceCulture);
+            }
+        }
+        
+        internal static string MINUS_FOUR {
+            get {
+                return ResourceManager.GetString("MINUS_FOUR", resourceCulture);
+            }
+        }
+        
+        internal static string MINUS_NINE {
+            get {
+                return ResourceManager.GetString("MINUS_NINE", resourceCulture);
+            }
+        }
+        
+        internal static string MINUS_ONE {
+            get {
+                return ResourceManager.GetString("MINUS_ONE", resourceCulture);
+            }
+        }
+        
+        internal static string MINUS_SEVEN {
+            get {
+                return ResourceManager.GetString("MINUS_SEVEN", resourceCulture);
+            }
+        }
+        
+        internal static string MINUS_SIX {
+            get {
+                return ResourceManager.GetString("MINUS_SIX", resourceCulture);
+            }
+        }
+        
+        internal static string MINUS_THREE {
+            get {
+                return ResourceManager.GetString("MINUS_THREE", resourceCulture);
+            }
+        }
+        
+        internal static string MINUS_TWO {
+            get {
+                return ResourceManager.GetString("MINUS_TWO", resourceCulture);
+            }
+        }
+        
+        internal static string MISFEED_DETECTION {
+            get {
+                return ResourceManager.GetString("MISFEED_DETECTION", resourceCulture);
+            }
+        }
+        
+        internal static string MULTIFEED {
+            get {
+                return ResourceManager.GetString("MULTIFEED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// This key and MULTIFEED are matched as whole, different strings. A lookup for one never
+        /// returns the other's entry.
+        /// </summary>
+        internal static string MUTLIFEED_SENSORS {
+            get {
+                return ResourceManager.GetString("MUTLIFEED_SENSORS", resourceCulture);
+            }
+        }
+        
+        internal static string NEW_ALTERATION {
+            get {
+                return ResourceManager.GetString("NEW_ALTERATION", resourceCulture);
+            }
+        }
+        
+        internal static string NEXT {
+            get {
+                return ResourceManager.GetString("NEXT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// NO and YES are looked up on every read, like all other labels. Dialog buttons built from
+        /// them pick up the culture that is in effect when each button is created.
+        /// </summary>
+        internal static string NO {
+            get {
+                return ResourceManager.GetString("NO", resourceCulture);
+            }
+        }
+        
+        internal static string NONE {
+            get {
+                return ResourceManager.GetString("NONE", resourceCulture);
+            }
+        }
+        
+        internal static string NORMAL {
+            get {
+                return ResourceManager.GetString("NORMAL", resourceCulture);
+            }
+        }
+        
+        internal static string NOTIFY {
+            get {
+                return ResourceManager.GetString("NOTIFY", resourceCulture);
+            }
+        }
+        
+        internal static string OFF {
+            get {
+                return ResourceManager.GetString("OFF", resourceCulture);
+            }
+        }
+        
+        internal static string OK {
+            get {
+                return ResourceManager.GetString("OK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Each OMIT_ key is a separate label with no logic behind it here. Which omission a
+        /// selection triggers is handled outside this class.
+        /// </summary>
+        internal static string OMIT_MULTIFEED {
+            get {
+                return ResourceManager.GetString("OMIT_MULTIFEED", resourceCulture);
+            }
+        }
+        
+        internal static string OMIT_PATCH {
+            get {
+                return ResourceManager.GetString("OMIT_PATCH", resourceCulture);
+            }
+        }
+        
+        internal static string OMIT_PRINT {
+            get {
+                return ResourceManager.GetString("OMIT_PRINT", resourceCulture);
+            }
+        }
+        
+        internal static string OMIT_SINGLE {
+            get {
+                return ResourceManager.GetString("OMIT_SINGLE", resourceCulture);
+            }
+        }
+        
+        internal static string OMIT_TOGGLE {
+            get {
+                return ResourceManager.GetString("OMIT_TOGGLE", resourceCulture);
+            }
+        }
+        
+        internal static string OMIT_TYPE {
+            get {
+                return ResourceManager.GetString("OMIT_TYPE", resourceCulture);
+            }
+        }
+        
+        internal static string ON {
+            get {
+                return ResourceManager.GetString("ON", resourceCulture);
+            }
+        }
+        
+        internal static string OPEN {
+            get {
+                return ResourceManager.GetString("OPEN", resourceCulture);
+            }
+        }
+        
+        internal static string OPERATOR_LOG {
+            get {
+                return ResourceManager.GetString("OPERATOR_LOG", resourceCulture);
+            }
+        }
+        
+        internal static string OVERRIDES {
+            get {
+                return ResourceManager.GetString("OVERRIDES", resourceCulture);
+            }
+        }
+        
+        internal static string PAPER_SOURCE {
+            get {
+                return ResourceManager.GetString("PAPER_SOURCE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The patch-related keys cover detection, calibration and tests. Each is an independent
+        /// lookup, and none starts or checks a patch operation.
+        /// </summary>
+        internal static string PATCH_DETECTED {
+            get {
+                return ResourceManager.GetString("PATCH_DETECTED", resourceCulture);
+            }
+        }
+        
+        internal static string PATCH_READER_CALIBRATION {
+            get {
+                return ResourceManager.GetString("PATCH_READER_CALIBRATION", resourceCulture);
+            }
+        }
+        
+        internal static string PATCH_TEST {
+            get {
+                return ResourceManager.GetString("PATCH_TEST", resourceCulture);
+            }
+        }
+        
+        internal static string PATCH_TEST_HARDWARE {
+            get {
+                return ResourceManager.GetString("PATCH_TEST_HARDWARE", resourceCulture);
+            }
+        }
+        
+        internal static string PATCH_TEST_MSG {
+            get {
+                return ResourceManager.GetString("PATCH_TEST_MSG", resourceCulture);
+            }
+        }
+        
+        internal static string PAUSED {
+            get {
+                return ResourceManager.GetString("PAUSED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// This text is only returned; any waiting it describes is done by the caller.
+        /// </summary>
+        internal static string PLEASE_WAIT_FOR_IMAGES {
+            get {
+                return ResourceManager.GetString("PLEASE_WAIT_FOR_IMAGES", resourceCulture);
+            }
+        }
+        
+        internal static string PLUS_ONE {
+            get {
+                return ResourceManager.GetString("PLUS_ONE", resourceCulture);
+            }
+        }
+        
+        internal static string POLISH {
+            get {
+                return ResourceManager.GetString("POLISH", resourceCulture);
+            }
+        }
+        
+        internal static string POP_HIGH {
+            get {
+                return ResourceManager.GetString("POP_HIGH", resourceCulture);
+            }
+        }
+        
+        internal static string POP_LOW {
+            get {
+                return ResourceManager.GetString("POP_LOW", resourceCulture);
+            }
+        }
+        
+        internal static string POP_UP {
+            get {
+                return ResourceManager.GetString("POP_UP", resourceCulture);
+            }
+        }
+        
+        internal static string POST_SCAN_ROTATION {
+            get {
+                return ResourceManager.GetString("POST_SCAN_ROTATION", resourceCulture);
+            }
+        }
+        
+        internal static string POWER_ON_HOURS {
+            get {
+                return ResourceManager.GetString("POWER_ON_HOURS", resourceCulture);
+            }
+        }
+        
+        internal static string POWER_SAVER {
+            get {
+                return ResourceManager.GetString("POWER_SAVER", resourceCulture);
+            }
+        }
+        
+        internal static string PRINT_OFFSET {
+            get {
+                return ResourceManager.GetString("PRINT_OFFSET", resourceCulture);
+            }
+        }
+        
+        internal static string PRINT_TEST {
+            get {
+                return ResourceManager.GetString("PRINT_TEST", resourceCulture);
+            }
+        }
+        
+        internal static string PRINT_TEST_MSG {
+            get {
+                return ResourceManager.GetString("PRINT_TEST_MSG", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The metric and imperial unit names each have a full and an abbreviated key. The caller
+        /// picks one per display width, because nothing here measures text or chooses between them.
+        /// </summary>
+        internal static string PRINTER_UNITS {
+            get {
+                return ResourceManager.GetString("PRINTER_UNITS", resourceCulture);
+            }
+        }
+        
+        internal static string PRINTER_UNITS_ENGLISH {
+            get {
+                return ResourceManager.GetString("PRINTER_UNITS_ENGLISH", resourceCulture);
+            }
+        }
+        
+        internal static string PRINTER_UNITS_ENGLISH_ABBREV {
+            get {
+                return ResourceManager.GetString("PRINTER_UNITS_ENGLISH_ABBREV", resourceCulture);
+            }
+        }
+        
+        internal static string PRINTER_UNITS_METRIC {
+            get {
+                return ResourceManager.GetString("PRINTER_UNITS_METRIC", resourceCulture);
+            }
+        }
+        
+        internal static string PRINTER_UNITS_METRIC_ABBREV {
+            get {
+                return ResourceManager.GetString("PRINTER_UNITS_METRIC_ABBREV", resourceCulture);
+            }
+        }
+        
+        internal static string READY {
+            get {
+                return ResourceManager.GetString("READY", resourceCulture);
+            }
+        }
+        
+        internal static string REAR {
+            get {
+                return ResourceManager.GetString("REAR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// REAR_EXIT_DIVERTER and REAR_LAMPS_ON_HOURS are separate from REAR. A screen that
+        /// composes a caption from REAR plus another word reads two entries, and the result may not
+        /// match a dedicated key's wording.
+        /// </summary>
+        internal static string REAR_EXIT_DIVERTER {
+            get {
+                return ResourceManager.GetString("REAR_EXIT_DIVERTER", resourceCulture);
+            }
+        }
+        
+        internal static string REAR_LAMPS_ON_HOURS {
+            get {
+                return ResourceManager.GetString("REAR_LAMPS_ON_HOURS", resourceCulture);
+            }
+        }
+        
+        internal static string RESET_ALL_SETTINGS {
+            get {
+                return ResourceManager.GetString("RESET_ALL_SETTINGS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The confirmation body and its title are separate entries, read together when a reset
+        /// dialog is built. Because both go through the shared Culture, they always come from the
+        /// same culture chain.
+        /// </summary>
+        internal static string RESET_SETTINGS_CONFIRMATION {
+            get {
+                return ResourceManager.GetString("RESET_SETTINGS_CONFIRMATION", resourceCulture);
+            }
+        }
+        
+        internal static string RESET_SETTINGS_CONFIRMATION_TITLE {
+            get {
+                return ResourceManager.GetString("RESET_SETTINGS_CONFIRMATION_TITLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Labels for resetting and showing the user counter are only text. Nothing here changes or
+        /// reads a counter.
+        /// </summary>
+        internal static string RESET_USER_COUNTER {
+            get {
+                return ResourceManager.GetString("RESET_USER_COUNTER", resourceCulture);
+            }
+        }
+        
+        internal static string RIGHT {
+            get {
+                return ResourceManager.GetString("RIGHT", resourceCulture);
+            }
+        }
+        
+        internal static string ROMANIAN {
+            get {
+                return ResourceManager.GetString("ROMANIAN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The fixed ROTATE_ keys and the ROTATE_AUTOMATIC_ keys are separate entries. The number
+        /// in each name is part of the key, so no angle is computed or validated here.
+        /// </summary>
+        internal static string ROTATE_180 {
+            get {
+                return ResourceManager.GetString("ROTATE_180", resourceCulture);
+            }
+        }
+        
+        internal static string ROTATE_270 {
+            get {
+                return ResourceManager.GetString("ROTATE_270", resourceCulture);
+            }
+        }
+        
+        internal static string ROTATE_90 {
+            get {
+                return ResourceManager.GetString("ROTATE_90", resourceCulture);
+            }
+        }
+        
+        internal static string ROTATE_AUTOMATIC {
+            get {
+                return ResourceManager.GetString("ROTATE_AUTOMATIC", resourceCulture);
+            }
+        }
+        
+        internal static string ROTATE_AUTOMATIC_180 {
+            get {
+                return ResourceManager.GetString("ROTATE_AUTOMATIC_180", resourceCulture);
+            }
+        }
+        
+        internal static string ROTATE_AUTOMATIC_270 {
+            get {
+                return ResourceManager.GetString("ROTATE_AUTOMATIC_270", resourceCulture);
+            }
+        }
+        
+        internal static string ROTATE_AUTOMATIC_90 {
+            get {
+                return ResourceManager.GetString("ROTATE_AUTOMATIC_90", resourceCulture);
+            }
+        }
+        
+        internal static string RUSSIAN {
+            get {
+                return ResourceManager.GetString("RUSSIAN", resourceCulture);
+            }
+        }
+        
+        internal static string SCANNER_SERIAL_NUMBER {
+            get {
+                return ResourceManager.GetString("SCANNER_SERIAL_NUMBER", resourceCulture);
+            }
+        }
+        
+        internal static string SCANNING {
+            get {
+                return ResourceManager.GetString("SCANNING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The SELF_TEST_ keys cover the start, wait, success, failure and completion texts. They
+        /// are fetched one by one as the caller moves through a test, with no sequencing enforced
+        /// in this class.
+        /// </summary>
+        internal static string SELF_TEST {
+            get {
+                return ResourceManager.GetString("SELF_TEST", resourceCulture);
+            }
+        }
+        
+        internal static string SELF_TEST_COMPLETE {
+            get {
+                return ResourceManager.GetString("SELF_TEST_COMPLETE", resourceCulture);
+            }
+        }
+        
+        internal static string SELF_TEST_FAILED {
+            get {
+                return ResourceManager.GetString("SELF_TEST_FAILED", resourceCulture);
+            }
+        }
+        
+        internal static string SELF_TEST_SUCCEEDED {
+            get {
+                return ResourceManager.GetString("SELF_TEST_SUCCEEDED", resourceCulture);
+            }
+        }
+        
+        internal static string SELF_TEST_WAIT {
+            get {
+                return ResourceManager.GetString("SELF_TEST_WAIT", resourceCulture);
+            }
+        }
+        
+        internal static string SETTINGS {
+            get {
+                return ResourceManager.GetString("SETTINGS", resourceCulture);
+            }
+        }
+        
+        internal static string SHEET {
+            get {
+                return ResourceManager.GetString("SHEET", resourceCulture);
+            }
+        }
+        
+        internal static string SHOW_USER_COUNTER {
+            get {
+                return ResourceManager.GetString("SHOW_USER_COUNTER", resourceCulture);
+            }
+        }
+        
+        internal static string SIMPLIFIED_CHINESE {
+            get {
+                return ResourceManager.GetString("SIMPLIFIED_CHINESE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Reading this label does not switch the interface language. Switching needs Culture, or
+        /// the thread's UI culture, to be changed before the next lookups.
+        /// </summary>
+        internal static string SPANISH {
+            get {
+                return ResourceManager.GetString("SPANISH", resourceCulture);
+            }
+        }
+        
+        internal static string SPEED {
+            get {
+                return ResourceManager.GetString("SPEED", resourceCulture);
+            }
+        }
+        
+        internal static string STAPLE_DETECTION {
+            get {
+                return ResourceManager.GetString("STAPLE_DETECTION", resourceCulture);
+            }
+        }
+        
+        internal static string STOP {
+            get {
+                return ResourceManager.GetString("STOP", resourceCulture);
+            }
+        }
+        
+        internal static string TIME {
+            get {
+                return ResourceManager.GetString("TIME", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// TOGGLE_COUNT and TOGGLE_COUNTER are different keys despite the close names. Each must
+        /// exist under its exact spelling to return text.
+        /// </summary>
+        internal static string TOGGLE_COUNT {
+            get {
+                return ResourceManager.GetString("TOGGLE_COUNT", resourceCulture);
+            }
+        }
+        
+        internal static string TOGGLE_COUNTER {
+            get {
+                return ResourceManager.GetString("TOGGLE_COUNTER", resourceCulture);
+            }
+        }
+        
+        internal static string TONE {
+            get {
+                return ResourceManager.GetString("TONE", resourceCulture);
+            }
+        }
+        
+        internal static string TONE_NONE {
+            get {
+                return ResourceManager.GetString("TONE_NONE", resourceCulture);
+            }
+        }
+        
+        internal static string TONES {
+            get {
+                return ResourceManager.GetString("TONES", resourceCulture);
+            }
+        }
+        
+        internal static string TOTAL {
+            get {
+                return ResourceManager.GetString("TOTAL", resourceCulture);
+            }
+        }
+        
+        internal static string TOTAL_SCANNED_DOCUMENTS {
+            get {
+                return ResourceManager.GetString("TOTAL_SCANNED_DOCUMENTS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// TOUCH_MSG and the two TOUCHSCREEN_CALIBRATION_ keys are independent. Showing a
+        /// calibration prompt reads each of them separately, so missing entries fall back or return
+        /// null one by one.
+        /// </summary>
+        internal static string TOUCH_MSG {
+            get {
+                return ResourceManager.GetString("TOUCH_MSG", resourceCulture);
+            }
+        }
+        
+        internal static string TOUCHSCREEN_CALIBRATION_CONFIRMATION {
+            get {
+                return ResourceManager.GetString("TOUCHSCREEN_CALIBRATION_CONFIRMATION", resourceCulture);
+            }
+        }
+        
+        internal static string TOUCHSCREEN_CALIBRATION_TITLE {
+            get {
+                return ResourceManager.GetString("TOUCHSCREEN_CALIBRATION_TITLE", resourceCulture);
+            }
+        }
+        
+        internal static string TRADITIONAL_CHINESE {
+            get {
+                return ResourceManager.GetString("TRADITIONAL_CHINESE", resourceCulture);
+            }
+        }
+        
+        internal static string TRANSPORT_ON_HOURS {
+            get {
+                return ResourceManager.GetString("TRANSPORT_ON_HOURS", resourceCulture);
+            }
+        }
+        
+        internal static string TURKISH {
+            get {
+                return ResourceManager.GetString("TURKISH", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The UDDS_ message and title follow the same split as the other calibration dialogs: one
+        /// key for the body and one for the caption.
+        /// </summary>
+        internal static string UDDS_CAL_MSG {
+            get {
+                return ResourceManager.GetString("UDDS_CAL_MSG", resourceCulture);
+            }
+        }
+        
+        internal static string UDDS_CALIBRATION_TITLE {
+            get {
+                return ResourceManager.GetString("UDDS_CALIBRATION_TITLE", resourceCulture);
+            }
+        }
+        
+        internal static string UPSCALE {
+            get {
+                return ResourceManager.GetString("UPSCALE", resourceCulture);
+            }
+        }
+        
+        internal static string USER_COUNTER {
+            get {
+                return ResourceManager.GetString("USER_COUNTER", resourceCulture);
+            }
+        }
+        
+        internal static string VERY_HIGH {
+            get {
+                return ResourceManager.GetString("VERY_HIGH", resourceCulture);
+            }
+        }
+        
+        internal static string VOLUME {
+            get {
+                return ResourceManager.GetString("VOLUME", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Like every accessor here, this returns null instead of throwing when the key is absent
+        /// from every resource set searched.
+        /// </summary>
+        internal static string VRS_RESCAN {
+            get {
+                return ResourceManager.GetString("VRS_RESCAN", resourceCulture);
+            }
+        }
+        
+        internal static string WARNING {
+            get {
+                return ResourceManager.GetString("WARNING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The key starts with a single-letter segment; it is matched as the whole string shown,
+        /// with no special handling of that part.
+        /// </summary>
+        internal static string Y_MAG_ADJUST {
+            get {
+                return ResourceManager.GetString("Y_MAG_ADJUST", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The last accessor behaves like the rest. Adding a new text means adding a resource entry
+        /// and a property whose key string matches it exactly, or calling ResourceManager.GetString
+        /// directly with the same key.
+        /// </summary>
+        internal static string YES {
+            get {
+                return ResourceManager.GetString("YES", resourceCulture);
+            }
+        }
+    }
+}
