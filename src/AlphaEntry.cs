@@ -82,7 +82,7 @@ namespace EvteTo
 			// LoadButtonImages then fills in.
 			InitializeComponent();
 			this.LoadButtonImages();
-			BackColor = Utils.color_DALTEVEL_LT_GRAY;
+			BackColor = Utils.color_GCG_LT_GRAY;
 			m_editBox = a_textbox;
 			// Puts the caret at the end so that the first key press appends.
 			m_editBox.SelectionStart = m_editBox.Text.Length;

@@ -159,7 +159,7 @@ namespace EvteTo
             // Severities below ES_NONE put the icon beside the text, so the label is narrowed by
             // the icon width plus 2 pixels. Left-to-right does this by moving the label's left
             // edge past the icon; right-to-left only trims the width.
-            if (a_error_severity < Severity.ES_NONE)
+            if (a_error_severity < Severity.ES_LOG_ONLY)
             {
                 if (!Settings.RightToLeftTextMode)
                 {
@@ -782,7 +782,7 @@ namespace EvteTo
                 {
                     graphic = Utils.GetGraphic("CountArea.error.png", Utils.colorMESSAGE_AREA_BACKGROUND);
                 }
-                else if ((Settings.MessageSeverity >= Severity.ES_STOP_END) && (Settings.MessageSeverity <= Severity.ES_WARNING_POST_RUN))
+                else if ((Settings.MessageSeverity >= Severity.ES_STOP_IMMEDIATE) && (Settings.MessageSeverity <= Severity.ES_STOP_CPP_CI))
                 {
                     graphic = Utils.GetGraphic("CountArea.warning.png", Utils.colorMESSAGE_AREA_BACKGROUND);
                 }

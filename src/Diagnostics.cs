@@ -350,19 +350,19 @@ namespace EvteTo
                                                         // instead.
                                                         if (Settings.SCBCountOnlyMode)
                                                         {
-                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.MoveElevator, OCPClient.SCB, (int)GaltarixScanner.SCBMessageIndex.FeedRollerDown));
+                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.MoveElevator, OCPClient.SCB, (int)PaperSource.Adf));
                                                             System.Threading.Thread.Sleep(250);
                                                             Settings.SCBMode = ScannerMode.PrintTest;
                                                             MessageMgr.SendMessage(new InternalMsg(ScannerMessage.SetUp, OCPClient.SCB, (int)ScannerMode.PrintTest));
                                                         }
                                                         else
                                                         {
-                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.TestNotify, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.PrintTestMode));
+                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.TestNotify, OCPClient.IPB, (int)TestType.PrintTest));
                                                         }
                                                         break;
 
                case (long)ButtonID.SelfTest          :
-                                                        MessageMgr.SendMessage(new InternalMsg(ScannerMessage.TestNotify, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.SelfTest));
+                                                        MessageMgr.SendMessage(new InternalMsg(ScannerMessage.TestNotify, OCPClient.IPB, (int)TestType.SelfTest));
                                                         break;
                                                       
                case (long)ButtonID.CountOnlyMode     :
@@ -370,41 +370,41 @@ namespace EvteTo
                                                         // CountOnlyMode.
                                                         if (Settings.SCBCountOnlyMode)
                                                         {
-                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.MoveElevator, OCPClient.SCB, (int)GaltarixScanner.SCBMessageIndex.FeedRollerDown));
+                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.MoveElevator, OCPClient.SCB, (int)PaperSource.Adf));
                                                             System.Threading.Thread.Sleep(250);
                                                             Settings.SCBMode = ScannerMode.CountOnlyMode;
                                                             MessageMgr.SendMessage(new InternalMsg(ScannerMessage.SetUp, OCPClient.SCB, (int)ScannerMode.CountOnlyMode));
                                                         }
                                                         else
                                                         {
-                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.TestNotify, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.CountOnlyMode));
+                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.TestNotify, OCPClient.IPB, (int)TestType.CountOnly));
                                                         }
                                                         break;
                                                       
                // The remaining count-only and patch entries only notify the IPB with their own
                // test index.
                case (long)ButtonID.CountOnlyModeMultifeed: 
-                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.CountOnlyMultifeedBypassMode ) );
+                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)TestType.CountOnlyModeMultifeed ) );
                                                         break;
 
                case (long)ButtonID.CountOnlySimpleSorting:   
-                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.CountOnlySimpleSortMode ) );
+                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)TestType.CountOnlySimpleSorting ) );
                                                         break;
                 
                case (long)ButtonID.CountOnlyBarcodeSorting:
-                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.CountOnlyBarcodeSortMode ) );
+                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)TestType.CountOnlyBarcodeSorting ) );
                                                         break;
 
                case (long)ButtonID.CountOnlyPatchSorting:
-                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.CountOnlyPatchSortMode ) );
+                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)TestType.CountOnlyPatchSorting ) );
                                                         break;
                                                       
                case (long)ButtonID.PatchTest        :   
-                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.PatchInUseTest ) );
+                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)TestType.PatchTest ) );
                                                         break;
 
                case (long)ButtonID.PatchTestIA   :   
-                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.PatchIaTest ) );
+                                                        MessageMgr.SendMessage( new InternalMsg( ScannerMessage.TestNotify, OCPClient.IPB, (int)TestType.PatchReaderTest ) );
 
                                                         break;
 
@@ -415,20 +415,20 @@ namespace EvteTo
                                                         CountArea.ClearText();
                                                         if (Settings.SCBCountOnlyMode)
                                                         {
-                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.MoveElevator, OCPClient.SCB, (int)GaltarixScanner.SCBMessageIndex.FeedRollerDown));
+                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.MoveElevator, OCPClient.SCB, (int)PaperSource.Adf));
                                                             System.Threading.Thread.Sleep(250);
                                                             Settings.SCBMode = ScannerMode.UddsCalibration;
                                                             MessageMgr.SendMessage(new InternalMsg(ScannerMessage.SetUp, OCPClient.SCB, (int)ScannerMode.UddsCalibration));
                                                         }
                                                         else
                                                         {
-                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.CalibrationRun, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.UddsCalibration));
+                                                            MessageMgr.SendMessage(new InternalMsg(ScannerMessage.CalibrationRun, OCPClient.IPB, (int)CalibrationType.UDDSCalibration));
                                                         }
                                                         break;
 
                case (long)ButtonID.ImageCalibration  :
                                                         CountArea.ClearText();
-                                                        MessageMgr.SendMessage(new InternalMsg(ScannerMessage.CalibrationRun, OCPClient.IPB, (int)GaltarixScanner.IPBMessageIndex.ImageCalibration));
+                                                        MessageMgr.SendMessage(new InternalMsg(ScannerMessage.CalibrationRun, OCPClient.IPB, (int)CalibrationType.ImageCalibration));
                                                         break;
 
                 case (long)ButtonID.TouchScreenCalibraion:

@@ -84,6 +84,7 @@ namespace EvteTo
 		{
             InitializeComponent();
 			Utils.SetFrame(this, 320, 240, 0);
+			this.StartPosition = FormStartPosition.Manual;
 			this.Top = 0;
 			this.Left = 0;
 			m_controlParent = a_controlParent;

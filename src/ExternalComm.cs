@@ -182,7 +182,7 @@ namespace EvteTo
         protected FlashUtils m_flashUtils;
         protected MainUi m_rMainUi;
         protected OCPClient m_clientType;
-        private string localAddress = "10.0.0.4";
+        private string localAddress = System.Configuration.ConfigurationManager.AppSettings["LocalAddress"] ?? "10.0.0.4";
 
         #region Constructors
 
@@ -197,6 +197,8 @@ namespace EvteTo
         /// <param name="localPort">local port number to listen on </param>
         public ExternalComm(String ipAddress, int remotePort, int localPort) : base()
         {
+            // ReceiveThread hands each message to the UI thread with Invoke, which needs a handle.
+            CreateHandle();
             //Parse IP address and port number of the client
             m_remoteAddr = IPAddress.Parse(ipAddress);
             m_RemotePort = remotePort;
@@ -609,39 +611,39 @@ namespace EvteTo
                 case ScannerMessage.TestNotify:
                     switch(a_internalmsg.MsgType)
                     {
-                        case (int)ModeType.CountOnly:
+                        case (int)TestType.CountOnly:
                             commandResponse = Messages.CountOnlyMode(true);
                             m_rMainUi.SetScannerMode(ScannerMode.CountOnlyMode);
                             break;
-                        case (int)ModeType.CountOnlyWithMultifeed:
+                        case (int)TestType.CountOnlyModeMultifeed:
                                 commandResponse = Messages.CountOnlyModeWithMultifeed(true);
                             m_rMainUi.SetScannerMode(ScannerMode.CountOnlyModeWithMultifeed);
                             break;
-                        case (int)ModeType.CountSort:
+                        case (int)TestType.CountOnlySimpleSorting:
                             commandResponse = Messages.CountOnlyModeSimpleSorting(true);
                             m_rMainUi.SetScannerMode(ScannerMode.CountOnlyModeSimpleSorting);
                             break;
-                        case (int)ModeType.CountRevAvComp:
+                        case (int)TestType.CountOnlyPatchSorting:
                             commandResponse = Messages.CountOnlyModePatchSorting(true);
                             m_rMainUi.SetScannerMode(ScannerMode.CountOnlyModePatchSorting);
                             break;
-                        case (int)ModeType.CountBarcodeRead:
+                        case (int)TestType.CountOnlyBarcodeSorting:
                             commandResponse = Messages.CountOnlyModeBarcodeSorting(true);
                             m_rMainUi.SetScannerMode(ScannerMode.CountOnlyModeBarcodeSorting);
                             break;
-                        case (int)ModeType.SelfTestMode:
+                        case (int)TestType.SelfTest:
                             m_rMainUi.SetScannerMode(ScannerMode.SelfTest);
                             commandResponse = Messages.SelfTest();
                             break;
-                        case (int)ModeType.PatchTestMode:
+                        case (int)TestType.PatchTest:
                             commandResponse = Messages.PatchTest(true);
                             m_rMainUi.SetScannerMode(ScannerMode.PatchTest);
                             break;
-                        case (int)ModeType.PatchReaderMode:
+                        case (int)TestType.PatchReaderTest:
                             commandResponse = Messages.PatchReaderTest(true);
                             m_rMainUi.SetScannerMode(ScannerMode.PatchReaderTest);
                             break;
-                        case (int)ModeType.PrintTestMode:
+                        case (int)TestType.PrintTest:
                             commandResponse = Messages.PrintTest(true);
                             m_rMainUi.SetScannerMode(ScannerMode.PrintTest);
                             break;
@@ -960,9 +962,9 @@ namespace EvteTo
             int status = System.BitConverter.ToInt32( data, 8 );
             status = IPAddress.NetworkToHostOrder( status );
 
-            if ( (int)ScannerState.WaitForStart == status || status == (int)ScannerState.Maintenance )
+            if ( (int)ScannerState.WaitForStart == status || status == (int)ScannerState.Diagnostics )
             {
-                if ( ( int )ScannerState.NotReady == ( int )m_rMainUi.GetScannerState() )
+                if ( ( int )ScannerState.Init == ( int )m_rMainUi.GetScannerState() )
                 {
                     m_rMainUi.UpdateScannerState ( (ScannerState) status );
 
@@ -980,7 +982,7 @@ namespace EvteTo
                 }
             }
 
-            if ( (int)ScannerState.StandbyMode == status )
+            if ( (int)ScannerState.EnergyStar == status )
             {
                 // Energy Star Mode
                 // close down the socket.
@@ -1354,7 +1356,7 @@ namespace EvteTo
                 }
                 return;
             }
-            if( JobSetup.CountOnlyMode && !JobSetup.PrintTestEnabled && PatchTestType.NoPatchTest == JobSetup.PatchTest )
+            if( JobSetup.CountOnlyMode && !JobSetup.PrintTestEnabled && PatchTestType.None == JobSetup.PatchTest )
             {
                 m_rMainUi.SetScannerMode( ScannerMode.CountOnlyMode );
                 return;

@@ -63,6 +63,7 @@ namespace EvteTo
             // These sizes, set after InitializeComponent, override the designer's 484 by 359
             // client size.
             this.FormBorderStyle = FormBorderStyle.None;
+            this.StartPosition = FormStartPosition.Manual;
             this.Width = 320;
             this.Height = 240;
             m_mainui = new MainUi(this, 0);

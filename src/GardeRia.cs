@@ -50,6 +50,7 @@ namespace EvteTo
             InitializeComponent();
 
             FormBorderStyle = FormBorderStyle.None;
+            StartPosition = FormStartPosition.Manual;
 
             BackColor = Utils.colorMID_BACKGROUND;
 
@@ -88,7 +89,7 @@ namespace EvteTo
             // wiring to OnClickButton exist only after it runs.
             m_buttonarea = new ButtonArea(this, a_buttonAreaStyle, 43);
             m_buttonarea.ClickEvent += new ButtonEventArgs.ButtonEventHandler(OnClickButton);
-            if (EvteTo.CountArea.GetDisplayMode() == CountArea.DisplayMode.ShowAllScanJobs)
+            if (EvteTo.CountArea.GetDisplayMode() == CountArea.DisplayMode.Status)
             {
                 m_bFirstPopup = true;
             }

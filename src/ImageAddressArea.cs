@@ -787,7 +787,7 @@ namespace EvteTo
 
             if (JobSetup.IAPadding == IAPadding.ShowLeadingZeros)
                 result = (value.ToString().PadLeft(paddingLength, '0'));
-            else if (JobSetup.IAPadding == IAPadding.DontShowLeadingZeros)  // or don't pad with zeros
+            else if (JobSetup.IAPadding == IAPadding.SuppressLeadingZeros)  // or don't pad with zeros
                 result = (value.ToString().PadLeft(paddingLength, ' '));
             else
                 result = value.ToString();

@@ -282,7 +282,7 @@ namespace EvteTo
 				// The address area is created only for the two IA styles and only when a patch
 				// detection source is set. Its height pushes every row down, e.g. a 50-pixel area
 				// puts row 0 at Y 50.
-				if (Settings.PatchDetectionSource != UTClient.EventSource.None)
+				if (Settings.PatchDetectionSource != PatchDetectionSource.NoPatchDetection)
 				{
 					m_rImageAddressArea = new ImageAddressArea(m_pictureboxBack.Parent, a_iOffsetHeight, m_strButtons);
 					m_rectSelectArea.Y += m_rImageAddressArea.AreaHeight;

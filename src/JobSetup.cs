@@ -34,7 +34,7 @@ namespace EvteTo
 	static private CalibrationType	m_caltype 						            = CalibrationType.NoCalibration;
 	static private eUDDSSensitivity	m_uddssensitivity					        = eUDDSSensitivity.None;
 	static private MultifeedResponse 		m_multifeedresponse				  = MultifeedResponse.Continue;
-	static private ScanType 		  m_scantype										      = ScanType.VelnetoPerfectPage; 	
+	static private ScanType 		  m_scantype										      = ScanType.KodakPerfectPage; 	
 	static private bool				m_multifeedrescan						          = false;
 	static private bool 			m_DualStacking 							          = false;
 	static private int 				m_numberofimagesfront 				        = 0;
@@ -525,7 +525,7 @@ namespace EvteTo
         // Gated on Settings.PatchDetectionSource, not this class's PatchDetectionSource property,
         // which Init never assigns. When the block is skipped, the format, templates, padding,
         // IndexingDocument and IndexingSheet keep whatever the previous Init left.
-        if(Settings.PatchDetectionSource != PatchDetectionSource.None && DiagnosticJob == false)
+        if(Settings.PatchDetectionSource != PatchDetectionSource.NoPatchDetection && DiagnosticJob == false)
         {
           m_IndexingFormat = (IndexingFormat)ExternalComm.GetMsgData(data, IndexingFormatOffset);
           SystemManager.Trace("Indexing Format = " + m_IndexingFormat);

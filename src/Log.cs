@@ -331,7 +331,7 @@ namespace EvteTo
 						m_pictureboxList.Height = m_pictureboxBack.Height;
 						m_pictureboxList.Width = m_pictureboxBack.Width - m_buttonUp.Width - 5;
 					}
-					m_pictureboxList.BackColor = Utils.color_DALTEVEL_LT_GRAY;
+					m_pictureboxList.BackColor = Utils.color_GCG_LT_GRAY;
 					Utils.UseParent(ref m_pictureboxList, m_pictureboxBack);
 					// All drawing goes into this bitmap; DrawList and DrawInfo paint it and then
 					// invalidate the box.
@@ -660,7 +660,7 @@ namespace EvteTo
 			using (SolidBrush variableTextBrush = new SolidBrush(Utils.variableTextColor))
 			{
 				// clear the picturebox background
-				g.FillRectangle(new SolidBrush(Utils.color_DALTEVEL_LT_GRAY),
+				g.FillRectangle(new SolidBrush(Utils.color_GCG_LT_GRAY),
 					0, 0, m_pictureboxList.Width, m_pictureboxList.Height);
 				
 				// The time column is as wide as the wider of a sample time and the localized TIME
@@ -973,7 +973,7 @@ namespace EvteTo
 			using (Graphics g = Graphics.FromImage(m_pictureboxList.Image))
 			using (SolidBrush staticTextBrush = new SolidBrush(Utils.staticTextColor))
 			using (SolidBrush variableTextBrush = new SolidBrush(Utils.variableTextColor))
-			using (SolidBrush bg_brush = new SolidBrush(Utils.color_DALTEVEL_LT_GRAY))
+			using (SolidBrush bg_brush = new SolidBrush(Utils.color_GCG_LT_GRAY))
 			{
 				// empty the buffer before drawing
 				g.FillRectangle(bg_brush,

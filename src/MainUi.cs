@@ -502,7 +502,7 @@ namespace EvteTo
 			// Each popup is created once and reused until the idle screen is hidden, which closes
 			// and clears it.
 			case Utils.Button.MeterThresholdIndicator:
-				if ((m_scannerState == ScannerState.Idle) && (Settings.DisplayMode.Count == CountArea.GetDisplayMode()))
+				if ((m_scannerState == ScannerState.Idle) && (CountArea.DisplayMode.Status == CountArea.GetDisplayMode()))
 				{
 					if (null == m_popupmetermanagement)
 					{
@@ -512,7 +512,7 @@ namespace EvteTo
 				}
 				break;
 			case Utils.Button.OverrideIndicator:
-				if ((m_scannerState == ScannerState.Idle) && (Settings.DisplayMode.Count == CountArea.GetDisplayMode()))
+				if ((m_scannerState == ScannerState.Idle) && (CountArea.DisplayMode.Status == CountArea.GetDisplayMode()))
 				{
 					if (null == m_popupapplicationoverrides)
 					{
@@ -793,7 +793,7 @@ namespace EvteTo
                     // whose multifeed response or misfeed setting (1, 2 or 3) asks for operator
                     // confirmation. The current event must also be one of the three multifeed stop
                     // codes.
-                    if (!JobSetup.CountOnlyMode && JobSetup.ScanType == ScanTypes.Simplex)
+                    if (!JobSetup.CountOnlyMode && JobSetup.ScanType == ScanType.KodakPerfectPage)
                     {
                         if (((JobSetup.MultifeedResponse == MultifeedResponse.StopFeeder) &&
                               JobSetup.MultifeedRescan ) ||
@@ -1414,14 +1414,14 @@ namespace EvteTo
                         // address mode on or off, and only when a patch detection source is
                         // configured. The second branch applies only to PerfectPage scanners and
                         // trims the last address according to the job's indexing format.
-                        if ((int)Settings.GetBlazePlatform() == (int)BlazePlatform.BlazeI)
+                        if ((int)Settings.GetBlazePlatform() == (int)BlazePlatform.Blaze)
                         {
-							if( (Settings.PatchDetectionTypes.None != Settings.PatchDetectionSource) && ( 1 == image_address_enabled) )
+							if( (PatchDetectionSource.NoPatchDetection != Settings.PatchDetectionSource) && ( 1 == image_address_enabled) )
 							{
 								m_informationPopUp.AddInfo(ResourceString.LoadStr("IMAGE_ADDRESS_MODE") + ResourceString.LoadStr("ON"));
 								m_informationPopUp.AddInfo(ResourceString.LoadStr("LAST_IMAGE_ADDRESS") + image_address);
 							}
-							else if(Settings.PatchDetectionTypes.None != Settings.PatchDetectionSource)
+							else if(PatchDetectionSource.NoPatchDetection != Settings.PatchDetectionSource)
 							{
 								m_informationPopUp.AddInfo(ResourceString.LoadStr("IMAGE_ADDRESS_MODE") + ResourceString.LoadStr("OFF"));
 							}
@@ -1662,7 +1662,7 @@ namespace EvteTo
 				else if(( JobSetup.CountOnlyMode ) || 
 					    ( JobSetup.Calibration != CalibrationType.NoCalibration ) || 
 					    (JobSetup.PrintTestEnabled) || 
-					    (JobSetup.PatchTestTypes.None != JobSetup.PatchTest))
+					    (PatchTestType.None != JobSetup.PatchTest))
 				{
 					SystemManager.Trace("Skip increment of user counter.  Diagnostic detected");
 				}
@@ -1858,9 +1858,9 @@ namespace EvteTo
 				{
 					Settings.PlayEvent(Settings.ToneEvent.Initilized);
 
-					MessageMgr.SendMessage( new InternalMsg( ScannerMessage.FileUploadCmd, OCPClient.SCB, (int)ParameterFile.ParameterFiles.DownloadType ) );
+					MessageMgr.SendMessage( new InternalMsg( ScannerMessage.FileUploadCmd, OCPClient.SCB, (int)ParameterFileType.ScbOverrides ) );
 					Thread.Sleep(100); // Ensure that communication to the OCP of scanner config is complete
-					MessageMgr.SendMessage( new InternalMsg( ScannerMessage.FileUploadCmd, OCPClient.IPB, (int)ParameterFile.ParameterFiles.OverridesType ) );
+					MessageMgr.SendMessage( new InternalMsg( ScannerMessage.FileUploadCmd, OCPClient.IPB, (int)ParameterFileType.IpcOverrides ) );
 
 					ClearInitScreen();
 					// The state must be Idle before UiScanIdleShow, which builds nothing
@@ -1936,7 +1936,7 @@ namespace EvteTo
 
 				// Gen 1 (Blaze I) specific to clean patch image, preserving this behaviour 
 				// while not actively supporting it.
-				if( ( Settings.GetBlazePlatform() == BlazePlatform.BlazeI ) && 
+				if( ( Settings.GetBlazePlatform() == BlazePlatform.Blaze ) && 
 					( m_scanenabled != null ) && ( m_patchTestBmp != null ) )
 				{
 					// Pass image if it exists
@@ -2302,7 +2302,7 @@ namespace EvteTo
 				SystemManager.Trace( ex.ToString() );
 			}
 
-			if (Severity.ERROR == m_messageseverity)
+			if (Severity.ES_CRITICAL == m_messageseverity)
 			{
 				// An error always replaces the current message, sets the critical error state and
 				// plays the error tone.
@@ -2348,7 +2348,7 @@ namespace EvteTo
 				{
 					Settings.PlayEvent(Settings.ToneEvent.Jam);
 				}
-				else if(((int)m_messageseverity >= (int)Severity.WARNING) && ((int)m_messageseverity <= (int)Severity.ENDBATCH))
+				else if(((int)m_messageseverity >= (int)Severity.ES_STOP_IMMEDIATE) && ((int)m_messageseverity <= (int)Severity.ES_STOP_CPP_CI))
 				{
 					Settings.PlayEvent(Settings.ToneEvent.Warning);
 				}

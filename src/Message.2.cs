@@ -11,10 +11,6 @@ using System;
 using System.Text;
 using System.Timers;
 using System.Windows.Forms;
-using MessageLayer;
-using Storage;
-using Pelnovel;
-using Crownwood.Magic.Docking;
 using EvteTo;
 
 namespace EvteTo
@@ -31,7 +27,7 @@ namespace EvteTo
         public UDDSSensorSelectMessage()
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.UDDSSENSORSELECT;
+            cmd_code = (UInt32)ScannerMessage.UDDSSensorSelect;
             size_in_bytes = 48;
         }
  
@@ -68,7 +64,7 @@ namespace EvteTo
         public ResetPerformanceMeterMessage(int a_meter)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.RESET_PERF_METERS;
+            cmd_code = (UInt32)ScannerMessage.ResetPerformanceMeter;
             size_in_bytes = 12;
             m_meter = a_meter;
         }
@@ -102,7 +98,7 @@ namespace EvteTo
         public RequestPerformanceMeters()
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.SEND_PERF_METERS;
+            cmd_code = (UInt32)ScannerMessage.GetPerformanceMeterReq;
             size_in_bytes = 8;
         }
     }
@@ -121,7 +117,7 @@ namespace EvteTo
             : base()
         {
             int len = 0;
-            cmd_code = (UInt32)EventMessageTypeCanonUi.GETLOGRESPONSE;
+            cmd_code = (UInt32)ScannerMessage.GetLogResponse;
             len = SystemManager.GetLogSize();
             size_in_bytes = (UInt32)(len + 8);
             m_logData = new byte[len];
@@ -161,7 +157,7 @@ namespace EvteTo
         public RescanMessage(int a_AcceptImage)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.USERINPUT;
+            cmd_code = (UInt32)ScannerMessage.Rescan;
             size_in_bytes = 12;
             m_acceptImage = a_AcceptImage;
         }
@@ -195,7 +191,7 @@ namespace EvteTo
         public DualStackingOverride(int a_Override)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.DUAL_STACKING_OVERRIDE;
+            cmd_code = (UInt32)ScannerMessage.DualStackingOverride;
             size_in_bytes = 12;
             m_Override = a_Override;
         }
@@ -226,7 +222,7 @@ namespace EvteTo
         public DualStackingMessage(DualStacking a_DualStacking)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.DUAL_STACKING;
+            cmd_code = (UInt32)ScannerMessage.DualStackingCmd;
             size_in_bytes = 12;
             m_DualStacking = a_DualStacking;
         }
@@ -263,7 +259,7 @@ namespace EvteTo
         public FileUploadMessage(int file)
             : base()
         {
-            cmd_code = (UInt32)EventMessageType.FILEUPLOADREQUEST;
+            cmd_code = (UInt32)ScannerMessage.FileUploadCmd;
             size_in_bytes = 140;
             switch (file)
             {
@@ -305,7 +301,7 @@ namespace EvteTo
         public OmitPatchMessage(bool a_blIsSelected)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.OMITPATCH;
+            cmd_code = (UInt32)ScannerMessage.OmitPatch;
             size_in_bytes = 12; // cmd_code, size_in_bytes, omit selected
             m_blOmitSelected = a_blIsSelected;
         }
@@ -342,7 +338,7 @@ namespace EvteTo
         public IncrementImageAddressMessage(uint a_u32Level)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.INCREMENTIMAGEADDRESS;
+            cmd_code = (UInt32)ScannerMessage.IncrementImageAddress;
             size_in_bytes = 12; // cmd_code, size_in_bytes, level
             m_u32level = a_u32Level;
         }
@@ -375,7 +371,7 @@ namespace EvteTo
         public EndBatchMessage()
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.ENDBATCH;
+            cmd_code = (UInt32)ScannerMessage.EndOfBatch;
             size_in_bytes = 8; // cmd_code, size_in_bytes            
         }
 
@@ -404,7 +400,7 @@ namespace EvteTo
         public ExitStackTogglePatch(int a_u32Patch)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.EXITTOGGLESTACK;
+            cmd_code = (UInt32)ScannerMessage.DualStackingTogglePatchCmd;
             size_in_bytes = 16; // cmd_code, size_in_bytes, exittogglestackenable and patch
             m_u32Patch = a_u32Patch;
         }
@@ -438,7 +434,7 @@ namespace EvteTo
         public GetDiverterPositionMessage(int a_u32Diverter)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.GETDIVERTERPOSITION;
+            cmd_code = (UInt32)ScannerMessage.GetDiverterPosition;
             size_in_bytes = 12; // cmd_code, size_in_bytes, diverter
             m_u32Diverter = a_u32Diverter;
         }
@@ -472,7 +468,7 @@ namespace EvteTo
         public SetDiverterPositionMessage(int a_u32Diverter, int a_u32Position)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.SETDIVERTERPOSITION;
+            cmd_code = (UInt32)ScannerMessage.SetDiverterPosition;
             size_in_bytes = 16; // cmd_code, size_in_bytes, diverter, position
             m_u32Diverter = a_u32Diverter;
             m_u32Position = a_u32Position;
@@ -507,7 +503,7 @@ namespace EvteTo
         public PrintCountAdjustMessage(int a_u32AdjustedPrintCount)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.PRINTCOUNTADJUST;
+            cmd_code = (UInt32)ScannerMessage.PrintCountAdjust;
             size_in_bytes = 12; // cmd_code, size_in_bytes, adjusted print count
             m_u32AdjustedPrintCount = a_u32AdjustedPrintCount;
         }
@@ -539,7 +535,7 @@ namespace EvteTo
         public UpdateIADataMessage()
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.UPDATEIADATA;
+            cmd_code = (UInt32)ScannerMessage.UpdateIAData;
 
             size_in_bytes = 76;// cmd_code, size_in_bytes
         }
@@ -586,7 +582,7 @@ namespace EvteTo
         public GetStapleDetectionMessage()
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.GET_STAPLE_DETECTION;
+            cmd_code = (UInt32)ScannerMessage.GetStapleDetection;
             size_in_bytes = 8;
         }
 
@@ -611,7 +607,7 @@ namespace EvteTo
         public SetStapleDetectionMessage(UInt32 a_u32StapleDetectionEnabled)
             : base()
         {
-            cmd_code = (UInt32)EventMessageTypeCanonUi.SET_STAPLE_DETECTION;
+            cmd_code = (UInt32)ScannerMessage.SetStapleDetection;
             size_in_bytes = 8 + 4;// cmd_code, size_in_bytes, u32StapleDetectionEnabled
             m_u32StapleDetectionEnabled = a_u32StapleDetectionEnabled;
         }

@@ -143,7 +143,7 @@ namespace EvteTo
            // Height left after the count area at the top and the button area at the bottom, e.g.
            // 240 - 40 - 20 = 180.
            m_pictureboxBack.Height = a_controlParent.ClientRectangle.Height - m_buttonarea.AreaHeight - CountArea.CountAreaHeight();
-           m_pictureboxBack.BackColor = Utils.color_DALTEVEL_LT_GRAY;
+           m_pictureboxBack.BackColor = Utils.color_GCG_LT_GRAY;
            Utils.UseParent(ref m_pictureboxBack, a_controlParent);
         }
 
@@ -155,7 +155,7 @@ namespace EvteTo
         m_labelText = Utils.CreateLabel(a_controlParent);
         m_labelText.Font = Utils.CreateFont(12);
         m_labelText.ForeColor = Color.Black;
-        m_labelText.BackColor = Utils.color_DALTEVEL_LT_GRAY;
+        m_labelText.BackColor = Utils.color_GCG_LT_GRAY;
         m_labelText.TextAlign = ContentAlignment.TopCenter;
         // Measuring box for the wait text: inset 5 pixels per side, half the background height
         // tall.
@@ -235,7 +235,7 @@ namespace EvteTo
                   m_pictureboxFront.Location = new Point(left, top);
                   m_pictureboxFront.Width = Convert.ToInt32(imagewidth);
                   m_pictureboxFront.Height = Convert.ToInt32(imageheight);
-                  m_pictureboxFront.BackColor = Utils.color_DALTEVEL_LT_GRAY;               
+                  m_pictureboxFront.BackColor = Utils.color_GCG_LT_GRAY;               
                   // This blank bitmap is replaced by the clone a few lines below.
                   m_pictureboxFront.Image = new Bitmap(m_pictureboxFront.Width, m_pictureboxFront.Height);
                   Utils.UseParent(ref m_pictureboxFront, m_controlParent);
@@ -274,7 +274,7 @@ namespace EvteTo
                   m_pictureboxRear.Location = new Point(left, top);
                   m_pictureboxRear.Width = Convert.ToInt32(imagewidth);
                   m_pictureboxRear.Height = Convert.ToInt32(imageheight);
-                  m_pictureboxRear.BackColor = Utils.color_DALTEVEL_LT_GRAY;
+                  m_pictureboxRear.BackColor = Utils.color_GCG_LT_GRAY;
                   m_pictureboxRear.Image = new Bitmap(m_pictureboxRear.Width, m_pictureboxRear.Height);
                   Utils.UseParent(ref m_pictureboxRear, m_controlParent);
                   m_pictureboxRear.SizeMode = PictureBoxSizeMode.StretchImage;

@@ -34,7 +34,7 @@ namespace EvteTo
       public NumericEntry(TextBox a_textbox) {
          InitializeComponent();
          LoadButtonGraphics();
-         this.BackColor = this.BackColor = Utils.color_DALTEVEL_LT_GRAY;
+         this.BackColor = this.BackColor = Utils.color_GCG_LT_GRAY;
          m_editBox = a_textbox;
          m_editBox.SelectionStart = m_editBox.Text.Length;
       }

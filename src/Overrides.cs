@@ -382,7 +382,7 @@ namespace EvteTo
 						items.Actual = ResourceString.LoadStr("ON");
 						// The sensors link is added or removed only when UDDS sensitivity is not
 						// Off, which is one of the conditions CreateButtons uses for that link.
-						if(JobSetup.UDDSSensorSensitivity != UDDSSensorSensitivities.Off)
+						if(JobSetup.UDDSSensorSensitivity != eUDDSSensitivity.None)
 						{
 							Items itemsMultifeed = new Items(m_groups);
 							itemsMultifeed.Description = ResourceString.LoadStr("MUTLIFEED_SENSORS");
@@ -398,7 +398,7 @@ namespace EvteTo
 					else
 					{
 						items.Actual = ResourceString.LoadStr("OFF");
-						if(JobSetup.UDDSSensorSensitivity != UDDSSensorSensitivities.Off)
+						if(JobSetup.UDDSSensorSensitivity != eUDDSSensitivity.None)
 						{
 							// Removes the row directly below the toggle, the same offset the on
 							// branch inserts at.
@@ -589,11 +589,11 @@ namespace EvteTo
 			// The multifeed toggle appears on platforms other than Halo, or on Halo with the
 			// Preview omit style. Even then it needs nonzero host misfeed detection and a job that
 			// uses multifeed or IDP sensitivity.
-			if (Settings.GetBlazePlatform() != Settings.BlazePlatform.Halo || Settings.OmitStyle == OmitStyle.Preview)
+			if (Settings.GetBlazePlatform() != BlazePlatform.Blaze || Settings.OmitStyle == Settings.OMITStyle.Toggle)
 			{
 				if( HostOverrides.MisfeedDetection != 0)
 				{
-					if( JobSetup.MultifeedEnabled || IDPSensitivities.Off != JobSetup.IDPSensitivity)
+					if( JobSetup.MultifeedEnabled || IDPSensitivity.None != JobSetup.IDPSensitivity)
 					{
 						items = new Items( Items.ItemStyle.CheckBox, (long)ButtonID.DisableMultifeed,	m_groups);
 						items.Description = ResourceString.LoadStr("DISABLE_MULTIFEED");
@@ -630,7 +630,7 @@ namespace EvteTo
 			// The sensors link comes after the printing toggle and appears only while the
 			// multifeed override is on and UDDS sensitivity is not Off.
 			if(JobSetup.MultifeedEnabled && HostOverrides.MisfeedDetection != 0 &&
-				JobOverrides.MultifeedEnabled && JobSetup.UDDSSensorSensitivity != UDDSSensorSensitivities.Off)
+				JobOverrides.MultifeedEnabled && JobSetup.UDDSSensorSensitivity != eUDDSSensitivity.None)
 			{
 				items = new Items(Items.ItemStyle.Link, (long)ButtonID.ChangeMultifeedSensors, m_groups);
 				items.Description = ResourceString.LoadStr("MUTLIFEED_SENSORS");

@@ -11,7 +11,6 @@ namespace EvteTo
 	using System.Collections;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using OCPInterface;
 
 	/// <summary>
 	/// Summary description for PopUpElevator.

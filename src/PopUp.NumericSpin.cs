@@ -13,7 +13,6 @@ namespace EvteTo
 	using System;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using OCPInterface;
 
 	/// <summary>
 	/// Summary description for PopUpNumericSpin.

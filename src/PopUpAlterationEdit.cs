@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using OpticonOcp;
 using EvteTo;
 
 namespace EvteTo
@@ -44,7 +43,7 @@ namespace EvteTo
             {
                 m_pictureboxBack = new PictureBox();
                 m_pictureboxBack.Bounds = new Rectangle(0, 1, this.Width, this.Height - 43 - 1);
-                m_pictureboxBack.BackColor = Utils.color_DALTEVEL_LT_GRAY;
+                m_pictureboxBack.BackColor = Utils.color_GCG_LT_GRAY;
                 Utils.UseParent(ref m_pictureboxBack, this);
             }
 

@@ -165,7 +165,7 @@ namespace EvteTo
 					// A failed read of the ApplicationOverride visibility drops into the catch,
 					// which falls back to On.
 					Settings.ApplicationOverridesVisible = m_ocpAlterations.GetParameterValue(ParameterFile.sOcpAltParamApplicationOverride);
-					if ((Settings.ApplicationOverridesVisible == (int)ParameterFile.Visibility.Off) && (HostOverrides.OverridesInUse()))
+					if ((Settings.ApplicationOverridesVisible == (int)FeatureEnabled.NOT_ENABLED) && (HostOverrides.OverridesInUse()))
 					{
 						// This means we previously had overrides on the plugin and the user just turned it off from admin
 						// reset overrides to the host default
@@ -186,7 +186,7 @@ namespace EvteTo
 				}
 				catch
 				{
-					Settings.ApplicationOverridesVisible = (int)ParameterFile.Visibility.On;
+					Settings.ApplicationOverridesVisible = (int)FeatureEnabled.ENABLED;
 				}
 			}
 

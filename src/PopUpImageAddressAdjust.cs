@@ -153,7 +153,7 @@ namespace EvteTo
 				m_pictureboxBack.Location = new Point(0, 0);
 				m_pictureboxBack.Width = this.ClientRectangle.Width;
 				m_pictureboxBack.Height = 197 - CountArea.CountAreaHeight();
-				m_pictureboxBack.BackColor = Utils.color_DALTEVEL_LT_GRAY;
+				m_pictureboxBack.BackColor = Utils.color_GCG_LT_GRAY;
 				Utils.UseParent(ref m_pictureboxBack, this);
 				m_pictureboxBack.BringToFront();
 			}
@@ -181,7 +181,7 @@ namespace EvteTo
 					Rectangle rect = new Rectangle(0, 0, m_pictureboxLabelBack.Width - 1, m_pictureboxLabelBack.Height - 1);
 					g.DrawRectangle(new Pen(Utils.editControlOutline), rect);
 				}
-				m_pictureboxLabelBack.BackColor = Utils.color_DALTEVEL_LT_GRAY;
+				m_pictureboxLabelBack.BackColor = Utils.color_GCG_LT_GRAY;
 				m_pictureboxLabelBack.Parent = this;
 				m_pictureboxLabelBack.BringToFront();
 			}
@@ -240,7 +240,7 @@ namespace EvteTo
 				Size size = Utils.GetTextSize(m_label);
 				m_label.Bounds = new Rectangle(11, m_pictureboxLabelBack.Top + (m_pictureboxLabelBack.Bottom - m_pictureboxLabelBack.Top) / 2 - size.Height / 2, m_buttonDecrement.Left - 11, size.Height);
 				m_label.ForeColor = Color.White;
-				m_label.BackColor = Utils.color_DALTEVEL_DK_GRAY;
+				m_label.BackColor = Utils.color_GCG_DK_GRAY;
 				// The field strings must hold integer text. Blank-padded text such as "  12" still
 				// converts, because Convert.ToInt32 accepts leading and trailing white space.
 				m_label.Text = FormattedIAString(3, System.Convert.ToInt32(m_IAFieldLevel3));
@@ -861,7 +861,7 @@ namespace EvteTo
 			if (JobSetup.IAPadding == IAPadding.ShowLeadingZeros)
 				newValue = value.ToString().PadLeft(pad, '0');
 			else
-				if (JobSetup.IAPadding == IAPadding.ShowLeadingBlanks)
+				if (JobSetup.IAPadding == IAPadding.SuppressLeadingZeros)
 				newValue = value.ToString().PadLeft(pad, ' ');
 			else
 				newValue = value.ToString();

@@ -53,7 +53,7 @@ namespace EvteTo
 
             // The platform decides which list is built and also how items are preselected: by
             // Settings.Language on Blaze I, by HostOverrides.Language on Blaze II.
-            if (Settings.GetBlazePlatform() == Settings.BlazePlatform.BlazeI)
+            if (Settings.GetBlazePlatform() == BlazePlatform.Blaze)
             {
                 CreateButtons();
             }
@@ -114,7 +114,7 @@ namespace EvteTo
         /// <param name="a_buttoneventargs">arguments for button click</param>
         protected override void OnClickButton(Object a_objectSender, ButtonEventArgs a_buttoneventargs)
         {
-            if (Settings.GetBlazePlatform() == Settings.BlazePlatform.BlazeI)
+            if (Settings.GetBlazePlatform() == BlazePlatform.Blaze)
             {
                 if (a_buttoneventargs.Button == Utils.Button.Go)
                 {
@@ -274,10 +274,10 @@ namespace EvteTo
                 case (long)Settings.LanguageType.Japanese:
                     Settings.Language = "ja-JP";
                     break;
-                case (long)Settings.LanguageType.TraditionalChinese:
+                case (long)Settings.LanguageType.ChineseTrad:
                     Settings.Language = "zh-CHT";
                     break;
-                case (long)Settings.LanguageType.SimplifiedChinese:
+                case (long)Settings.LanguageType.ChineseSimp:
                     Settings.Language = "zh-CHS";
                     break;
                 case (long)Settings.LanguageType.Korean:
@@ -309,7 +309,7 @@ namespace EvteTo
                     break;
                 // CameraDefault does not map to a culture; it restores the language that was
                 // active when the form loaded.
-                case (long)Settings.LanguageType.CameraDefault:
+                case (long)Settings.LanguageType.UnKnown:
                     Settings.Language = m_origLanguage;
                     break;
             }
@@ -531,7 +531,7 @@ namespace EvteTo
             item = new Items(m_groups);
             item.Description = ResourceString.LoadStr("TRADITIONAL_CHINESE", "zh-CHT");
             item.Actual = "";
-            item.ScanSetting = (long)Settings.LanguageType.TraditionalChinese;
+            item.ScanSetting = (long)Settings.LanguageType.ChineseTrad;
             item.Enabled = true;
             m_TraditionalChineseFont = new Font("MingLiu", 11, FontStyle.Bold);
             item.Font = m_TraditionalChineseFont;
@@ -548,7 +548,7 @@ namespace EvteTo
             item = new Items(m_groups);
             item.Description = ResourceString.LoadStr("SIMPLIFIED_CHINESE", "zh-CHS");
             item.Actual = "";
-            item.ScanSetting = (long)Settings.LanguageType.SimplifiedChinese;
+            item.ScanSetting = (long)Settings.LanguageType.ChineseSimp;
             item.Enabled = true;
             m_SimplifiedChineseFont = new Font("SimSun", 11, FontStyle.Bold);
             item.Font = m_SimplifiedChineseFont;
@@ -662,7 +662,7 @@ namespace EvteTo
             m_DefaultFont = new Font("Tahoma", 11, FontStyle.Bold);
 
             // Settings per application
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.ApplicationSetting, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.UnKnown, m_groups);
             item.Description = ResourceString.LoadStr("APPLICATION_SETTING");
             item.Actual = "";
             item.Font = m_CurrentFont;
@@ -675,14 +675,14 @@ namespace EvteTo
             ++tag;
 
             // English
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.English, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.English, m_groups);
             item.Description = ResourceString.LoadStr("ENGLISH", "en-US");
             // Each entry shows two texts: the name in its own language as Description and the name
             // in the current UI language as Actual.
             item.Actual = ResourceString.LoadStr("ENGLISH");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.English)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.English)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -696,12 +696,12 @@ namespace EvteTo
             {
                 // Arabic
                 ++tag;
-                item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Arabic, m_groups);
+                item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Arabic, m_groups);
                 item.Description = ResourceString.LoadStr("ARABIC", "ar-AR");
                 item.Actual = ResourceString.LoadStr("ARABIC");     
                 item.DescriptionFont = m_DefaultFont;
                 item.ActualFont = m_CurrentFont;
-                if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Arabic)
+                if (HostOverrides.Language == (UInt32)Settings.LanguageType.Arabic)
                 {
                     item.Selected = true;
                     m_groups.Highlight = tag;
@@ -711,7 +711,7 @@ namespace EvteTo
 
             // Simplified Chinese
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.SimplifiedChinese, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.ChineseSimp, m_groups);
             item.Description = ResourceString.LoadStr("SIMPLIFIED_CHINESE", "zh-CHS");
             item.Actual = ResourceString.LoadStr("SIMPLIFIED_CHINESE");     
             // Chinese, Japanese and Korean names get dedicated fonts for their Description; their
@@ -719,7 +719,7 @@ namespace EvteTo
             m_SimplifiedChineseFont = new Font("SimSun", 11, FontStyle.Bold);
             item.DescriptionFont = m_SimplifiedChineseFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.SimplifiedChinese)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.ChineseSimp)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -728,13 +728,13 @@ namespace EvteTo
 
             // Traditional Chinese
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.TraditionalChinese, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.ChineseTrad, m_groups);
             item.Description = ResourceString.LoadStr("TRADITIONAL_CHINESE", "zh-CHT");
             item.Actual = ResourceString.LoadStr("TRADITIONAL_CHINESE");     
             m_TraditionalChineseFont = new Font("MingLiu", 11, FontStyle.Bold);
             item.DescriptionFont = m_TraditionalChineseFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.TraditionalChinese)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.ChineseTrad)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -743,12 +743,12 @@ namespace EvteTo
 
             // Czech
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Czech, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Czech, m_groups);
             item.Description = ResourceString.LoadStr("CZECH", "cs-CZ");
             item.Actual = ResourceString.LoadStr("CZECH");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Czech)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Czech)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -757,12 +757,12 @@ namespace EvteTo
 
             // Dutch
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Dutch, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Dutch, m_groups);
             item.Description = ResourceString.LoadStr("DUTCH", "nl-NL");
             item.Actual = ResourceString.LoadStr("DUTCH");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Dutch)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Dutch)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -771,12 +771,12 @@ namespace EvteTo
 
             // French
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.French, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.French, m_groups);
             item.Description = ResourceString.LoadStr("FRENCH", "fr-FR");
             item.Actual = ResourceString.LoadStr("FRENCH");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.French)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.French)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -785,12 +785,12 @@ namespace EvteTo
 
             // German
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.German, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.German, m_groups);
             item.Description = ResourceString.LoadStr("GERMAN", "de-DE");
             item.Actual = ResourceString.LoadStr("GERMAN");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.German)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.German)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -799,7 +799,7 @@ namespace EvteTo
 
             // Greek
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Greek, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Greek, m_groups);
             item.Description = ResourceString.LoadStr("GREEK", "el-GR");
             item.Actual = ResourceString.LoadStr("GREEK");     
             // Greek relies on the Arimo font loaded near the top of this method, so that load has
@@ -807,7 +807,7 @@ namespace EvteTo
             m_GreekFont = new Font("Arimo", 11, FontStyle.Bold);
             item.DescriptionFont = m_GreekFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Greek)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Greek)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -816,12 +816,12 @@ namespace EvteTo
 
             // Hungarian
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Hungarian, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Hungarian, m_groups);
             item.Description = ResourceString.LoadStr("HUNGARIAN", "hu-HU");
             item.Actual = ResourceString.LoadStr("HUNGARIAN");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Hungarian)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Hungarian)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -830,12 +830,12 @@ namespace EvteTo
 
             // Italian
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Italian, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Italian, m_groups);
             item.Description = ResourceString.LoadStr("ITALIAN", "it-IT");
             item.Actual = ResourceString.LoadStr("ITALIAN");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Italian)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Italian)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -844,13 +844,13 @@ namespace EvteTo
 
             // Japanese
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Japanese, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Japanese, m_groups);
             item.Description = ResourceString.LoadStr("JAPANESE", "ja-JP");
             item.Actual = ResourceString.LoadStr("JAPANESE");     
             m_JapaneseFont = new Font("MS UI Gothic", 11, FontStyle.Bold);
             item.DescriptionFont = m_JapaneseFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Japanese)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Japanese)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -859,13 +859,13 @@ namespace EvteTo
 
             // Korean
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Korean, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Korean, m_groups);
             item.Description = ResourceString.LoadStr("KOREAN", "ko-KR");
             item.Actual = ResourceString.LoadStr("KOREAN");     
             m_KoreanFont = new Font("Gulim", 11, FontStyle.Bold);
             item.DescriptionFont = m_KoreanFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Korean)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Korean)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -874,12 +874,12 @@ namespace EvteTo
 
             // Polish
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Polish, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Polish, m_groups);
             item.Description = ResourceString.LoadStr("POLISH", "pl-PL");
             item.Actual = ResourceString.LoadStr("POLISH");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Polish)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Polish)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -888,12 +888,12 @@ namespace EvteTo
 
             // Brazilian Portuguese
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Portuguese, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Portuguese, m_groups);
             item.Description = ResourceString.LoadStr("BRAZIL_PORTUGUESE", "pt-BR");
             item.Actual = ResourceString.LoadStr("BRAZIL_PORTUGUESE");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Portuguese)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Portuguese)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -902,12 +902,12 @@ namespace EvteTo
 
             // Romanian
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Romanian, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Romanian, m_groups);
             item.Description = ResourceString.LoadStr("ROMANIAN", "ro-RO");
             item.Actual = ResourceString.LoadStr("ROMANIAN");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Romanian)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Romanian)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -916,12 +916,12 @@ namespace EvteTo
 
             // Russian
             ++tag;
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Russian, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Russian, m_groups);
             item.Description = ResourceString.LoadStr("RUSSIAN", "ru-RU");
             item.Actual = ResourceString.LoadStr("RUSSIAN");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Russian)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Russian)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -931,12 +931,12 @@ namespace EvteTo
             // Spanish
             ++tag;
             // Spanish is index 18 when Arabic is present and 17 when it is not.
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Spanish, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Spanish, m_groups);
             item.Description = ResourceString.LoadStr("SPANISH", "es-ES");
             item.Actual = ResourceString.LoadStr("SPANISH");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Spanish)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Spanish)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;
@@ -947,12 +947,12 @@ namespace EvteTo
             ++tag;
             // Turkish is the last entry, giving 20 entries with Arabic or 19 without, counting the
             // Application Setting entry at index 0.
-            item = new Items(Items.ItemStyle.RadioButton, (long)HostOverrides.LanguageType.Turkish, m_groups);
+            item = new Items(Items.ItemStyle.RadioButton, (long)Settings.LanguageType.Turkish, m_groups);
             item.Description = ResourceString.LoadStr("TURKISH", "tr-TR");
             item.Actual = ResourceString.LoadStr("TURKISH");     
             item.DescriptionFont = m_DefaultFont;
             item.ActualFont = m_CurrentFont;
-            if (HostOverrides.Language == (UInt32)HostOverrides.LanguageType.Turkish)
+            if (HostOverrides.Language == (UInt32)Settings.LanguageType.Turkish)
             {
                 item.Selected = true;
                 m_groups.Highlight = tag;

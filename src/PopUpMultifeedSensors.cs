@@ -458,6 +458,7 @@ namespace EvteTo
 		/// Left empty, so the form paints no background of its own.
 		/// </summary>
 		protected override void OnPaintBackground(PaintEventArgs e){}
+		protected override void OnClickItem(object a_objectSender, EventArgs a_eventargs){}
 
 		/// <summary>
 		/// With disposing true, this releases the same controls as the Closing handler and unhooks

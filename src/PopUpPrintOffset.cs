@@ -15,7 +15,7 @@ namespace EvteTo
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
 
-	public class PopUpPrintOffset : KABase.GardeRia
+	public class PopUpPrintOffset : GardeRia
 	{
 		/// <summary>
 		/// Backing delegate for ClickEvent; it is raised only on Go, and always with Button.OK.

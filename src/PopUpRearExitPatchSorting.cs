@@ -11,7 +11,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using BlazeProcess;
 
 namespace EvteTo
 {

@@ -700,7 +700,7 @@ namespace EvteTo
                 else if (l_items.ScanSetting == ((int)ButtonID.OmitType ))
                 {
                     l_items.Description = ResourceString.LoadStr("OMIT_TYPE");
-                    if( Settings.OmitStyle == OMITStyle.SinglePageOnDemand)
+                    if( Settings.OmitStyle == Settings.OMITStyle.Single)
                         l_items.Actual = ResourceString.LoadStr("OMIT_SINGLE");
                     else
                         l_items.Actual = ResourceString.LoadStr("OMIT_TOGGLE");
@@ -836,7 +836,7 @@ namespace EvteTo
                 m_groups.Entries.Add(l_items);
             }
 
-            if (BlazePlatform.Envoy == Settings.GetBlazePlatform())
+            if (BlazePlatform.Blaze == Settings.GetBlazePlatform())
             {
                 l_items = new Items(m_groups);
                 l_items.Description = ResourceString.LoadStr("LANGUAGE");
@@ -894,7 +894,7 @@ namespace EvteTo
                 {
                     l_items = new Items(Items.ItemStyle.Link, (int)ButtonID.OmitType, m_groups);
                     l_items.Description = ResourceString.LoadStr("OMIT_TYPE");
-                    if (Settings.OmitStyle == OMITStyle.SinglePageOnDemand)
+                    if (Settings.OmitStyle == Settings.OMITStyle.Single)
                         l_items.Actual = ResourceString.LoadStr("OMIT_SINGLE");
                     else
                         l_items.Actual = ResourceString.LoadStr("OMIT_TOGGLE");

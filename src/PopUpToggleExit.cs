@@ -112,7 +112,7 @@ using System.Windows.Forms;
 		/// </summary>
 		private int		m_selectedPatch;
 		
-		public PopUpToggleExit(Control a_controlParent, int a_iOffset):base(a_controlParent, true)
+		public PopUpToggleExit(Control a_controlParent, int a_iOffset):base()
 		{
 			SetTitle((string)ResourceString.LoadStr("EXIT_TRAY_TOGGLE_PATCH"));
 		}

@@ -17,7 +17,7 @@ namespace EvteTo
 	/// <summary>
 	/// Summary description for PopUpDocumentHandling.
 	/// </summary>
-	public class PopUpDocumentHandling : KABase.GardeRia
+	public class PopUpDocumentHandling : GardeRia
 	{		
 		/// <summary>
 		/// Required designer variable.
@@ -124,7 +124,7 @@ namespace EvteTo
 		/// </summary>
 		private void PopUpDocumentHandling_Load(object sender, EventArgs e)
 		{
-			GardeRia_Load(KABase.ButtonArea.ButtonAreaStyle.SettingsPopUp);
+			GardeRia_Load(ButtonArea.ButtonAreaStyle.SettingsPopUp);
 			InitializeList();
 
 		}
@@ -153,7 +153,7 @@ namespace EvteTo
 		//---------------------------------------------------------------------
 		// Event handlers
 		//
-		protected override void OnClickButton(object a_objectSender, KABase.ButtonEventArgs a_buttoneventargs)
+		protected override void OnClickButton(object a_objectSender, ButtonEventArgs a_buttoneventargs)
 		{
 			// Any button hides the form, but only Go commits the pending choice and forwards the
 			// same event arguments to listeners. On any other button, m_adfHandling is reset from
@@ -220,7 +220,7 @@ namespace EvteTo
 				m_groups = null;
 			}
 			m_groups = new Groups();			
-			m_groups.Type = KABase.Groups.GroupType.PopUpBwThres;
+			m_groups.Type = Groups.GroupType.PopUpBwThres;
 			m_groups.Title = ResourceString.LoadStr("DOCUMENT_HANDLING");
 			m_groups.Entries = new System.Collections.ArrayList();
 			m_groups.ItemStyle = ItemScroll.ItemStyle.Settings;

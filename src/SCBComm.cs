@@ -7,13 +7,14 @@
  */
 using System;
 using System.Net;
+using System.Configuration;
 
 namespace EvteTo
 {
     public class SCBComm : ExternalComm
     {
         #region fields
-        static string SCB_IPAddress = "10.0.0.2";
+        static string SCB_IPAddress = ConfigurationManager.AppSettings["SCBAddress"] ?? "10.0.0.2";
         static int ClientPort = 5005;
         static int ServerPort = 5006;
         #endregion

@@ -137,7 +137,7 @@ namespace EvteTo
             int nNumberOfRows = 0;
 
             // Is IA mode enabled
-            if (Settings.PatchDetectionSource != PatchDetectSource.Disabled && Settings.LastIndexingFormat != IndexingFormat.None)
+            if (Settings.PatchDetectionSource != PatchDetectionSource.NoPatchDetection && Settings.LastIndexingFormat != IndexingFormat.None)
             {
                 // Three rows leave room for the image address area shown in IA mode. Both non-IA
                 // layouts use four rows.

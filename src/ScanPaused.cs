@@ -219,7 +219,7 @@ namespace EvteTo
 			m_scannerMode = a_scannerMode;
 			m_controlParent = a_controlParent;
 
-			if( ScannerMode.Normal == m_scannerMode && true != JobSetup.CountOnlyMode)
+			if( ScannerMode.None == m_scannerMode && true != JobSetup.CountOnlyMode)
 			{
 				// Must run first, because the entry count read next comes from m_groups.
 				CreateButtons(m_scannerMode);
@@ -230,7 +230,7 @@ namespace EvteTo
 				long a_entries = m_groups.Entries.Count;
 
 				//	Items perscreen for these cases is different as we need to draw IA data also.
-                if( PatchDetectionSource.None != Settings.PatchDetectionSource && IndexingFormat.None != JobSetup.IndexingFormat )
+                if( PatchDetectionSource.NoPatchDetection != Settings.PatchDetectionSource && IndexingFormat.None != JobSetup.IndexingFormat )
 				{
 					m_itemscroll = new ItemScroll(a_controlParent, CountArea.CountAreaHeight(), 43, 2, ItemScroll.ItemStyle.ScanningWithIA, true, ((a_entries > 2) ? true : false));
 
@@ -294,7 +294,7 @@ namespace EvteTo
 
 				m_labelText.BackColor = Utils.color_GCG_LT_GRAY;
 				m_labelText.ForeColor = Color.Black;
-				m_labelText.Font = Utils.CreateFont(11.0F);
+				m_labelText.Font = Utils.CreateFont(11);
 
 				Utils.UseParent( ref m_labelText, a_controlParent );
 
@@ -813,7 +813,7 @@ namespace EvteTo
 
 			m_groups.Type = Groups.GroupType.None;
 
-			if( ScannerMode.Normal == a_scannerMode )
+			if( ScannerMode.None == a_scannerMode )
 			{
 
 				m_groups.Title = ResourceString.LoadStr("PAUSED");
@@ -860,7 +860,7 @@ namespace EvteTo
 				}
 				
 				//	Determine which button to show for multifeeds
-				if( BlazePlatform.H200 == Settings.GetBlazePlatform() || Settings.OMITStyle.Omit == Settings.OmitStyle )
+				if( BlazePlatform.Blaze == Settings.GetBlazePlatform() || Settings.OMITStyle.Single == Settings.OmitStyle )
 				{
 					if( true == JobOverrides.MultifeedEnabled &&
                         0 != HostOverrides.MisfeedDetection )
@@ -879,7 +879,7 @@ namespace EvteTo
                 {
                     // Offered when the job has multifeed detection or a nonzero IDP sensitivity,
                     // and the host has not set misfeed detection to 0.
-                    if (JobSetup.MultifeedEnabled || IDPSensitivity.Level_0 != JobSetup.IDPSensitivity)
+                    if (JobSetup.MultifeedEnabled || IDPSensitivity.None != JobSetup.IDPSensitivity)
                     {
                         if (0 != HostOverrides.MisfeedDetection)
                         {
@@ -1001,7 +1001,7 @@ namespace EvteTo
 				{
                     // The diverter entry appears only when a rear exit diverter is fitted and both
                     // sorting modes are off, because sorting would otherwise control the diverter.
-                    if (IntelligentSorting.Off == JobSetup.IntelligentSorting && SimpleSorting.Off == JobSetup.SimpleSorting )
+                    if (Sorting.Disabled == JobSetup.IntelligentSorting && Sorting.Disabled == JobSetup.SimpleSorting )
                     {
                         item = new Items(Items.ItemStyle.Link, (long)ButtonID.RearExitDiverter, m_groups);
                         item.Description = ResourceString.LoadStr("REAR_EXIT_DIVERTER");
@@ -1040,7 +1040,7 @@ namespace EvteTo
 				}
 
 				if( ( IndexingFormat.None != JobSetup.IndexingFormat ) &&
-					( FieldProcessTemplate.None != Utils.GetIATemplateFormat() ) ) // NONE does not have any field adjust
+					( IATemplateFormat.Fixed != Utils.GetIATemplateFormat() ) ) // NONE does not have any field adjust
 				{
                     // Needs an indexing format and an image-address template that has fields to
                     // adjust.

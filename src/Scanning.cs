@@ -174,7 +174,7 @@ namespace EvteTo
 
             // Count-only jobs take the diagnostic layout even in normal mode, so no override list
             // is shown during them.
-            if ((m_scannerMode == ScannerMode.Normal) && (!JobSetup.CountOnlyMode))
+            if ((m_scannerMode == ScannerMode.None) && (!JobSetup.CountOnlyMode))
             {
                 CreateButtons(m_scannerMode);
                 // The entry count decides whether the scroll shows a scrollbar: more entries than
@@ -183,7 +183,7 @@ namespace EvteTo
                 // With patch detection and indexing both active, the scroll shows only 2 rows and
                 // leaves room for the image address area. Its scrollbar appears past 2 entries;
                 // otherwise past 3.
-                if ((Settings.PatchDetectionSource != PatchDetection.None) && (JobSetup.IndexingFormat != IndexingFormat.None))
+                if ((Settings.PatchDetectionSource != PatchDetectionSource.NoPatchDetection) && (JobSetup.IndexingFormat != IndexingFormat.None))
                 {
                     m_itemscroll = new ItemScroll(a_controlParent, CountArea.CountAreaHeight(), 43, 2, ItemScroll.ItemStyle.ScanningWithIA, true, (length > 2) ? true : false);
                     // Publishes the scroll's image address area on MainUi and marks it as
@@ -617,7 +617,7 @@ namespace EvteTo
         {
             // Entry order matters: it sets the order of rows on screen, and CounterToggled
             // positions the reset item relative to the ToggleCounter entry.
-            if (a_scannerMode == ScannerMode.Normal)
+            if (a_scannerMode == ScannerMode.None)
             {
                 // make sure the group is not already allocated
                 if (m_groups != null)
@@ -636,7 +636,7 @@ namespace EvteTo
                 // Multifeed checkbox is offered. Otherwise a persistent misfeed detection toggle
                 // with ON/OFF text is offered. Both require HostOverrides.MisfeedDetection to be
                 // nonzero.
-                if ((Settings.GetBlazePlatform() == PlatformType.BLAZE_PLATFORM_BLAZE) || (Settings.OmitStyle == Settings.UserOmitStyle.Disabled))
+                if ((Settings.GetBlazePlatform() == BlazePlatform.Blaze) || (Settings.OmitStyle == Settings.OMITStyle.Single))
                 {
                     // Omit Multifeed
                     if (JobOverrides.MultifeedEnabled &&
@@ -651,7 +651,7 @@ namespace EvteTo
                 else
                 {
                     // Multifeed is enabled
-                    if (JobSetup.MultifeedEnabled || (IDPSensitnvity.Disabled != JobSetup.IDPSensitivity))
+                    if (JobSetup.MultifeedEnabled || (IDPSensitivity.None != JobSetup.IDPSensitivity))
                     {
                         if (HostOverrides.MisfeedDetection != 0)
                         {

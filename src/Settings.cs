@@ -15,8 +15,6 @@ using System.IO;
 using System.Text;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using Farm.Melsatix.Xml;
-using ScanSuccess;
 using System.Xml;
 using System.Drawing.Text;
 
@@ -122,7 +120,7 @@ namespace EvteTo
         [DllImport("coredll.dll", SetLastError = true)]
         internal extern static int waveOutGetVolume(IntPtr device, ref int volume);
 
-				private enum Flags
+				internal enum Flags
 				{
 					SND_SYNC      = 0x00000000,  // play synchronously (default)
 					SND_ASYNC     = 0x00000001,  // play asynchronously
@@ -766,14 +764,14 @@ namespace EvteTo
 					set { m_DivertersPresent = value; }
 				}
 
-				static private DiverterPosition m_RearExitDiverterPostion = DiverterPosition.ScannerOption;
+				static private DiverterPosition m_RearExitDiverterPostion = DiverterPosition.DivertToUpperTray;
 				static public DiverterPosition RearExitDiverterPosition
 				{
 					get { return m_RearExitDiverterPostion; }
 					set { m_RearExitDiverterPostion = value; }
 				}
 
-				static private DiverterPosition m_TrayDiverterPostion = DiverterPosition.ScannerOption;
+				static private DiverterPosition m_TrayDiverterPostion = DiverterPosition.DivertToUpperTray;
 				static public DiverterPosition TrayDiverterPosition
 				{
 					get { return m_TrayDiverterPostion; }
