@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EvteTo.Tests
+{
+    /// <summary>
+    /// The program as Program.Main starts it (Form1 on its own UI thread), on a new machine (no
+    /// Settings.xml, no TouchCal.Dat), with both boards on loopback at the ports of the .config.
+    /// The program is static at heart (MessageMgr, Settings, CountArea), so one runs per test run.
+    /// </summary>
+    public sealed class Panel : IDisposable
+    {
+        public const string HardDisk = "\\Hard Disk\\";
+        public readonly Board Scb = new Board(5005, 5006);
+        public readonly Board Ipb = new Board(5002, 5003);
+        public Form1 Form;
+        public MainUi Ui;
+        public ScannerState StartState;
+        public System.Drawing.Bitmap StartScreen;
+        readonly ManualResetEvent m_shown = new ManualResetEvent(false);
+
+        public Panel()
+        {
+            Directory.CreateDirectory(HardDisk);
+            Directory.CreateDirectory("\\Windows");
+            foreach (string f in new[] { "Settings.xml", "TouchCal.Dat", "AltParams.txt", "MaintenanceInterval.txt" })
+                File.Delete(HardDisk + f);
+            Exception failed = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    Form = new Form1();
+                    Form.Shown += (s, e) => m_shown.Set();
+                    Application.Run(Form);
+                }
+                catch (Exception e) { failed = e; m_shown.Set(); }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            if (!m_shown.WaitOne(30000)) throw new TimeoutException("Form1 not shown");
+            if (failed != null) throw new Exception("start failed", failed);
+            Ui = (MainUi)Field(Form, "m_mainui");
+            // What the start showed before any board report, for the start test. With no
+            // TouchCal.Dat, touch calibration runs first and then the init screen.
+            WaitUntil(() => Field(Ui, "m_picturebox") != null);
+            StartState = OnUi(() => Ui.GetScannerState());
+            StartScreen = OnUi(() => (System.Drawing.Bitmap)((PictureBox)Field(Ui, "m_picturebox")).Image.Clone());
+            Scb.Connect();
+            Ipb.Connect();
+            Scb.WaitFor(ScannerMessage.ImAlive);
+            Ipb.WaitFor(ScannerMessage.ImAlive);
+        }
+
+        /// <summary>Runs f on the UI thread, after the messages already queued there.</summary>
+        public T OnUi<T>(Func<T> f)
+        {
+            return (T)Form.Invoke(f);
+        }
+
+        public void OnUi(Action a)
+        {
+            Form.Invoke(a);
+        }
+
+        /// <summary>Polls cond on the UI thread until it holds.</summary>
+        public void WaitUntil(Func<bool> cond, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!OnUi(cond))
+            {
+                if (DateTime.Now > end) throw new TimeoutException("condition not met");
+                Thread.Sleep(50);
+            }
+        }
+
+        public static object Field(object o, string name)
+        {
+            Type t = o as Type ?? o.GetType();
+            object target = o is Type ? null : o;
+            for (; t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null) return fi.GetValue(target);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>Brings the panel to the Idle menu, as the board's first Idle report does.</summary>
+        public void Idle()
+        {
+            Scb.Send(ScannerMessage.ScannerState, 12, (8, (int)ScannerState.Idle));
+            WaitUntil(() => Ui.GetScannerState() == ScannerState.Idle);
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    [CollectionDefinition("panel")]
+    public class PanelCollection : ICollectionFixture<Panel> { }
+}
