@@ -79,6 +79,30 @@ namespace EvteTo.Tests
             }
         }
 
+        /// <summary>
+        /// Taps the point (x, y) of root's client area as the stylus does: the topmost visible
+        /// control there gets MouseDown, Click and MouseUp, in that order, as WinForms raises them.
+        /// </summary>
+        public void Tap(Control root, int x, int y)
+        {
+            OnUi(() =>
+            {
+                Control c = root;
+                System.Drawing.Point pt = new System.Drawing.Point(x, y);
+                for (Control child; (child = c.GetChildAtPoint(pt, GetChildAtPointSkip.Invisible)) != null; c = child)
+                    pt = new System.Drawing.Point(pt.X - child.Left, pt.Y - child.Top);
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0);
+                Raise(c, "OnMouseDown", e);
+                Raise(c, "OnClick", EventArgs.Empty);
+                Raise(c, "OnMouseUp", e);
+            });
+        }
+
+        static void Raise(Control c, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+        }
+
         public static object Field(object o, string name)
         {
             Type t = o as Type ?? o.GetType();
