@@ -20,7 +20,8 @@ namespace EvteTo.Tests
         public Form1 Form;
         public MainUi Ui;
         public ScannerState StartState;
-        public System.Drawing.Bitmap StartScreen;
+        public System.Drawing.Bitmap StartScreen, FailedScreen, AliveScreen;
+        public int StartTimeout;
         readonly ManualResetEvent m_shown = new ManualResetEvent(false);
 
         public Panel()
@@ -50,11 +51,26 @@ namespace EvteTo.Tests
             // TouchCal.Dat, touch calibration runs first and then the init screen.
             WaitUntil(() => Field(Ui, "m_picturebox") != null);
             StartState = OnUi(() => Ui.GetScannerState());
-            StartScreen = OnUi(() => (System.Drawing.Bitmap)((PictureBox)Field(Ui, "m_picturebox")).Image.Clone());
+            StartScreen = InitScreen();
+            // 120 s pass with no board report: the start-up timer fires.
+            System.Windows.Forms.Timer timer = (System.Windows.Forms.Timer)Field(Ui, "m_timer");
+            StartTimeout = OnUi(() => timer.Enabled ? timer.Interval : 0);
+            OnUi(() => typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(timer, new object[] { EventArgs.Empty }));
+            FailedScreen = InitScreen();
+            // Then the boards come up: each connects, is greeted with ImAlive and answers it.
             Scb.Connect();
             Ipb.Connect();
             Scb.WaitFor(ScannerMessage.ImAlive);
             Ipb.WaitFor(ScannerMessage.ImAlive);
+            Scb.Send(ScannerMessage.ImAlive, 8);
+            Ipb.Send(ScannerMessage.ImAlive, 8);
+            OnUi(() => { });
+            AliveScreen = InitScreen();
+        }
+
+        System.Drawing.Bitmap InitScreen()
+        {
+            return OnUi(() => (System.Drawing.Bitmap)((PictureBox)Field(Ui, "m_picturebox")).Image.Clone());
         }
 
         /// <summary>Runs f on the UI thread, after the messages already queued there.</summary>

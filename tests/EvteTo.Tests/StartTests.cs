@@ -4,7 +4,7 @@ using Xunit;
 
 namespace EvteTo.Tests
 {
-    /// <summary>Issue 9: from Program's Form1 to the Idle menu.</summary>
+    /// <summary>Issue 9: from Program's Form1 to the Idle menu (the steps before Idle are taken by the Panel fixture).</summary>
     [Collection("panel")]
     public class StartTests
     {
@@ -16,21 +16,31 @@ namespace EvteTo.Tests
             return System.Text.Encoding.BigEndianUnicode.GetString(upload, 12, Board.Word(upload, 8));
         }
 
+        /// <summary>The text drawn into the splash's lower band, as the set of its dark pixels.</summary>
+        static string Text(Bitmap screen)
+        {
+            var sb = new System.Text.StringBuilder();
+            for (int y = 180; y < 240; y++)
+                for (int x = 0; x < 320; x++)
+                    if (screen.GetPixel(x, y).GetBrightness() < 0.5f) sb.Append(x).Append(',').Append(y).Append(' ');
+            return sb.ToString();
+        }
+
         [Fact]
         public void StartShowsTheInitScreenThenTheFirstIdleShowsTheIdleMenu()
         {
             Assert.Equal(new Rectangle(0, 0, 320, 240), p.OnUi(() => p.Form.Bounds));
-            // The init screen: the model's splash, with the INIT_MESSAGE text drawn into its
-            // lower band (the placeholder splash's band is one plain colour).
+            Assert.True(File.Exists(Panel.HardDisk + "Settings.xml"), "factory settings not written");
+            // The init screen: the model's splash with the INIT_MESSAGE text in its lower band;
+            // with no report for 120 s it turns to INIT_FAILED; a board's ImAlive redraws the
+            // init text.
             Assert.Equal(ScannerState.Init, p.StartState);
             Assert.Equal(new Size(320, 240), p.StartScreen.Size);
-            Color band = p.StartScreen.GetPixel(2, 235);
-            bool text = false;
-            for (int x = 0; x < 320 && !text; x++)
-                for (int y = 180; y < 240 && !text; y++)
-                    text = p.StartScreen.GetPixel(x, y) != band;
-            Assert.True(text, "no init text");
-            Assert.True(File.Exists(Panel.HardDisk + "Settings.xml"), "factory settings not written");
+            Assert.Equal(120000, p.StartTimeout);
+            string init = Text(p.StartScreen), failed = Text(p.FailedScreen), alive = Text(p.AliveScreen);
+            Assert.NotEqual("", init);
+            Assert.NotEqual(init, failed);
+            Assert.NotEqual(failed, alive);
 
             p.Idle();
             // The first Idle asks each board for its override file, then shows the Idle menu.
