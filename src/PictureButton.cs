@@ -2,7 +2,7 @@
  * The image button of the keypads, button areas, tabs and image-address fields. It paints its
  * background image, the pressed image while the stylus is down, and, once it has a toggled
  * image, the toggled or untoggled image; without an image it fills with ButtonBackColor, or
- * TogBackColor when toggled. The text goes on top, centred when IsTextCentered and otherwise
+ * TogBackColor when toggled; the colour of an image's pixel (0,0) is keyed out. The text goes on top, centred when IsTextCentered and otherwise
  * left-aligned, with a one-pixel drop shadow in the drop colour unless that is transparent.
  * A button with a toggled image flips its toggled state itself when pressed.
  */
@@ -134,8 +134,17 @@ namespace EvteTo
 					brushBack.Color = BackColor;
 				graphics.FillRectangle(brushBack, ClientRectangle);
 			}
+			// As with the program's other buttons, the colour of the image's pixel (0,0) is keyed out.
 			if (image != null)
-				graphics.DrawImage(image, ClientRectangle, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
+			{
+				using (System.Drawing.Imaging.ImageAttributes ia = new System.Drawing.Imaging.ImageAttributes())
+				{
+					Bitmap bitmap = image as Bitmap;
+					if (bitmap != null)
+						ia.SetColorKey(bitmap.GetPixel(0, 0), bitmap.GetPixel(0, 0));
+					graphics.DrawImage(image, ClientRectangle, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, ia);
+				}
+			}
 
 			if (string.IsNullOrEmpty(Text))
 				return;
