@@ -1192,9 +1192,11 @@ namespace EvteTo
             DownloadStates status = DownloadStates.FAIL;
 
             ScannerMessage msgId = (ScannerMessage)GetMsgData(data, 0);
+            int headerSize = 0;
             if(msgId == ScannerMessage.WriteFile && 
                 m_downloadSessionData.BytesReceived == 0)
             {
+                headerSize = 8;
                 if(m_downloadSessionData.SWDownloadType == DownloadType.Application)
                 {
                     //write the data in to file that is byte array   
@@ -1235,8 +1237,8 @@ namespace EvteTo
 
             if(status == DownloadStates.SUCCESS)
             {
-                //Increment Receive total bytes received
-                m_downloadSessionData.BytesReceived += data.Length;
+                //Increment Receive total bytes received (of the file: without the first chunk's header)
+                m_downloadSessionData.BytesReceived += data.Length - headerSize;
 
                 //Find out size is complete
                 sizeLeft = m_downloadSessionData.FileSize - m_downloadSessionData.BytesReceived;
