@@ -266,7 +266,8 @@ namespace EvteTo
 				m_pictureboxBack = new PictureBox();
 				m_pictureboxBack.Location = new Point(0, 0);
 				m_pictureboxBack.Width = 320;
-				m_pictureboxBack.Height = 240;
+				// Leaves the lamp warm-up's button area uncovered.
+				m_pictureboxBack.Height = 240 - (m_buttonarea != null ? m_buttonarea.AreaHeight : 0);
 				// The backing is a bitmap filled once with the dark background colour.
 				m_pictureboxBack.Image = new Bitmap(m_pictureboxBack.Width, m_pictureboxBack.Height);
 				using (SolidBrush backbrush = new SolidBrush(Utils.colorMID_BACKGROUND_DARK))
