@@ -1175,7 +1175,8 @@ namespace EvteTo
 					}
 
 					// The result is left on screen for 2.5 s before the bar closes. The calling
-					// thread is blocked meanwhile.
+					// thread is blocked meanwhile, so the result is painted first.
+					Application.DoEvents();
 					Thread.Sleep(2500);
 
 					m_progressBar.Close();
