@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -45,19 +46,27 @@ namespace EvteTo.Tests
             }
         }
 
-        static Bitmap Screen(Rectangle r)
-        {
-            Bitmap b = new Bitmap(r.Width, r.Height);
-            using (Graphics g = Graphics.FromImage(b)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
-            return b;
-        }
+        [DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11")] static extern IntPtr XGetImage(IntPtr display, IntPtr drawable, int x, int y, uint width, uint height, UIntPtr planes, int format);
+        [DllImport("libX11")] static extern UIntPtr XGetPixel(IntPtr image, int x, int y);
+        [DllImport("libX11")] static extern int XDestroyImage(IntPtr image);
+        static IntPtr s_display;
 
-        static bool Same(Bitmap a, Bitmap b)
+        /// <summary>
+        /// The screen's pixels as another X client (the user's eye) sees them: only what the
+        /// program has flushed to the server.
+        /// </summary>
+        static ulong[] Screen(Rectangle r)
         {
-            for (int x = 0; x < a.Width; x++)
-                for (int y = 0; y < a.Height; y++)
-                    if (a.GetPixel(x, y) != b.GetPixel(x, y)) return false;
-            return true;
+            if (s_display == IntPtr.Zero) s_display = XOpenDisplay(IntPtr.Zero);
+            IntPtr image = XGetImage(s_display, XDefaultRootWindow(s_display), r.X, r.Y, (uint)r.Width, (uint)r.Height, new UIntPtr(ulong.MaxValue), 2);
+            ulong[] pixels = new ulong[r.Width * r.Height];
+            for (int y = 0; y < r.Height; y++)
+                for (int x = 0; x < r.Width; x++)
+                    pixels[y * r.Width + x] = XGetPixel(image, x, y).ToUInt64();
+            XDestroyImage(image);
+            return pixels;
         }
 
         static Control TopAt(Control root, int x, int y)
@@ -93,10 +102,10 @@ namespace EvteTo.Tests
 
                 // The result stays up for 2.5 s while the UI thread waits: it must be on screen.
                 Rectangle band = p.OnUi(() => Progress().RectangleToScreen(new Rectangle(0, 85, 320, 55)));
-                Bitmap before = Screen(band);
+                ulong[] before = Screen(band);
                 Progress(4, DownloadProgress.iSELF_TEST_BAR, 1, 1);
                 Thread.Sleep(1000);
-                Assert.False(Same(before, Screen(band)), "the result was not drawn");
+                Assert.NotEqual(before, Screen(band));
 
                 p.WaitUntil(() => Progress() == null);
                 Assert.True(p.OnUi(() => p.Ui.ControlParent.Enabled));
