@@ -2,7 +2,8 @@
  * One row of a Groups list: the description and actual (value) texts that ItemScroll draws, the
  * setting or ButtonID the row stands for, its selection state and how ItemScroll marks it. The
  * styled constructor fills ScanSetting, Enabled, PopUp and IsSelectedEnabled from the style;
- * rows built with the plain constructor get them set by hand. Copy gives an independent row.
+ * rows built with the plain constructor get them set by hand (their check marker shows unless
+ * IsSelectedEnabled is turned off). Copy gives an independent row.
  */
 using System;
 using System.Drawing;
@@ -33,7 +34,7 @@ namespace EvteTo
 		long m_lScanSetting = 0;
 		bool m_blSelected = false;
 		bool m_blEnabled = false;
-		bool m_blSelectedEnabled = false;
+		bool m_blSelectedEnabled = true;
 		bool m_blPopUp = false;
 		ItemStyle m_itemstyle = ItemStyle.Action;
 		Status m_status = Status.None;

@@ -2,8 +2,8 @@
  * Builds the job overrides list from the job setup, the host overrides and the current job
  * overrides, shows it in a scrolling item list above a button area, and reacts to taps on it.
  * CreateButtons fills m_groups once in the constructor. After that, OnClickItem and
- * OnNewADFHandling edit the same entry list in place, inserting or removing dependent rows at
- * fixed offsets from the highlighted row, then rebuild the ItemScroll so its scrollbar flag
+ * OnNewADFHandling edit the same entry list in place, inserting dependent rows at fixed offsets
+ * from the highlighted row or removing them, then rebuild the ItemScroll so its scrollbar flag
  * matches the new count. Each toggle writes its JobOverrides value and sends the matching scanner
  * message, and at most one pop-up is open at a time.
  */
@@ -343,21 +343,18 @@ namespace EvteTo
 						printer.PopUp = true;
 						printer.IsSelectedEnabled = false;
 
-						// The print offset link is placed two rows below the toggle. In a built
-						// list of multifeed check, print check, sensors link and print offset
-						// link, the print check sits at 1, and 1 + 2 = 3 is where the link sat.
-						m_groups.Entries.Insert(m_itemscroll.HighlightedIndex + 2, printer);
+						// The print offset link is placed directly below the toggle (two below
+						// ran past the end when the sensors link had moved up or was absent).
+						m_groups.Entries.Insert(m_itemscroll.HighlightedIndex + 1, printer);
 						// Suspend the M-Msg for Printing
 						MessageMgr.SendMessage(new InternalMsg(ScannerMessage.SuspendPrinting, OCPClient.SCB, 0));
 					}
 					else
 					{
 						items.Actual = ResourceString.LoadStr("OFF");
-						// Removes whatever row is two below, the same offset the on branch inserts
-						// at, so the two branches stay paired only while the rows between them are
-						// unchanged.
-						Items itemsPrinter = m_groups.Entries[m_itemscroll.HighlightedIndex+2] as Items;
-						m_groups.Entries.Remove(itemsPrinter);
+						// Removes the print offset link, wherever it now sits.
+						foreach (Items itemsPrinter in m_groups.Entries)
+							if (itemsPrinter.ScanSetting == (long)ButtonID.PrinterOffset) { m_groups.Entries.Remove(itemsPrinter); break; }
 						// Resume the M-Msg for Printing
 						MessageMgr.SendMessage(new InternalMsg(ScannerMessage.SuspendPrinting, OCPClient.SCB, 2));
 					}
@@ -400,10 +397,10 @@ namespace EvteTo
 						items.Actual = ResourceString.LoadStr("OFF");
 						if(JobSetup.UDDSSensorSensitivity != eUDDSSensitivity.None)
 						{
-							// Removes the row directly below the toggle, the same offset the on
-							// branch inserts at.
-							Items itemsMultifeed = m_groups.Entries[m_itemscroll.HighlightedIndex+1] as Items;
-							m_groups.Entries.Remove(itemsMultifeed);
+							// Removes the sensors link, wherever it now sits (CreateButtons puts
+							// it below the printing toggle).
+							foreach (Items itemsMultifeed in m_groups.Entries)
+								if (itemsMultifeed.ScanSetting == (long)ButtonID.ChangeMultifeedSensors) { m_groups.Entries.Remove(itemsMultifeed); break; }
 						}
 						// Resume the M-Msg for multifeed detection
 						MessageMgr.SendMessage(new InternalMsg(ScannerMessage.SuspendMultifeeds, OCPClient.SCB, 2));
