@@ -74,7 +74,7 @@ namespace EvteTo
         /// Holds the last text passed to SetStateText, which ClearEvent and ClearText redraw.
         /// </summary>
         private static string m_stateText;
-        private static System.Windows.Forms.LinkLabel m_labelCountNumber = null;
+        private static System.Windows.Forms.Label m_labelCountNumber = null;
         private static System.Windows.Forms.Label m_labelMessage = null;
 
         /// <summary>
@@ -198,11 +198,13 @@ namespace EvteTo
                         ExtendTextLabel();
                         bounds = m_labelMessage.Bounds;
                         num = (int)(Utils.GetTextHeight(a_msg, bounds, m_textFont) / ef.Height);
-                        if (num > 2)
+                        if (num * ef.Height > m_labelMessage.Height)
                         {
-                            // Still more than two lines: a font one point smaller replaces the
-                            // label's current font, which is disposed first. The count taken with
-                            // the smaller font decides whether anything more is done.
+                            // Still more lines than the taller label holds (two lines of the
+                            // default font can need more than its height): a font one point
+                            // smaller replaces the label's current font, which is disposed first.
+                            // The count taken with the smaller font decides whether anything
+                            // more is done.
                             Font font = new Font(m_textFont.Name, m_textFont.Size - 1f, m_textFont.Style);
                             ef = graphics.MeasureString(text2, font);
                             num = (int)(Utils.GetTextHeight(a_msg, m_labelMessage.Bounds, font) / ef.Height);
@@ -292,9 +294,10 @@ namespace EvteTo
             Label label = Utils.CreateLabel(m_controlParent);
             try
             {
-                // Ten digits give the widest counter text the label must hold. The throwaway label
-                // is disposed once it has been measured.
+                // Ten digits in the counter's font give the widest counter text the label must
+                // hold. The throwaway label is disposed once it has been measured.
                 label.Text = "0000000000";
+                label.Font = m_countFont;
                 textSize = Utils.GetTextSize(label);
             }
             finally
@@ -307,7 +310,7 @@ namespace EvteTo
                 // The counter label is right-aligned inside the background and leaves room at its
                 // right for the counter icon plus a 2-pixel gap. The user icon is loaded only for
                 // its width.
-                m_labelCountNumber = Utils.CreateLinkLabel(m_controlParent, ((m_pictureboxBack.Right - Utils.BorderLeft) - textSize.Width) - graphic.Width - 2, 2, textSize.Width + Utils.BorderRight, textSize.Height, Color.Black);
+                m_labelCountNumber = Utils.CreateLabel(m_controlParent, ((m_pictureboxBack.Right - Utils.BorderLeft) - textSize.Width) - graphic.Width - 2, 2, textSize.Width + Utils.BorderRight, textSize.Height, Color.Black);
             }
             finally
             {
