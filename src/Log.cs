@@ -5,7 +5,7 @@
  * fixed in the constructor, and entries arrive through AddEvent or AddInfo. After Log_Load builds
  * the picture boxes and arrow buttons, each add or arrow press redraws the page and then repaints
  * the scroll indicator. DrawList, ComputeLinesAndPages, GetListStartIndex and SetScrollIndicator
- * share the paging fields and the cached per-entry line counts, so the indicator must be painted
+ * share the paging fields and the per-entry line counts, so the indicator must be painted
  * after a draw. The closing handler disposes every control and bitmap, and the next load rebuilds
  * them.
  */
@@ -20,8 +20,8 @@ namespace EvteTo
 	public class Log : GardeRia
 	{
 		/// <summary>
-		/// One list row; in info mode only description is set. lines caches the wrapped line count
-		/// of description, with 0 meaning not yet measured.
+		/// One list row; in info mode only description is set. lines holds the wrapped line count
+		/// of description from the last ComputeLinesAndPages.
 		/// </summary>
 		public struct LOGENTRY
 		{
@@ -377,6 +377,8 @@ namespace EvteTo
 				}
 				else
 				{
+					// The first draw places the columns that the second one's line counts wrap to.
+					DrawList();
 					DrawList();
 				}
 				// Must run after the draw, because it reads the page counts and m_maxDisplayLines
@@ -559,13 +561,13 @@ namespace EvteTo
 				for(int i = 0; i<m_arrayList.Count; i++)
 				{
 					a = (LOGENTRY)(m_arrayList[i]);
-					// Each entry is measured only once; the count is then cached in the entry.
-					if(0  == a.lines)
+					// Each entry is measured again on every count, since the wrap width follows the
+					// columns and the arrows, which the first draw only then places.
 					{			
 						size = g.MeasureString(a.description, testFont);
 						if (!Settings.RightToLeftTextMode)
 						{
-							a.lines += Utils.GetTextHeight(a.description,
+							a.lines = Utils.GetTextHeight(a.description,
 								new Rectangle(0, 0, (int)(m_pictureboxList.Right - m_listIndentRight - 7), 0), 
 								testFont)/((int)size.Height); 
 						}
@@ -573,7 +575,7 @@ namespace EvteTo
 						{
 							// Right-to-left text wraps to a width of m_listIndentRight, the same
 							// rectangle DrawList uses in that mode.
-							a.lines += Utils.GetTextHeight(a.description,
+							a.lines = Utils.GetTextHeight(a.description,
 								new Rectangle(0, 0, (int)(m_listIndentRight), 0), 
 								testFont)/((int)size.Height); 
 						}
@@ -658,6 +660,9 @@ namespace EvteTo
 			using (Font font = Utils.CreateFont(10))
 			using (SolidBrush staticTextBrush = new SolidBrush(Utils.staticTextColor))
 			using (SolidBrush variableTextBrush = new SolidBrush(Utils.variableTextColor))
+			// GDI+ leaves trailing spaces out of a measurement unless asked; the column widths
+			// below count the two spaces.
+			using (StringFormat withSpaces = new StringFormat(StringFormatFlags.MeasureTrailingSpaces))
 			{
 				// clear the picturebox background
 				g.FillRectangle(new SolidBrush(Utils.color_GCG_LT_GRAY),
@@ -665,9 +670,9 @@ namespace EvteTo
 				
 				// The time column is as wide as the wider of a sample time and the localized TIME
 				// heading, each followed by two spaces.
-				offset = g.MeasureString(("12:00:00"+space), font);
+				offset = g.MeasureString(("12:00:00"+space), font, PointF.Empty, withSpaces);
 				titleSize = g.MeasureString((ResourceString.LoadStr("TIME")+space), 
-					font);
+					font, PointF.Empty, withSpaces);
 				// In right-to-left mode the headings are right aligned and the columns advance
 				// leftward.
 				if (rightToLeft)
@@ -704,10 +709,10 @@ namespace EvteTo
 				// Data rows draw their codes at this x.
 				m_listIndentLeft = left;
 				offset = g.MeasureString((ResourceString.LoadStr("CODE")+space), 
-					font);
+					font, PointF.Empty, withSpaces);
 				// The code column is as wide as the wider of the CODE heading and four X
 				// characters.
-				titleSize = g.MeasureString(("XXXX"+space), font);
+				titleSize = g.MeasureString(("XXXX"+space), font, PointF.Empty, withSpaces);
 				
 				g.DrawString(ResourceString.LoadStr("CODE"), font, 
 					staticTextBrush, left, top);
@@ -731,9 +736,9 @@ namespace EvteTo
 				if (rightToLeft)
 				{
 					offset = g.MeasureString(ResourceString.LoadStr(
-						"EVENT_DESCRIPTION") + space, font);
+						"EVENT_DESCRIPTION") + space, font, PointF.Empty, withSpaces);
 					left -= offset.Width;
-					offset = g.MeasureString(space, font);
+					offset = g.MeasureString(space, font, PointF.Empty, withSpaces);
 					m_listIndentRight -= offset.Width;
 				}
 				else
@@ -767,7 +772,7 @@ namespace EvteTo
 					a = (LOGENTRY)(m_arrayList[i]);
 					size = g.MeasureString(a.description, font);
 					// The wrapped line count is measured again for each entry rather than read
-					// from the cached lines field.
+					// from the lines field.
 					if (!rightToLeft)
 					{
 						iLine = Utils.GetTextHeight(a.description,
