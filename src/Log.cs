@@ -541,10 +541,9 @@ namespace EvteTo
 		// determines number of lines and pages based on screen size.
 		private void ComputeLinesAndPages()
 		{
-			// Starts at one page and adds a page whenever the running total passes
+			// Starts at one page and adds a page whenever the next entry would pass
 			// m_maxDisplayLines times the page count. For example, with 10 lines per page and
-			// entries of 4, 4 and 3 lines, the total reaches 11 at the third entry, making 2
-			// pages.
+			// entries of 4, 4 and 3 lines, the third entry would reach 11 and starts page 2.
 			m_numTotalLines = 0;
 			m_nNumPages = 1;
 			SizeF size;
@@ -583,11 +582,14 @@ namespace EvteTo
 						// the list.
 						m_arrayList[i]=a;
 					}
-					m_numTotalLines += a.lines;
-					if(m_numTotalLines>m_maxDisplayLines*m_nNumPages)
+					if(m_numTotalLines+a.lines>m_maxDisplayLines*m_nNumPages)
 					{
+						// An entry that does not fit starts the next page, as GetListStartIndex
+						// and DrawList page it.
+						m_numTotalLines = m_maxDisplayLines*m_nNumPages;
 						m_nNumPages++;
 					}
+					m_numTotalLines += a.lines;
 				}
 			}
 			
