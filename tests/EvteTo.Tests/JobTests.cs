@@ -116,6 +116,8 @@ namespace EvteTo.Tests
             int[] now = { 2024, 1, 2, 3, 4, 5 };
             for (int i = 0; i < 6; i++) Board.Put(m, 8 + 4 * i, now[i]);
             Board.Put(m, 32, (int)code);
+            Board.Put(m, 36, 18);
+            Board.PutText(m, 40, "Multifeed");
             Board.Put(m, 168, (int)severity);
             p.Scb.SendRaw(m);
             p.WaitUntil(() => Settings.MessageCode == code);
