@@ -1,6 +1,7 @@
 /*
  * Routes commands from the image processing board to handler methods by command number. Besides
- * the commands that the SCB also sends (state, events, files, images, progress), only this board
+ * the commands that the SCB also sends (state, events, files, images, progress, the
+ * life data that answers the Information request sent to this board), only this board
  * reaches the performance meters, the energy-star countdown, the log, version and serial-number
  * requests, clear flash and the rescan notification. The board's address and ports are not given
  * by the board code: the panel listens on 5003, the port its ImAlive reports as 3, and connects
@@ -42,6 +43,7 @@ namespace EvteTo
             m_CommandMethod[18] = WriteFileCmd;
             m_CommandMethod[19] = VersionCmd;
             m_CommandMethod[27] = ScannerStateCmd;
+            m_CommandMethod[30] = ScannerLifeDataResponse;
             m_CommandMethod[31] = ProgressBarCmd;
             m_CommandMethod[32] = EnergyStarCountDownCmd;
             m_CommandMethod[41] = ClearFlash;
