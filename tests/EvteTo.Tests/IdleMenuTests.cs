@@ -118,6 +118,15 @@ namespace EvteTo.Tests
                 Assert.Empty(p.Scb.Received(ScannerMessage.GetDiverterPosition));
                 Assert.Empty(p.Scb.Received(ScannerMessage.GetStapleDetection));
                 Assert.Equal(BlazeModel.i5200, p.OnUi(() => Settings.ScannerModel));
+
+                // A count-only SCB ([12] 0) puts the panel in Idle and is told the panel's init event.
+                ScanIdle old = Menu;
+                p.Scb.Clear();
+                p.Scb.Send(ScannerMessage.MachineType, 176, (40, Blaze), (76, 1));
+                Assert.Equal((int)EventCommandWithText.Init, Board.Word(p.Scb.WaitFor(ScannerMessage.Event), 8));
+                p.Scb.WaitFor(ScannerMessage.MachineTypeResponse);
+                Assert.True(p.OnUi(() => Settings.SCBCountOnlyMode));
+                p.WaitUntil(() => p.Ui.GetScannerState() == ScannerState.Idle && Panel.Field(p.Ui, "m_scanidle") != old);
             }
             finally
             {
