@@ -136,6 +136,13 @@ namespace EvteTo.Tests
             }
         }
 
+        /// <summary>The board reports the diverter closed (another test may have left it open).</summary>
+        void Closed()
+        {
+            p.Scb.Send(ScannerMessage.GetDiverterPositionReply, 16, (8, RearExit), (12, (int)DiverterPosition.DivertToUpperTray));
+            p.WaitUntil(() => Settings.RearExitDiverterPosition == DiverterPosition.DivertToUpperTray);
+        }
+
         [Fact]
         public void IdleMenuOffersTheRowsTheRecordedOptionsAllow()
         {
@@ -147,6 +154,7 @@ namespace EvteTo.Tests
 
                 // BlazeII with the rear-exit diverter: lower elevator and the diverter row with its position.
                 MachineType(BlazeII, 1, RearExit);
+                Closed();
                 ScanIdle s = Idle();
                 Assert.Equal(new[] { "CLEAR_PATH", "LOWER_ELEVATOR", "REAR_EXIT_DIVERTER", "OPERATOR_LOG", "INFORMATION", "DIAGNOSTICS", "SETTINGS" }
                     .Select(ResourceString.LoadStr), Rows(s));
@@ -226,6 +234,7 @@ namespace EvteTo.Tests
             try
             {
                 MachineType(BlazeII, 1, RearExit);
+                Closed();
                 ScanIdle s = Idle();
                 TapRow(s, "REAR_EXIT_DIVERTER");
                 PopUpRearExit popup = p.OnUi(() => (PopUpRearExit)Panel.Field(s, "m_rearExitDiverterPopUp"));

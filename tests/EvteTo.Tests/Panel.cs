@@ -22,6 +22,8 @@ namespace EvteTo.Tests
         public ScannerState StartState;
         public System.Drawing.Bitmap StartScreen, FailedScreen, AliveScreen;
         public int StartTimeout;
+        public byte[] ScbUpload, IpbUpload, IpbMeters;
+        public bool IdleMenu;
         readonly ManualResetEvent m_shown = new ManualResetEvent(false);
 
         public Panel()
@@ -66,6 +68,12 @@ namespace EvteTo.Tests
             Ipb.Send(ScannerMessage.ImAlive, 8);
             OnUi(() => { });
             AliveScreen = InitScreen();
+            // The first Idle report, as every board start ends; what it asked for, for the start test.
+            Idle();
+            ScbUpload = Scb.WaitFor(ScannerMessage.FileUploadCmd);
+            IpbUpload = Ipb.WaitFor(ScannerMessage.FileUploadCmd);
+            IpbMeters = Ipb.WaitFor(ScannerMessage.GetPerformanceMeterReq);
+            IdleMenu = OnUi(() => Field(Ui, "m_scanidle") != null);
         }
 
         System.Drawing.Bitmap InitScreen()

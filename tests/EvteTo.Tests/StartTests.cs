@@ -4,7 +4,7 @@ using Xunit;
 
 namespace EvteTo.Tests
 {
-    /// <summary>Issue 9: from Program's Form1 to the Idle menu (the steps before Idle are taken by the Panel fixture).</summary>
+    /// <summary>Issue 9: from Program's Form1 to the Idle menu (the Panel fixture takes the steps, in order, and keeps what each showed).</summary>
     [Collection("panel")]
     public class StartTests
     {
@@ -42,12 +42,11 @@ namespace EvteTo.Tests
             Assert.NotEqual(init, failed);
             Assert.NotEqual(failed, alive);
 
-            p.Idle();
             // The first Idle asks each board for its override file, then shows the Idle menu.
-            Assert.Equal("ScbOverrides.txt", FileName(p.Scb.WaitFor(ScannerMessage.FileUploadCmd)));
-            Assert.Equal("IpbOverrides.txt", FileName(p.Ipb.WaitFor(ScannerMessage.FileUploadCmd)));
-            Assert.NotNull(p.OnUi(() => Panel.Field(p.Ui, "m_scanidle")));
-            p.Ipb.WaitFor(ScannerMessage.GetPerformanceMeterReq);
+            Assert.Equal("ScbOverrides.txt", FileName(p.ScbUpload));
+            Assert.Equal("IpbOverrides.txt", FileName(p.IpbUpload));
+            Assert.NotNull(p.IpbMeters);
+            Assert.True(p.IdleMenu);
         }
     }
 }
