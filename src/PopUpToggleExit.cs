@@ -107,8 +107,8 @@ using System.Windows.Forms;
         }
 
 		/// <summary>
-		/// Patch value of the last tapped entry, which is saved and sent on Go; it starts at 0 and
-		/// changes only in OnClickItem.
+		/// Patch value of the last tapped entry, which is saved and sent on Go; Load starts it at
+		/// the stored Settings.ExitTogglePatch.
 		/// </summary>
 		private int		m_selectedPatch;
 		
@@ -139,6 +139,7 @@ using System.Windows.Forms;
 			// The base form is set up with the settings pop-up button area before the list is
 			// added to it.
 			GardeRia_Load(ButtonArea.ButtonAreaStyle.SettingsPopUp);
+			m_selectedPatch = Settings.ExitTogglePatch;
 			InitializeList();
 		}
 
