@@ -429,6 +429,9 @@ namespace EvteTo
                 m_countFont = null;
             }
             m_countFont = Utils.CreateFont(12);
+            // The counter label drew with the font just disposed.
+            if (m_labelCountNumber != null)
+                m_labelCountNumber.Font = m_countFont;
             if (m_textFont != null)
             {
                 m_textFont.Dispose();
