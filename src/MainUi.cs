@@ -374,6 +374,8 @@ namespace EvteTo
 					Settings.SetCurrentFont();
 					Settings.OverrideLanguage = (Settings.LanguageType)HostOverrides.Language;
 					Settings.WriteSettings();
+					// The idle screen already shown is rebuilt in the new language.
+					LanguageChange();
 				}
 			}
         }

@@ -1,7 +1,8 @@
 /*
  * A plain stand-in for the device's coredll.dll, for running here under Mono on Linux.
  * Only the calls a run reaches: memory figures from the system, a volume kept in memory,
- * touch calibration / sounds / fonts accepted, free disk space from statvfs, and DrawText
+ * touch calibration / sounds accepted, a font file registered with fontconfig (which libgdiplus
+ * looks up), free disk space from statvfs, and DrawText
  * measuring and drawing through libgdiplus (under Mono, Font.ToHfont() is the GpFont* and
  * Graphics.GetHdc() the GpGraphics*). Strings arrive as UTF-8 (DllImport without CharSet).
  */
@@ -28,6 +29,9 @@ int GdipDrawString(void *graphics, const WCHAR *s, int len, void *font, const Re
                    void *format, void *brush);
 int GdipCreateStringFormat(int flags, int language, void **format);
 int GdipSetStringFormatAlign(void *format, int align);
+/* fontconfig, which libgdiplus uses to find font families */
+void *FcConfigGetCurrent(void);
+int FcConfigAppFontAddFile(void *config, const char *file);
 int GdipDeleteStringFormat(void *format);
 int GdipCreateSolidFill(unsigned int argb, void **brush);
 int GdipDeleteBrush(void *brush);
@@ -104,7 +108,17 @@ int waveOutGetVolume(void *device, int *vol)
 
 int TouchCalibrate(void) { return 1; }
 int PlaySound(const void *sound, void *module, unsigned int flags) { return 1; }
-int AddFontResource(const char *file) { return 1; }
+int AddFontResource(const char *file)
+{
+    char *path = strdup(file), *p;
+    int ok;
+
+    for (p = path; *p; p++)
+        if (*p == '\\') *p = '/';
+    ok = FcConfigAppFontAddFile(FcConfigGetCurrent(), path);
+    free(path);
+    return ok ? 1 : 0;
+}
 
 int GetDiskFreeSpaceEx(const char *dir, unsigned long long *freeAvail,
                        unsigned long long *total, unsigned long long *totalFree)
