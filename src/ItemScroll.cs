@@ -1283,6 +1283,9 @@ namespace EvteTo
 				{
 					iCurrentItem = 2;
 				}
+
+				// No more rows than were built: a page larger than the rows draws none of them.
+				iCurrentItem = Math.Min(iCurrentItem, m_arraylistArea.Count);
 			}
 
 			bool bItemsExist = false;
