@@ -64,9 +64,10 @@ namespace EvteTo.Tests
             Ipb.Connect();
             Scb.WaitFor(ScannerMessage.ImAlive);
             Ipb.WaitFor(ScannerMessage.ImAlive);
+            object failedBox = OnUi(() => Field(Ui, "m_picturebox"));
             Scb.Send(ScannerMessage.ImAlive, 8);
             Ipb.Send(ScannerMessage.ImAlive, 8);
-            OnUi(() => { });
+            WaitUntil(() => Field(Ui, "m_picturebox") != failedBox);
             AliveScreen = InitScreen();
             // The first Idle report, as every board start ends; what it asked for, for the start test.
             Idle();
