@@ -44,6 +44,8 @@ namespace EvteTo.Tests
         /// <summary>Taps the row of owner's list reading text, paging the list down (its arrow) until it shows.</summary>
         void TapRow(object owner, string text)
         {
+            // A pop-up fills its list as it loads, which may follow its showing.
+            p.WaitUntil(() => Panel.Field(owner, "m_itemscroll") is ItemScroll x && Panel.Field(x, "m_arraylistItems") != null);
             ItemScroll s = p.OnUi(() => (ItemScroll)Panel.Field(owner, "m_itemscroll"));
             for (int i = 0; i < 8; i++)
             {
