@@ -20,14 +20,18 @@ namespace EvteTo.Tests
         static object F(object o, string name) { return Panel.Field(o, name); }
 
         /// <summary>
-        /// The SCB reports a patch source (indexing is read only then) and answers once the panel
-        /// has handled everything sent before.
+        /// The SCB reports the machine the panel already knows with the given patch source
+        /// (indexing is read only with one) and answers once the panel has handled everything sent
+        /// before.
         /// </summary>
-        void MachineType(int patchSource)
+        void MachineType(PatchDetectionSource patchSource)
         {
-            BlazeModel model = p.OnUi(() => Settings.ScannerModel);
+            var f = p.OnUi(() => new (int, int)[] { (12, Settings.SCBCountOnlyMode ? 0 : 1), (16, Settings.PrinterInstalled ? 1 : 0),
+                (40, (int)Settings.ScannerModel), (76, Settings.ActiveElevatorEnabled ? 1 : 0), (120, (int)Settings.DualStacking),
+                (124, (int)patchSource), (132, Settings.ExitTogglePatch), (136, Settings.IDPEnabled ? 1 : 0),
+                (160, (int)Settings.DivertersPresent), (164, Settings.StapleDetectionPresent ? 1 : 0) });
             p.Scb.Clear();
-            p.Scb.Send(ScannerMessage.MachineType, 176, (12, 1), (16, 1), (40, (int)model), (124, patchSource));
+            p.Scb.Send(ScannerMessage.MachineType, 176, f);
             p.Scb.WaitFor(ScannerMessage.MachineTypeResponse);
         }
 
@@ -38,7 +42,7 @@ namespace EvteTo.Tests
         /// </summary>
         void Job(params (int offset, int value)[] extra)
         {
-            MachineType(1);
+            MachineType(PatchDetectionSource.CameraPatchDetection);
             byte[] m = new byte[1488];
             Board.Put(m, 0, (int)ScannerMessage.SetUp);
             Board.Put(m, 4, m.Length);
@@ -63,12 +67,14 @@ namespace EvteTo.Tests
             p.WaitUntil(() => p.Ui.GetScannerState() == s);
         }
 
-        /// <summary>Ends at Idle with a plain job and no patch source.</summary>
+        readonly PatchDetectionSource m_patchSource = Settings.PatchDetectionSource;
+
+        /// <summary>Ends at Idle with a plain job and the patch source found at the start.</summary>
         void Restore()
         {
             p.Idle();
             Job(Plain);
-            MachineType(0);
+            MachineType(m_patchSource);
             p.Idle();
         }
 
@@ -313,7 +319,7 @@ namespace EvteTo.Tests
                 // The job stops the feeder without rescan: the pushed image is dropped, the ready screen stays.
                 MultifeedStop((int)MultifeedResponse.StopFeeder);
                 Push(0, Color.Red);
-                MachineType(1);
+                MachineType(PatchDetectionSource.CameraPatchDetection);
                 Assert.Null(p.OnUi(() => F(p.Ui, "m_multifeedpreview")));
                 Assert.NotNull(ReadyScreen());
 
@@ -327,7 +333,7 @@ namespace EvteTo.Tests
                 Board.Put(ia, 8, 6);
                 Board.PutText(ia, 12, "B.9");
                 p.Scb.SendRaw(ia);
-                MachineType(1);
+                MachineType(PatchDetectionSource.CameraPatchDetection);
                 Assert.Equal("A.1.2.3", p.OnUi(() => Settings.NextImageAddress));
             }
             finally { Restore(); }
