@@ -112,6 +112,18 @@ namespace EvteTo.Tests
             Assert.Fail(key + " never scrolled into view");
         }
 
+        /// <summary>An event with its text, as the board logs and shows it.</summary>
+        void Event(EventCode code, Severity severity, string text)
+        {
+            byte[] m = new byte[172];
+            Board.Put(m, 0, (int)ScannerMessage.EventNotificationwText);
+            Board.Put(m, 4, m.Length);
+            foreach (var w in new[] { (8, 2024), (12, 1), (16, 1), (32, (int)code), (36, text.Length * 2), (168, (int)severity) })
+                Board.Put(m, w.Item1, w.Item2);
+            Board.PutText(m, 40, text);
+            p.Scb.SendRaw(m);
+        }
+
         static string Text(object button) { return ((Control)button).Text; }
 
         [Fact]
@@ -215,7 +227,7 @@ namespace EvteTo.Tests
                 Board.Put(doc, 252, 1);
                 Board.Put(doc, 256, 5);
                 p.Scb.SendRaw(doc);
-                p.Scb.Send(ScannerMessage.EventNotificationwText, 172, (8, 2024), (12, 1), (16, 1), (32, (int)EventCode.SCB_LENGTH_STOP_ERROR), (168, (int)Severity.ES_STOP_CPP_CI));
+                Event(EventCode.SCB_LENGTH_STOP_ERROR, Severity.ES_STOP_CPP_CI, "Document too long");
                 p.WaitUntil(() => Settings.MessageSeverity == Severity.ES_STOP_CPP_CI && Settings.DocumentCount == 10);
                 State(ScannerState.WaitForStart);
 
@@ -278,7 +290,7 @@ namespace EvteTo.Tests
             Job(Plain.Concat(new[] { (60, response), (568, 0), (660, 1), (664, 1) }).ToArray());
             State(ScannerState.WaitForStart);
             State(ScannerState.Scanning);
-            p.Scb.Send(ScannerMessage.EventNotificationwText, 172, (8, 2024), (12, 1), (16, 1), (32, (int)EventCode.SCB_UDDS_MULTIFEED_STOP_ERR), (168, (int)Severity.ES_STOP_IMMEDIATE));
+            Event(EventCode.SCB_UDDS_MULTIFEED_STOP_ERR, Severity.ES_STOP_IMMEDIATE, "Multifeed");
             p.WaitUntil(() => p.Ui.GetScannerState() == ScannerState.WaitForStart && ReadyScreen() != null);
         }
 
