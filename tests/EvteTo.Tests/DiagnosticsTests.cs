@@ -103,10 +103,21 @@ namespace EvteTo.Tests
 
         object Diagnostics() { return p.OnUi(() => Panel.Field(p.Ui, "m_diagnostics")); }
 
+        /// <summary>
+        /// Idle, once the panel has handled it (each Idle report asks the IPB for its meters last):
+        /// when the panel is Idle already, p.Idle() returns before the report rebuilds the idle menu.
+        /// </summary>
+        void Idle()
+        {
+            p.Ipb.Clear();
+            p.Idle();
+            p.Ipb.WaitFor(ScannerMessage.GetPerformanceMeterReq);
+        }
+
         /// <summary>From the Idle menu's Diagnostics row, as an operator opens it.</summary>
         object OpenDiagnostics()
         {
-            p.Idle();
+            Idle();
             p.WaitUntil(() => Panel.Field(p.Ui, "m_scanidle") != null || Panel.Field(p.Ui, "m_diagnostics") != null);
             if (Diagnostics() == null)
                 TapItem(p.Form, p.OnUi(() => Panel.Field(p.Ui, "m_scanidle")), ResourceString.LoadStr("DIAGNOSTICS"));
