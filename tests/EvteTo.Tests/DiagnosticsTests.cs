@@ -114,6 +114,14 @@ namespace EvteTo.Tests
             p.Ipb.WaitFor(ScannerMessage.GetPerformanceMeterReq);
         }
 
+        /// <summary>The board's machine type for a Blaze (i5200, imaging): Count only mode is a Blaze row.</summary>
+        void Blaze()
+        {
+            p.Scb.Clear();
+            p.Scb.Send(ScannerMessage.MachineType, 176, (12, 1), (40, (int)BlazeModel.i5200));
+            p.Scb.WaitFor(ScannerMessage.MachineTypeResponse);
+        }
+
         /// <summary>From the Idle menu's Diagnostics row, as an operator opens it.</summary>
         object OpenDiagnostics()
         {
@@ -272,6 +280,7 @@ namespace EvteTo.Tests
         [Fact]
         public void TestRowsNotifyTheIpbAndUddsCalibrationRunsIt()
         {
+            Blaze();
             try
             {
                 object d = OpenDiagnostics();
@@ -291,6 +300,7 @@ namespace EvteTo.Tests
         [Fact]
         public void InScbCountOnlyModePrintAndCountTestsLowerTheRollerAndSetUpTheScb()
         {
+            Blaze();
             bool countOnly = Settings.SCBCountOnlyMode, printer = Settings.PrinterInstalled;
             ScannerMode mode = Settings.SCBMode;
             try
