@@ -103,10 +103,29 @@ namespace EvteTo.Tests
 
         object Diagnostics() { return p.OnUi(() => Panel.Field(p.Ui, "m_diagnostics")); }
 
+        /// <summary>
+        /// Idle, once the panel has handled it (each Idle report asks the IPB for its meters last):
+        /// when the panel is Idle already, p.Idle() returns before the report rebuilds the idle menu.
+        /// </summary>
+        void Idle()
+        {
+            p.Ipb.Clear();
+            p.Idle();
+            p.Ipb.WaitFor(ScannerMessage.GetPerformanceMeterReq);
+        }
+
+        /// <summary>The board's machine type for a Blaze (i5200, imaging): Count only mode is a Blaze row.</summary>
+        void Blaze()
+        {
+            p.Scb.Clear();
+            p.Scb.Send(ScannerMessage.MachineType, 176, (12, 1), (40, (int)BlazeModel.i5200));
+            p.Scb.WaitFor(ScannerMessage.MachineTypeResponse);
+        }
+
         /// <summary>From the Idle menu's Diagnostics row, as an operator opens it.</summary>
         object OpenDiagnostics()
         {
-            p.Idle();
+            Idle();
             p.WaitUntil(() => Panel.Field(p.Ui, "m_scanidle") != null || Panel.Field(p.Ui, "m_diagnostics") != null);
             if (Diagnostics() == null)
                 TapItem(p.Form, p.OnUi(() => Panel.Field(p.Ui, "m_scanidle")), ResourceString.LoadStr("DIAGNOSTICS"));
@@ -261,6 +280,7 @@ namespace EvteTo.Tests
         [Fact]
         public void TestRowsNotifyTheIpbAndUddsCalibrationRunsIt()
         {
+            Blaze();
             try
             {
                 object d = OpenDiagnostics();
@@ -280,6 +300,7 @@ namespace EvteTo.Tests
         [Fact]
         public void InScbCountOnlyModePrintAndCountTestsLowerTheRollerAndSetUpTheScb()
         {
+            Blaze();
             bool countOnly = Settings.SCBCountOnlyMode, printer = Settings.PrinterInstalled;
             ScannerMode mode = Settings.SCBMode;
             try
