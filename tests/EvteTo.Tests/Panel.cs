@@ -143,8 +143,11 @@ namespace EvteTo.Tests
         /// <summary>Brings the panel to the Idle menu, as the board's first Idle report does.</summary>
         public void Idle()
         {
+            // Handling an Idle report ends with the meter request to the IPB; until then the Idle
+            // menu may still be rebuilt, even when the panel was Idle already.
+            int meters = Ipb.Received(ScannerMessage.GetPerformanceMeterReq).Count;
             Scb.Send(ScannerMessage.ScannerState, 12, (8, (int)ScannerState.Idle));
-            WaitUntil(() => Ui.GetScannerState() == ScannerState.Idle);
+            WaitUntil(() => Ui.GetScannerState() == ScannerState.Idle && Ipb.Received(ScannerMessage.GetPerformanceMeterReq).Count > meters);
         }
 
         public void Dispose()
