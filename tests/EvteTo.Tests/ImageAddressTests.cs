@@ -194,6 +194,8 @@ namespace EvteTo.Tests
                 Assert.Equal("0002", p.OnUi(() => label.Text));
                 TapOn((Control)F(popup, "m_TabButtonLevel1"));
                 Assert.Equal("003", p.OnUi(() => label.Text));
+                // The tapped tab shows its toggled image, the one left its untoggled image.
+                Assert.Equal(new[] { true, false }, p.OnUi(() => new[] { (bool)F(F(popup, "m_TabButtonLevel1"), "m_blToggled"), (bool)F(F(popup, "m_TabButtonLevel3"), "m_blToggled") }));
                 TapOn((Control)F(popup, "m_buttonIncrement"));
                 TapOn((Control)F(popup, "m_buttonIncrement"));
                 Assert.Equal("005", p.OnUi(() => label.Text));
