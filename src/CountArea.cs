@@ -443,6 +443,8 @@ namespace EvteTo
                 m_labelMessage.Font.Dispose();
                 m_labelMessage.Font = null;
                 m_labelMessage.Font = (Font)m_textFont.Clone();
+                // The label was sized for the old font: its text is laid out again in the new one.
+                CheckStringSize(m_labelMessage.Text, Settings.MessageSeverity);
             }
             if (m_titleMessage != null)
             {

@@ -294,5 +294,38 @@ namespace EvteTo.Tests
             Assert.Equal(ResourceString.LoadStr("READY", "en-US"), StateText());
             Assert.False(ArrowsLeft());
         }
+
+        [Fact]
+        public void BoardSetLanguageGreekThenEnglishStillDrawsTheStateText()
+        {
+            BlazeIIIdle();
+            try
+            {
+                p.Scb.Send(ScannerMessage.SetLanguageCmd, 12, (8, (int)Settings.LanguageType.Greek));
+                p.WaitUntil(() => HasRow(IdleScreen(), ResourceString.LoadStr("SETTINGS", "el-GR")));
+            }
+            finally
+            {
+                p.Scb.Send(ScannerMessage.SetLanguageCmd, 12, (8, (int)Settings.LanguageType.English));
+                p.WaitUntil(() => HasRow(IdleScreen(), ResourceString.LoadStr("SETTINGS", "en-US")));
+            }
+            Assert.Equal(ResourceString.LoadStr("READY", "en-US"), StateText());
+            // The label paints "Ready" into a bitmap: a label too low for its font's line draws nothing.
+            Assert.True(p.OnUi(() =>
+            {
+                Label l = (Label)Panel.Field(typeof(CountArea), "m_labelMessage");
+                using (var b = new System.Drawing.Bitmap(l.Width, l.Height))
+                using (var g = System.Drawing.Graphics.FromImage(b))
+                {
+                    g.Clear(l.BackColor);
+                    typeof(Control).GetMethod("OnPaint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(l, new object[] { new PaintEventArgs(g, l.ClientRectangle) });
+                    for (int x = 0; x < b.Width; x++)
+                        for (int y = 0; y < b.Height; y++)
+                            if (b.GetPixel(x, y).ToArgb() != l.BackColor.ToArgb()) return true;
+                    return false;
+                }
+            }), "the state text is not drawn");
+        }
     }
 }
