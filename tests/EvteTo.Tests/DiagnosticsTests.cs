@@ -103,15 +103,11 @@ namespace EvteTo.Tests
 
         object Diagnostics() { return p.OnUi(() => Panel.Field(p.Ui, "m_diagnostics")); }
 
-        /// <summary>
-        /// Idle, once the panel has handled it (each Idle report asks the IPB for its meters last):
-        /// when the panel is Idle already, p.Idle() returns before the report rebuilds the idle menu.
-        /// </summary>
+        /// <summary>Idle, with the IPB's records cleared.</summary>
         void Idle()
         {
             p.Ipb.Clear();
             p.Idle();
-            p.Ipb.WaitFor(ScannerMessage.GetPerformanceMeterReq);
         }
 
         /// <summary>The board's machine type for a Blaze (i5200, imaging): Count only mode is a Blaze row.</summary>

@@ -21,11 +21,8 @@ namespace EvteTo.Tests
         {
             p.Scb.Send(ScannerMessage.MachineType, 176, (12, 1), (40, Model));
             p.WaitUntil(() => Settings.ScannerModel == (BlazeModel)Model);
-            // Once the panel has handled the Idle report (it asks the IPB for its meters last): when
-            // it is Idle already, p.Idle() returns before the report rebuilds the idle menu.
             p.Ipb.Clear();
             p.Idle();
-            p.Ipb.WaitFor(ScannerMessage.GetPerformanceMeterReq);
             p.WaitUntil(() => Panel.Field(p.Ui, "m_scanidle") != null);
         }
 

@@ -21,12 +21,11 @@ namespace EvteTo.Tests
         readonly Panel p;
         public ServiceRequestTests(Panel panel) { p = panel; }
 
-        /// <summary>Idle, once the panel has handled it (each Idle report asks the IPB for its meters).</summary>
+        /// <summary>Idle, with the IPB's records cleared.</summary>
         void Idle()
         {
             p.Ipb.Clear();
             p.Idle();
-            p.Ipb.WaitFor(ScannerMessage.GetPerformanceMeterReq);
         }
 
         DownloadProgress Progress() { return (DownloadProgress)Panel.Field(p.Ui, "m_progressBar"); }
