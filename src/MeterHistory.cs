@@ -91,13 +91,16 @@ namespace EvteTo
 			using (SolidBrush blackBrush = new SolidBrush(Utils.staticTextColor))
 			using (SolidBrush grayBrush = new SolidBrush(Utils.variableTextColor))
 			using (SolidBrush invertible = new SolidBrush(Utils.color_GCG_LT_GRAY))
+			// GDI+ leaves trailing spaces out of a measurement unless asked; the measurements
+			// below of text followed by the spacer count it.
+			using (StringFormat withSpaces = new StringFormat(StringFormatFlags.MeasureTrailingSpaces))
 			{
 				// Paint background to clear last frame
 				pictureboxGraphics.FillRectangle (invertible, 0,0,m_pictureboxList.Width,m_pictureboxList.Height);
 
 				// Measuring a date with two-digit month and day, plus the spacer, gives the date
 				// column a fixed width that does not depend on the loaded entries.
-				stringsize = pictureboxGraphics.MeasureString(new System.DateTime(2222,12,22).ToShortDateString()+space,font);
+				stringsize = pictureboxGraphics.MeasureString(new System.DateTime(2222,12,22).ToShortDateString()+space,font,PointF.Empty,withSpaces);
 				if (Settings.RightToLeftTextMode)
 				{
 					temp=pictureboxGraphics.MeasureString(ResourceString.LoadStr("DATE"),font);
@@ -108,7 +111,7 @@ namespace EvteTo
 				else
 				{
 					leftpos=10;
-					temp=pictureboxGraphics.MeasureString(ResourceString.LoadStr("DATE")+space,font);
+					temp=pictureboxGraphics.MeasureString(ResourceString.LoadStr("DATE")+space,font,PointF.Empty,withSpaces);
 				}
 				pictureboxGraphics.DrawString(ResourceString.LoadStr("DATE"),font,blackBrush,leftpos,toppos);
 				m_textHeight=stringsize.Height-0.25F;
@@ -117,7 +120,9 @@ namespace EvteTo
 				{
 					SizeF spaceString=pictureboxGraphics.MeasureString(space,font);
 					// The count column's edge is the wider of the sample date and the Date header,
-					// measured in from the right margin, plus one spacer width.
+					// each with its spacer, measured in from the right margin, plus the spacer
+					// measured alone (its spaces are trailing, so this adds next to nothing and
+					// leaves the spacer's gap before the date).
 					if (stringsize.Width>temp.Width)
 					{
 						leftpos=m_pictureboxList.Width-stringsize.Width-10+spaceString.Width;
@@ -152,10 +157,10 @@ namespace EvteTo
 				}
 				else
 				{
-					stringsize=pictureboxGraphics.MeasureString(ResourceString.LoadStr("DOCUMENTS")+space,font);
+					stringsize=pictureboxGraphics.MeasureString(ResourceString.LoadStr("DOCUMENTS")+space,font,PointF.Empty,withSpaces);
 				}
 
-				temp=pictureboxGraphics.MeasureString(new System.DateTime(2222,12,22).ToShortDateString()+space,font);
+				temp=pictureboxGraphics.MeasureString(new System.DateTime(2222,12,22).ToShortDateString()+space,font,PointF.Empty,withSpaces);
 				pictureboxGraphics.DrawString(ResourceString.LoadStr("DOCUMENTS"),font,blackBrush,leftpos,toppos);
 
 				if (Settings.RightToLeftTextMode)
@@ -182,7 +187,7 @@ namespace EvteTo
 
 				toppos+=m_textHeight;
 
-				stringsize = pictureboxGraphics.MeasureString(1234+space,font);
+				stringsize = pictureboxGraphics.MeasureString(1234+space,font,PointF.Empty,withSpaces);
 				// Integer division; for example, a 150-pixel box with 18-pixel text gives 8 lines.
 				m_maxDisplayLines=m_pictureboxList.Height/(int)stringsize.Height;
 

@@ -204,6 +204,14 @@ namespace EvteTo.Tests
                 Assert.Equal(new DateTime(2026, 3, 9), entries[0].datetime);
                 Assert.Equal(1241u, entries[7].scans);
                 Assert.Equal(new DateTime(2025, 8, 9), entries[7].datetime);
+                // The count column starts a spacer's width after the dates, not where they end.
+                Assert.True(p.OnUi(() =>
+                {
+                    using (Graphics g = Graphics.FromImage(new Bitmap(1, 1)))
+                    using (Font f = Utils.CreateFont(11))
+                    using (StringFormat sf = new StringFormat(StringFormatFlags.MeasureTrailingSpaces))
+                        return (float)Panel.Field(h, "m_listIndentLeft") >= 10 + g.MeasureString(entries[0].datetime.ToShortDateString(), f).Width + g.MeasureString(" ", f, PointF.Empty, sf).Width;
+                }));
                 TapButton(h, "CLOSE");
                 p.WaitUntil(() => !h.Visible);
                 // Close leaves diagnostics for the Idle menu.
