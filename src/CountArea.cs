@@ -156,10 +156,11 @@ namespace EvteTo
                 return;
             }
             ResetTextLabel();
-            // Severities below ES_NONE put the icon beside the text, so the label is narrowed by
-            // the icon width plus 2 pixels. Left-to-right does this by moving the label's left
-            // edge past the icon; right-to-left only trims the width.
-            if (a_error_severity < Severity.ES_LOG_ONLY)
+            // The severities that SetEventText shows with an icon (UNDEFINED, that of the state
+            // text, and ES_STOP_IMMEDIATE_DISABLE through ES_LOG_DISPLAY) put it beside the text,
+            // so the label is narrowed by the icon width plus 2 pixels. Left-to-right does this by
+            // moving the label's left edge past the icon; right-to-left only trims the width.
+            if (((a_error_severity > Severity.ES_CRITICAL) && (a_error_severity < Severity.ES_LOG_ONLY)) || (a_error_severity == Severity.UNDEFINED))
             {
                 if (!Settings.RightToLeftTextMode)
                 {
@@ -443,8 +444,9 @@ namespace EvteTo
                 m_labelMessage.Font.Dispose();
                 m_labelMessage.Font = null;
                 m_labelMessage.Font = (Font)m_textFont.Clone();
-                // The label was sized for the old font: its text is laid out again in the new one.
-                CheckStringSize(m_labelMessage.Text, Settings.MessageSeverity);
+                // The label was sized for the old font: it takes one line of the new one, full
+                // width, so the icon below is placed against it; its text is laid out at the end.
+                ResetTextLabel();
             }
             if (m_titleMessage != null)
             {
@@ -519,6 +521,7 @@ namespace EvteTo
             if (m_labelMessage != null)
             {
                 m_labelMessage.TextAlign = (!Settings.RightToLeftTextMode ? ContentAlignment.TopLeft : ContentAlignment.MiddleRight);
+                CheckStringSize(m_labelMessage.Text, Settings.MessageSeverity);
             }
         }
 
@@ -783,8 +786,8 @@ namespace EvteTo
             {
                 Image graphic = null;
                 // The icon follows the severity stored in Settings, not the argument. UNDEFINED or
-                // ES_STOP_IMMEDIATE_DISABLE gives the error icon, ES_STOP_END through
-                // ES_WARNING_POST_RUN gives the warning icon, ES_LOG_DISPLAY gives the information
+                // ES_STOP_IMMEDIATE_DISABLE gives the error icon, ES_STOP_IMMEDIATE through
+                // ES_STOP_CPP_CI gives the warning icon, ES_LOG_DISPLAY gives the information
                 // icon, and any other severity hides the icon.
                 if ((Settings.MessageSeverity == Severity.UNDEFINED) || (Settings.MessageSeverity == Severity.ES_STOP_IMMEDIATE_DISABLE))
                 {

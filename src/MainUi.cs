@@ -229,11 +229,13 @@ namespace EvteTo
         //---------------------------------------------------------------------
         public void LanguageChange()
         {
+			// The count area is laid out for the new language first, so the state text that the
+			// rebuilt idle screen shows is placed against the icon where that language puts it.
+			CountArea.UpdateLayout();
 			// Hiding and then showing rebuilds the idle screen with the new language's strings.
 			// The show takes effect only in Idle state.
 			UiScanIdleShow(false);
 			UiScanIdleShow(true);
-			CountArea.UpdateLayout();
 			Settings.CreateNewSettingsScreen();
 
 			// m_messagelog exists only after ShowInitScreen, so this method needs start-up to have

@@ -203,6 +203,23 @@ namespace EvteTo.Tests
         }
 
         [Fact]
+        public void TextMakesRoomForTheIconExactlyWhenOneIsShown()
+        {
+            p.Idle();
+            try
+            {
+                Label message = Count<Label>("m_labelMessage");
+                PictureBox icon = Count<PictureBox>("m_pictureboxCheckLog");
+                // The state text is shown with the error icon, and starts after it.
+                Assert.True(p.OnUi(() => icon.Visible && message.Left > icon.Right));
+                // A critical event has no icon, and its text starts where the icon would be.
+                Event(EventCode.SCB_LENGTH_STOP_ERROR, Severity.ES_CRITICAL, "Call service");
+                Assert.True(p.OnUi(() => !icon.Visible && message.Left <= icon.Left));
+            }
+            finally { ClearShownEvent(); }
+        }
+
+        [Fact]
         public void PaperStatusChangesThePaperIcon()
         {
             p.Idle();

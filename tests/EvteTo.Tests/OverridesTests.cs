@@ -34,7 +34,7 @@ namespace EvteTo.Tests
         /// <summary>Whether the list of owner (a screen or pop-up) has a row reading text.</summary>
         bool HasRow(object owner, string text)
         {
-            return p.OnUi(() => Rows((ItemScroll)Panel.Field(owner, "m_itemscroll")).Any(x => x.Description == text));
+            return p.OnUi(() => owner != null && Rows((ItemScroll)Panel.Field(owner, "m_itemscroll")).Any(x => x.Description == text));
         }
 
         void TapCentre(Control c)
