@@ -430,9 +430,13 @@ namespace EvteTo
                 m_countFont = null;
             }
             m_countFont = Utils.CreateFont(12);
-            // The counter label drew with the font just disposed.
+            // The counter label drew with the font just disposed. It takes the height of a line in
+            // the new font, as Init gave it one in the font of then.
             if (m_labelCountNumber != null)
+            {
                 m_labelCountNumber.Font = m_countFont;
+                m_labelCountNumber.Height = Utils.GetTextSize(m_labelCountNumber).Height;
+            }
             if (m_textFont != null)
             {
                 m_textFont.Dispose();
@@ -465,6 +469,10 @@ namespace EvteTo
                     m_titleMessage.Text = a_sText;
                     m_titleMessage.Visible = true;
                 }
+                // The title takes its height in the new font, centred on the bar, as SetTitle gave
+                // it when the label was made.
+                int num = Utils.GetTextHeight(m_titleMessage.Text, m_pictureboxTitleBar.Bounds, m_titleMessage.Font);
+                m_titleMessage.Bounds = new Rectangle(0, m_pictureboxTitleBar.Top + (m_pictureboxTitleBar.Height / 2) - (num / 2), m_controlParent.ClientRectangle.Width, num);
             }
             if (!Settings.RightToLeftTextMode)
             {

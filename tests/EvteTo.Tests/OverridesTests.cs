@@ -307,10 +307,37 @@ namespace EvteTo.Tests
                 p.WaitUntil(() => HasRow(IdleScreen(), ResourceString.LoadStr("SETTINGS", "en-US")));
             }
             Assert.Equal(ResourceString.LoadStr("READY", "en-US"), StateText());
-            // The label paints "Ready" into a bitmap: a label too low for its font's line draws nothing.
-            Assert.True(p.OnUi(() =>
+            Assert.True(Draws("m_labelMessage"), "the state text is not drawn");
+        }
+
+        [Fact]
+        public void BoardSetLanguageChineseDrawsTheStateTextAndTheCounter()
+        {
+            BlazeIIIdle();
+            try
             {
-                Label l = (Label)Panel.Field(typeof(CountArea), "m_labelMessage");
+                // The device's font for it is a CJK face (stubs/fonts), with a taller line.
+                p.Scb.Send(ScannerMessage.SetLanguageCmd, 12, (8, (int)Settings.LanguageType.ChineseSimp));
+                p.WaitUntil(() => HasRow(IdleScreen(), ResourceString.LoadStr("SETTINGS", Settings.iSETTINGS_SIMP_CHINESE)));
+                Assert.True(Draws("m_labelMessage"), "the state text is not drawn");
+                Assert.True(Draws("m_labelCountNumber"), "the counter is not drawn");
+            }
+            finally
+            {
+                p.Scb.Send(ScannerMessage.SetLanguageCmd, 12, (8, (int)Settings.LanguageType.English));
+                p.WaitUntil(() => HasRow(IdleScreen(), ResourceString.LoadStr("SETTINGS", "en-US")));
+            }
+        }
+
+        /// <summary>
+        /// Whether the count area's label paints its text into a bitmap: a label too low for its
+        /// font's line draws nothing.
+        /// </summary>
+        bool Draws(string label)
+        {
+            return p.OnUi(() =>
+            {
+                Label l = (Label)Panel.Field(typeof(CountArea), label);
                 using (var b = new System.Drawing.Bitmap(l.Width, l.Height))
                 using (var g = System.Drawing.Graphics.FromImage(b))
                 {
@@ -322,7 +349,7 @@ namespace EvteTo.Tests
                             if (b.GetPixel(x, y).ToArgb() != l.BackColor.ToArgb()) return true;
                     return false;
                 }
-            }), "the state text is not drawn");
+            });
         }
     }
 }
