@@ -445,11 +445,9 @@ namespace EvteTo
             m_textFont = Utils.CreateFont(10);
             if (m_labelMessage != null)
             {
-                m_labelMessage.Font.Dispose();
-                m_labelMessage.Font = null;
-                m_labelMessage.Font = (Font)m_textFont.Clone();
-                // The label was sized for the old font: it takes one line of the new one, full
-                // width, so the icon below is placed against it; its text is laid out at the end.
+                // The label was sized for the old font: it takes a clone of the new one and one
+                // line of it, full width, so the icon below is placed against it; its text is laid
+                // out at the end.
                 ResetTextLabel();
             }
             if (m_titleMessage != null)
@@ -469,10 +467,9 @@ namespace EvteTo
                     m_titleMessage.Text = a_sText;
                     m_titleMessage.Visible = true;
                 }
-                // The title takes its height in the new font, centred on the bar, as SetTitle gave
-                // it when the label was made.
-                int num = Utils.GetTextHeight(m_titleMessage.Text, m_pictureboxTitleBar.Bounds, m_titleMessage.Font);
-                m_titleMessage.Bounds = new Rectangle(0, m_pictureboxTitleBar.Top + (m_pictureboxTitleBar.Height / 2) - (num / 2), m_controlParent.ClientRectangle.Width, num);
+                // The title takes its height in the new font, as SetTitle gave it when the label
+                // was made.
+                CentreTitleLabel(m_titleMessage.Text);
             }
             if (!Settings.RightToLeftTextMode)
             {
@@ -984,6 +981,16 @@ namespace EvteTo
         }
 
         /// <summary>
+        /// Gives the title label the wrapped height of a_title in the label's font, across the
+        /// parent and centred vertically on the title bar.
+        /// </summary>
+        private static void CentreTitleLabel(string a_title)
+        {
+            int num = Utils.GetTextHeight(a_title, m_pictureboxTitleBar.Bounds, m_titleMessage.Font);
+            m_titleMessage.Bounds = new Rectangle(0, m_pictureboxTitleBar.Top + (m_pictureboxTitleBar.Height / 2) - (num / 2), m_controlParent.ClientRectangle.Width, num);
+        }
+
+        /// <summary>
         /// Shows a title over the lower part of the strip, creating the bar and label on the first
         /// call. The label's background is taken from pixel (1,1) of the bar graphic so the two
         /// blend. The font starts at 11 points and shrinks one point at a time until the title fits
@@ -991,7 +998,6 @@ namespace EvteTo
         /// </summary>
         public static void SetTitle(string a_title)
         {
-            int num;
             SystemManager.Trace(string.Format("SetTitle({0})", a_title));
             if (m_pictureboxTitleBar == null)
             {
@@ -1009,8 +1015,7 @@ namespace EvteTo
                 m_titleMessage.Font = Utils.CreateFont(11);
                 // The label is centred vertically on the bar using the title's wrapped height at
                 // 11 points.
-                num = Utils.GetTextHeight(a_title, m_pictureboxTitleBar.Bounds, m_titleMessage.Font);
-                m_titleMessage.Bounds = new Rectangle(0, m_pictureboxTitleBar.Top + (m_pictureboxTitleBar.Height / 2) - (num / 2), m_controlParent.ClientRectangle.Width, num);
+                CentreTitleLabel(a_title);
                 m_controlParent.Controls.Add(m_titleMessage);
             }
             // A font left smaller by an earlier long title is reset to 11 points before measuring.
