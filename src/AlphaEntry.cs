@@ -90,13 +90,12 @@ namespace EvteTo
 
         /// <summary>
         /// Hides Component.Dispose rather than overriding it, so it runs only when called through
-        /// an AlphaEntry reference; after the base disposal it unhooks the shared handler and
+        /// an AlphaEntry reference; before the base disposal it unhooks the shared handler and
         /// disposes each PictureButton and its font.
         /// </summary>
         public new void Dispose()
 		{
-			base.Dispose();
-			for (int i = 0; i < Controls.Count; i++)
+			for (int i = Controls.Count - 1; i >= 0; i--)
 			{
 				PictureButton pb = Controls[i] as PictureButton;
 				if (pb != null)
@@ -107,6 +106,7 @@ namespace EvteTo
 					pb = null;
 				}
 			}
+			base.Dispose();
 		}
 
 		/// <summary>
