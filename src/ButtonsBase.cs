@@ -317,6 +317,13 @@ namespace EvteTo
 					m_pictureboxTouch.Dispose();
 					m_pictureboxTouch = null;
 				}
+
+				if (m_controlKeyParent != null)
+				{
+					m_controlKeyParent.KeyDown -= new System.Windows.Forms.KeyEventHandler(this.OnKeyDown);
+					m_controlKeyParent.KeyUp -= new System.Windows.Forms.KeyEventHandler(this.OnKeyUp);
+					m_controlKeyParent = null;
+				}
 			}
 		}
 
@@ -645,13 +652,14 @@ namespace EvteTo
 									rectOverlayGraphics.Width = bitmapGraphic.Width;
 									rectOverlayGraphics.Height = bitmapGraphic.Height;
 
-									overlayGraphics.DrawImage(bitmapGraphic,
+									overlayGraphics.DrawImage(bitmapOverlay,
                                            rectOverlayGraphics,
 											0, 0,    // upper-left corner of source point
-											bitmapGraphic.Width,   // width of source point
-											bitmapGraphic.Height, // height of source point
+											bitmapOverlay.Width,   // width of source point
+											bitmapOverlay.Height, // height of source point
 											GraphicsUnit.Pixel,
 											ia);
+									ia.Dispose();
 								}
 							}
 						}
@@ -695,6 +703,7 @@ namespace EvteTo
 									  bitmapGraphic.Height, // height of source point
 									  GraphicsUnit.Pixel,
 									  ia);
+							ia.Dispose();
 						}
 					}
 				}
@@ -735,6 +744,7 @@ namespace EvteTo
 									  bitmapGraphic.Height, // height of source point
 									  GraphicsUnit.Pixel,
 									  ia);
+								ia.Dispose();
 							}
 						}
 					}
@@ -774,6 +784,7 @@ namespace EvteTo
 									  bitmapGraphic.Height, // height of source point
 									  GraphicsUnit.Pixel,
 									  ia);
+								ia.Dispose();
 							}
 						}
 					}
@@ -811,6 +822,7 @@ namespace EvteTo
 									  bitmapGraphic.Height, // height of source point
 									  GraphicsUnit.Pixel,
 									  ia);
+								ia.Dispose();
 							}
 						}
 					}
@@ -965,13 +977,14 @@ namespace EvteTo
 									rectOverlayGraphics.Width = bitmapGraphic.Width;
 									rectOverlayGraphics.Height = bitmapGraphic.Height;
 
-									overlayGraphics.DrawImage(bitmapGraphic,
+									overlayGraphics.DrawImage(bitmapOverlay,
 											rectOverlayGraphics,
 											0, 0,    // upper-left corner of source point
-											bitmapGraphic.Width,   // width of source point
-											bitmapGraphic.Height, // height of source point
+											bitmapOverlay.Width,   // width of source point
+											bitmapOverlay.Height, // height of source point
 											GraphicsUnit.Pixel,
 											ia);
+									ia.Dispose();
 								}
 							}
 						}
@@ -994,8 +1007,8 @@ namespace EvteTo
 							// Set color as transparent
 							//
 							ImageAttributes ia = new ImageAttributes();
-							ia.SetColorKey(Color.White,
-											Color.White);
+							ia.SetColorKey(bitmapGraphic.GetPixel(0, 0),
+											bitmapGraphic.GetPixel(0, 0));
 
 							rectGraphic.X = m_iOffsetX;
 							rectGraphic.Y = m_iOffsetY;
@@ -1007,13 +1020,15 @@ namespace EvteTo
 									  0, 0,  // upper-left corner of source point
 									  bitmapGraphic.Width,   // width of source point
 									  bitmapGraphic.Height, // height of source point
-									  GraphicsUnit.Pixel);
+									  GraphicsUnit.Pixel,
+									  ia);
+							ia.Dispose();
 						}
 					}
 				}
-				// Shown right after the repaint at the stored offset; the block below then
-				// repaints the same bitmap with the one-pixel pressed shift.
-				m_pictureboxButton.Image = m_bitmapDownShow;
+				// Shown right after the repaint at the stored offset; the blocks below then
+				// repaint the pressed bitmaps with the one-pixel pressed shift.
+				m_pictureboxButton.Image = (m_blHighlighted && m_bitmapHlDownShow != null) ? m_bitmapHlDownShow : m_bitmapDownShow;
 
 				if (m_bitmapDownShow != null && m_bitmapDownShow != m_bitmapUpShow)
 				{
@@ -1032,8 +1047,8 @@ namespace EvteTo
 								// Set color as transparent
 								//
 								ImageAttributes ia = new ImageAttributes();
-								ia.SetColorKey(Color.White,
-												Color.White);
+								ia.SetColorKey(bitmapGraphic.GetPixel(0, 0),
+												bitmapGraphic.GetPixel(0, 0));
 
 								rectGraphic.X = m_iOffsetX + 1;
 								rectGraphic.Y = m_iOffsetY + 1;
@@ -1045,7 +1060,9 @@ namespace EvteTo
 									  0, 0,  // upper-left corner of source point
 									  bitmapGraphic.Width,   // width of source point
 									  bitmapGraphic.Height, // height of source point
-									  GraphicsUnit.Pixel);
+									  GraphicsUnit.Pixel,
+									  ia);
+								ia.Dispose();
 							}
 						}
 					}
@@ -1083,7 +1100,9 @@ namespace EvteTo
 									  0, 0,  // upper-left corner of source point
 									  bitmapGraphic.Width,   // width of source point
 									  bitmapGraphic.Height, // height of source point
-									  GraphicsUnit.Pixel);
+									  GraphicsUnit.Pixel,
+									  ia);
+								ia.Dispose();
 							}
 						}
 					}
@@ -1119,7 +1138,9 @@ namespace EvteTo
 									  0, 0,  // upper-left corner of source point
 									  bitmapGraphic.Width,   // width of source point
 									  bitmapGraphic.Height, // height of source point
-									  GraphicsUnit.Pixel);
+									  GraphicsUnit.Pixel,
+									  ia);
+								ia.Dispose();
 							}
 						}
                         g.Dispose();
@@ -1245,6 +1266,7 @@ namespace EvteTo
 				m_controlKeyParent.KeyDown -= new System.Windows.Forms.KeyEventHandler(this.OnKeyDown);
 				m_controlKeyParent.KeyUp -= new System.Windows.Forms.KeyEventHandler(this.OnKeyUp);
 				m_controlKeyParent = null;
+				m_keys = Keys.None;
 				m_blMouseClick = true;
 			}
 
@@ -1402,7 +1424,6 @@ namespace EvteTo
 			{
 				a_keyeventargs.Handled = true;
 				OnMouseUp(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
-				OnMouseClick(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
 			}
 		}
 
@@ -1443,9 +1464,12 @@ namespace EvteTo
 				{
 					// The fill gives the copy the shared background colour wherever the source is
 					// transparent or keyed out.
-					g.FillRectangle(new System.Drawing.SolidBrush(Utils.colorMID_BACKGROUND),
-								  0, 0,
-								  originalGraphic.Width, originalGraphic.Height);
+					using (System.Drawing.SolidBrush brushBackground = new System.Drawing.SolidBrush(Utils.colorMID_BACKGROUND))
+					{
+						g.FillRectangle(brushBackground,
+									  0, 0,
+									  originalGraphic.Width, originalGraphic.Height);
+					}
 
 					// Get graphic which does not have transparent pixel
 					//
@@ -1476,6 +1500,7 @@ namespace EvteTo
 								  rect,
 								  GraphicsUnit.Pixel);
 					}
+					ia.Dispose();
 				}
 			}
 			stream.Close();
@@ -1508,12 +1533,13 @@ namespace EvteTo
 
 				// Reloading the clean resource and painting it first wipes earlier text; this
 				// needs the resource for the chosen state to load.
-				using (Bitmap bm = new Bitmap(GetGraphic(a_buttonUp ? m_strSrcUp : m_strSrcDown)))
+				using (Bitmap bm = GetGraphic(a_buttonUp ? m_strSrcUp : m_strSrcDown))
 				{
 					int width;
-					// Width is the stored graphic X offset when it is non-zero, otherwise the full
-					// resource width; it limits both the repaint and the text rectangles.
-					if (m_iOffsetX == 0)
+					// Width is the stored graphic X offset when it is non-zero and not centred,
+					// otherwise the full resource width; it limits both the repaint and the text
+					// rectangles.
+					if (m_iOffsetX == 0 || m_iOffsetX == iCENTER)
 					{
 						width = bm.Width;
 					}
@@ -1527,7 +1553,7 @@ namespace EvteTo
 
 					if (m_bCenterText)
 					{
-						if (m_sButtonStrings[0].Length > 0)
+						if (m_sButtonStrings[0] != null && m_sButtonStrings[0].Length > 0)
 						{
 							// Calculate the space needed to draw the string.
 							SizeF size = g.MeasureString(m_sButtonStrings[0], m_Font);
@@ -1596,7 +1622,7 @@ namespace EvteTo
 			try
 			{
 
-				using (Bitmap bm = new Bitmap(GetGraphic(a_buttonUp ? m_strSrcUp : m_strSrcDown)))
+				using (Bitmap bm = GetGraphic(a_buttonUp ? m_strSrcUp : m_strSrcDown))
 				{
 					int width;
 
@@ -1617,7 +1643,7 @@ namespace EvteTo
 					g.DrawImage(bm, destRect, srcRect, GraphicsUnit.Pixel);
 					if (m_bCenterText)
 					{
-						if (m_sButtonStrings[0].Length > 0)
+						if (m_sButtonStrings[0] != null && m_sButtonStrings[0].Length > 0)
 						{
 							// Calculate the space needed to draw the string.
 							SizeF size = g.MeasureString(m_sButtonStrings[0], m_Font);
