@@ -165,7 +165,7 @@ namespace EvteTo
                 if (!Settings.RightToLeftTextMode)
                 {
                     m_labelMessage.Left = m_pictureboxCheckLog.Right + 2;
-                    m_labelMessage.Width -= m_labelMessage.Left;
+                    m_labelMessage.Width -= m_pictureboxCheckLog.Width + 2;
                 }
                 else
                 {
@@ -565,7 +565,7 @@ namespace EvteTo
             }
             if (!Settings.RightToLeftTextMode)
             {
-                m_pictureboxCounter.Left = (m_pictureboxBack.Right - m_pictureboxCounter.Width) - 1;
+                m_pictureboxCounter.Left = (m_pictureboxBack.Right - m_pictureboxCounter.Image.Width) - 1;
             }
             else
             {
@@ -811,7 +811,12 @@ namespace EvteTo
                     m_pictureboxCheckLog.Visible = true;
                     // A clone is assigned, so the picture box gets its own copy of the loaded
                     // graphic.
+                    if (m_pictureboxCheckLog.Image != null)
+                    {
+                        m_pictureboxCheckLog.Image.Dispose();
+                    }
                     m_pictureboxCheckLog.Image = (Image)graphic.Clone();
+                    graphic.Dispose();
                     m_labelMessage.Text = left;
                 }
                 else
@@ -854,6 +859,7 @@ namespace EvteTo
             {
                 if (m_pictureboxMaintenanceInterval.Visible)
                 {
+                    m_pictureboxMaintenanceInterval.Click -= new EventHandler(CountArea.OnClickMaintenanceInterval);
                     m_pictureboxMaintenanceInterval.Click += new EventHandler(CountArea.OnClickMaintenanceInterval);
                     m_pictureboxMaintenanceInterval.BringToFront();
                 }
@@ -905,6 +911,7 @@ namespace EvteTo
             if (a_blOverridesInPlace)
             {
                 m_pictureboxOverridePresent.BringToFront();
+                m_pictureboxOverridePresent.Click -= new EventHandler(CountArea.OnClickOverride);
                 m_pictureboxOverridePresent.Click += new EventHandler(CountArea.OnClickOverride);
             }
             else
@@ -930,6 +937,7 @@ namespace EvteTo
                 m_controlParent.Controls.Add(m_pictureboxPaperPresent);
                 m_pictureboxPaperPresent.Visible = true;
             }
+            Image previousImage = m_pictureboxPaperPresent.Image;
             if (((Settings.DivertersPresent == DiverterType.RearExitDiverter) || (Settings.DivertersPresent == DiverterType.RearExitAndTrayDiverters)) && (Settings.RearExitDiverterPosition == DiverterPosition.DivertToLowerTray))
             {
                 if (paperTrayStatus == PaperInTrayStatus.NoPaperInTray)
@@ -948,6 +956,10 @@ namespace EvteTo
             else if (paperTrayStatus == PaperInTrayStatus.PaperInTray)
             {
                 m_pictureboxPaperPresent.Image = Utils.GetGraphic("CountArea.PaperPresent.png", Utils.colorMESSAGE_AREA_BACKGROUND);
+            }
+            if ((previousImage != null) && (previousImage != m_pictureboxPaperPresent.Image))
+            {
+                previousImage.Dispose();
             }
             m_pictureboxPaperPresent.Height = m_pictureboxPaperPresent.Image.Size.Height;
             m_pictureboxPaperPresent.Width = m_pictureboxPaperPresent.Image.Size.Width;
