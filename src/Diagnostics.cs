@@ -131,6 +131,18 @@ namespace EvteTo
                         m_groups.Dispose();
                         m_groups = null;
                     }
+
+                    if( m_Background != null )
+                    {
+                        Image imageBackground = m_Background.Image;
+                        m_Background.Image = null;
+                        if( imageBackground != null )
+                        {
+                            imageBackground.Dispose();
+                        }
+                        m_Background.Dispose();
+                        m_Background = null;
+                    }
                     
                     CleanupScreens();
                 }
@@ -188,7 +200,7 @@ namespace EvteTo
                 using ( SolidBrush brushBackground = new SolidBrush(Utils.colorMID_BACKGROUND) )
                 using ( Graphics g = Graphics.FromImage( m_Background.Image ) )
                 {
-                    g.FillRectangle(brushBackground, m_Background.Bounds );
+                    g.FillRectangle(brushBackground, 0, 0, m_Background.Width, m_Background.Height );
                 }
 
             }
