@@ -144,7 +144,7 @@ namespace EvteTo
 					m_textarea.Text = ResourceString.LoadStr("SELF_TEST_SUCCEEDED");
 				}
 				else
-					m_CompleteString = ResourceString.LoadStr("LAMP_READY");
+					m_textarea.Text = m_CompleteString = ResourceString.LoadStr("LAMP_READY");
 				return;
 			}
 			else
@@ -189,7 +189,7 @@ namespace EvteTo
 			if (0 < m_durationInSeconds)
 			{
 				// Elapsed share of the duration. With 20 seconds and 5 left: 100 - 500/20 = 75.
-				m_percentDownload = 100 - (100 * m_countdownCounter) / m_durationInSeconds;
+				m_percentDownload = Math.Min(100, 100 - (100 * m_countdownCounter) / m_durationInSeconds);
 				if (m_percentDownload > m_lastPercentDownload)
 				{
 					m_lastPercentDownload = m_percentDownload;
@@ -376,6 +376,8 @@ namespace EvteTo
 
 			if (m_pictureboxBack != null)
 			{
+				if (m_pictureboxBack.Image != null)
+					m_pictureboxBack.Image.Dispose();
 				m_pictureboxBack.Dispose();
 				m_pictureboxBack = null;			
 			}
