@@ -652,13 +652,11 @@ namespace EvteTo
                 }                
                 else if (m_buttonareastyle == ButtonAreaStyle.TouchCalibrationInfo)
                 {
-                    Settings.PlayEvent(Settings.ToneEvent.ButtonPress);
                     bi?.Invoke(this, new ButtonEventArgs(Utils.Button.TouchCalibrateCancel));
                 }
                 else if (m_buttonareastyle == ButtonAreaStyle.Scanning ||
                          m_buttonareastyle == ButtonAreaStyle.ScanEnabled )
                 {
-                    Settings.PlayEvent(Settings.ToneEvent.ButtonPress);
                     bi?.Invoke(this, new ButtonEventArgs(Utils.Button.EnterOverrides));
                 }
                 else if (m_buttonareastyle == ButtonAreaStyle.MessageYesNo)
