@@ -91,9 +91,9 @@ namespace EvteTo
 			}
 			if(null != a_groups.m_arraylistEntries) {
 				groups.m_arraylistEntries = new ArrayList();
-				// Null entries are skipped, so the copy can hold fewer entries than the source.
-				// With [A, null, B] it holds two, while Highlight, FirstInView and Index below
-				// keep their old numbers.
+				// Null entries are kept as null slots, so the copy holds as many entries as the
+				// source. With [A, null, B] it holds three, so Highlight, FirstInView and Index
+				// below keep their old numbers.
 				foreach(Items item in a_groups.m_arraylistEntries) {
 					if(null != item) {
 						Items items = Items.Copy(item);
@@ -101,6 +101,8 @@ namespace EvteTo
 						// back to the source group.
 						items.Group = groups;
 						groups.m_arraylistEntries.Add(items);
+					} else {
+						groups.m_arraylistEntries.Add(null);
 					}
 				}
 			}
@@ -126,6 +128,8 @@ namespace EvteTo
 				// clear out our items first
 				if (null != m_arraylistEntries) {
 					foreach(Items items in m_arraylistEntries) {
+						if (null == items)
+							continue;
 						items.Group = null;
 						items.Font = null;
 						items.ActualFont = null;
