@@ -114,7 +114,7 @@ namespace EvteTo
                     m_pictureboxBack.Visible = false;
                     // Starts hidden at the parent's left edge and full width; MakeVisible at the
                     // end decides whether it shows.
-                    m_pictureboxBack.Location = new System.Drawing.Point(m_controlParent.Left, m_iMinLocationY);
+                    m_pictureboxBack.Location = new System.Drawing.Point(0, m_iMinLocationY);
                     m_pictureboxBack.Width = m_controlParent.Width;
                     // The graphic is loaded only to read its height and is disposed right after.
                     using (Bitmap bmGetGraphic = Utils.GetGraphic(a_resourcePath + "ItemUp.png", m_pictureboxBack.BackColor))
@@ -333,7 +333,8 @@ namespace EvteTo
 
         public void ShowBatchCount(bool isEnabled) 
         {
-                m_labelBatchNumber.Visible = isEnabled;
+                if (m_labelBatchNumber != null)
+                    m_labelBatchNumber.Visible = isEnabled;
         }
      
         /// <summary>
