@@ -768,7 +768,7 @@ namespace EvteTo
 			//*******************************************************************
 			// Reset old highlight to normal
 			//*******************************************************************
-			if (a_iPositions != 0 && iOldViewedIndex >= 0 && iOldViewedIndex != IndexViewedHighlight && m_arraylistArea != null)
+			if ((a_iPositions != 0 || a_blSelect) && iOldViewedIndex >= 0 && iOldViewedIndex != IndexViewedHighlight && m_arraylistArea != null)
 			{
 				if (bDoUpdate == true)
 				{
@@ -954,7 +954,7 @@ namespace EvteTo
 			// one past the last drawn item.
 			if (NumberItems >= MaxItemsInView)
 			{
-                SetMenuIndicator(iContents);
+                SetMenuIndicator(IndexFirstItemInView + this.NumberItemsInView);
 			}
 
 			m_controlParent.ResumeLayout();
@@ -1172,7 +1172,7 @@ namespace EvteTo
                     {
                         using (Graphics graphics = control.CreateGraphics())
                         {
-                            SizeF size = graphics.MeasureString(a_items.Description, a_items.Font == null ? m_Font : a_items.Font);
+                            SizeF size = graphics.MeasureString(a_items.Description, (a_items.DescriptionFont != null && a_items.ActualFont != null) ? a_items.DescriptionFont : (a_items.Font == null ? m_Font : a_items.Font));
 
                             iX = a_buttons.Width - (int)size.Width - 5;
                         }

@@ -280,9 +280,15 @@ namespace EvteTo.Tests
                 Assert.Equal(ResourceString.LoadStr("READY", "ar-AR"), StateText());
                 // Right to left: the list's arrows stand at the left.
                 Assert.True(ArrowsLeft(), "not right to left");
+                // The language list, whose rows have no font of their own, draws them too.
+                TapRow(OpenOverrides(), ResourceString.LoadStr("LANGUAGE"));
+                PopUpLanguage language = Shown<PopUpLanguage>();
+                Assert.True(HasRow(language, ResourceString.LoadStr("ENGLISH", "en-US")));
+                Close(language);
             }
             finally
             {
+                CloseAll();
                 p.Scb.Send(ScannerMessage.SetLanguageCmd, 12, (8, (int)Settings.LanguageType.English));
                 p.WaitUntil(() => Settings.Language == "en-US");
             }
