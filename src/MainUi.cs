@@ -197,15 +197,22 @@ namespace EvteTo
 			// The count area and message log route their buttons to OnClickButton, just as every
 			// screen does.
 			CountArea.Init(m_controlParent);
+			CountArea.Click -= new ButtonEventArgs.ButtonEventHandler(this.OnClickButton);
 			CountArea.Click += new ButtonEventArgs.ButtonEventHandler(this.OnClickButton);
 
 			// The message log lives for the whole session and receives every event from
 			// EventCmdWithText. The OpenLog button shows it, and hiding the idle screen hides it
 			// again.
+			if (m_messagelog != null)
+			{
+				m_messagelog.ClickEvent -= new ButtonEventArgs.ButtonEventHandler(this.OnClickButton);
+				m_messagelog.Close();
+				m_messagelog.Dispose();
+			}
 			m_messagelog = new Log(m_controlParent, 0, false);
 			m_messagelog.ClickEvent += new ButtonEventArgs.ButtonEventHandler(this.OnClickButton);
 
-			// Start-up timeout: if no repeated Init report disables it within 120000 ms,
+			// Start-up timeout: if no repeated Init or first Idle report disables it within 120000 ms,
 			// TimerEventProcessor shows the init-failed message and plays the error tone.
 			m_timer.Tick += new EventHandler(this.TimerEventProcessor);
 			m_timer.Interval = 120000; 
@@ -521,9 +528,9 @@ namespace EvteTo
 					if (null == m_popupapplicationoverrides)
 					{
 						m_popupapplicationoverrides = new PopUpApplicationOverrides(m_controlParent, 0);
+						m_popupapplicationoverrides.ClickEvent += new ButtonEventArgs.ButtonEventHandler(this.OnClickButton);
 					}
 					m_popupapplicationoverrides.Show();
-					m_popupapplicationoverrides.ClickEvent += new ButtonEventArgs.ButtonEventHandler(this.OnClickButton);
 				}
 				break;
 			// Routes the toggle to the screen that matches the current state. A missing screen, or
@@ -1394,13 +1401,11 @@ namespace EvteTo
 					m_informationPopUp.ClickEvent += new ButtonEventArgs.ButtonEventHandler(this.OnClickButton);
 					try
 					{
-						// GMT uses the 24-hour HH format. The local and first-scan times reuse the
-						// reassigned hh format, a 12-hour clock with no AM/PM marker, so 13:05
-						// shows as 01:05.
+						// GMT, local and first-scan times all use the 24-hour HH format.
 						string strFormat = "M/d/yyyy HH:mm:ss";
 						string strGmtClock = gmtClock.ToString(strFormat);
 						m_informationPopUp.AddInfo( ResourceString.LoadStr("INFO_GMT_CLOCK") + strGmtClock);
-						strFormat = "M/d/yyyy hh:mm:ss";
+						strFormat = "M/d/yyyy HH:mm:ss";
 						string strLocalClock = localClock.ToString(strFormat);
 						m_informationPopUp.AddInfo(ResourceString.LoadStr("INFO_LOCAL_CLOCK") + strLocalClock);
 						// Hour values use the format #######0.0, which always gives one decimal,
@@ -1861,6 +1866,11 @@ namespace EvteTo
 				// then replaces the init screen with the idle screen and shows the count area.
 				if (ScannerState.Init == m_scannerState)
 				{
+					if( null != m_timer && m_timer.Enabled )
+					{
+						m_timer.Enabled = false;
+						m_timer.Tick -= new EventHandler( this.TimerEventProcessor );
+					}
 					Settings.PlayEvent(Settings.ToneEvent.Initilized);
 
 					MessageMgr.SendMessage( new InternalMsg( ScannerMessage.FileUploadCmd, OCPClient.SCB, (int)ParameterFileType.ScbOverrides ) );
@@ -1907,15 +1917,10 @@ namespace EvteTo
 						if( m_scanning != null )
 						{
 							// Skip this step since Blaze II does not support it
-							if( Settings.GetBlazePlatform() == BlazePlatform.BlazeII )
+							if( Settings.GetBlazePlatform() != BlazePlatform.BlazeII )
 							{
-								// This break leaves the whole switch. On that platform the state
-								// therefore stays Scanning, and no ready screen is built for this
-								// report.
-								break;
+								m_patchTestBmp = m_scanning.GetPatchBmp();
 							}
-
-							m_patchTestBmp = m_scanning.GetPatchBmp();
 						}
 					}
 				}
@@ -2034,7 +2039,7 @@ namespace EvteTo
 		//---------------------------------------------------------------------
 		private void TimerEventProcessor(object myObject, EventArgs myEventArgs)
 		{
-			// Fires once after 120000 ms without a repeated Init report. It detaches itself and
+			// Fires once after 120000 ms without a repeated Init or Idle report. It detaches itself and
 			// leaves the failure message up until a later Idle report replaces the init screen.
 			if( null != m_timer )
 			{
@@ -2102,6 +2107,11 @@ namespace EvteTo
             {
 				// Each call builds a new box, loads the model graphic and draws the message into
 				// its image.
+				if( m_picturebox.Image != null)
+				{
+					m_picturebox.Image.Dispose();
+					m_picturebox.Image = null;
+				}
 				m_picturebox.Dispose();
 				m_picturebox = null;
             }
@@ -2280,8 +2290,8 @@ namespace EvteTo
 			// Calculate the date and time strings
 			string sFormat1				= "M/d/yyyy";
 	        string sDate				= dt.ToString(sFormat1);
-			// hh is a 12-hour clock with no AM/PM marker.
-			string sFormat2				= "hh:mm:ss";
+			// HH is a 24-hour clock.
+			string sFormat2				= "HH:mm:ss";
 	        string sTime				= dt.ToString(sFormat2);
 
 			eventcode.ToString();

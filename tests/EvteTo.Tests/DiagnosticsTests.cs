@@ -334,8 +334,10 @@ namespace EvteTo.Tests
         [Fact]
         public void PatchTestTableIsFilledByTheBoardsPatchTestData()
         {
+            BlazeModel model = Settings.ScannerModel;
             try
             {
+                p.OnUi(() => Settings.ScannerModel = BlazeModel.i5650);
                 object d = OpenDiagnostics();
                 TapItem(p.Form, d, ResourceString.LoadStr("PATCH_TEST"));
                 p.Ipb.WaitFor(ScannerMessage.TestNotify);
@@ -348,11 +350,14 @@ namespace EvteTo.Tests
                 Assert.Equal(new[] { 5, 2, 3 }, data.Take(3));
                 Assert.Equal(4, data[17]);
                 Assert.Equal(9, data[63]);
+                // The patch stops the transport: on BlazeII too, WaitForStart shows the ready screen.
+                p.Scb.Send(ScannerMessage.ScannerState, 12, (8, (int)ScannerState.WaitForStart));
+                p.WaitUntil(() => p.Ui.GetScannerState() == ScannerState.WaitForStart && Panel.Field(p.Ui, "m_scanenabled") != null);
                 // Back to Idle, the diagnostics session shows Diagnostics again.
                 p.Idle();
                 p.WaitUntil(() => Panel.Field(p.Ui, "m_diagnostics") != null);
             }
-            finally { CloseAll(); }
+            finally { CloseAll(); p.OnUi(() => Settings.ScannerModel = model); }
         }
 
         [Fact]

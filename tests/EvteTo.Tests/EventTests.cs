@@ -115,7 +115,7 @@ namespace EvteTo.Tests
                 Assert.True(Plays(Settings.ToneEvent.Jam, () => text = Event(EventCode.SCB_DOCUMENT_JAM_AT_FEEDER_PAUSE,
                     Severity.ES_STOP_CPP, "Document jam at the feeder, open the cover and remove it", when)), "no jam tone");
                 Log.LOGENTRY e = p.OnUi(() => (Log.LOGENTRY)Entries[0]);
-                Assert.Equal("02:07:09", e.time);
+                Assert.Equal("14:07:09", e.time);
                 Assert.Equal("35", e.code);
                 Label message = Count<Label>("m_labelMessage");
                 Assert.Equal(text, p.OnUi(() => message.Text));
