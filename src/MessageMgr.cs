@@ -30,7 +30,10 @@ namespace EvteTo
 				
 		public static void QueMessage(InternalMsg msg) 
 		{ 
-			m_queuedmessages.Add(msg);
+			lock (m_queuedmessages)
+			{
+				m_queuedmessages.Add(msg);
+			}
 		} 
 		
 		/// <summary>
