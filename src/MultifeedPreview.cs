@@ -209,6 +209,10 @@ namespace EvteTo
                      m_pictureboxFront.Invalidate();
 
                   }
+                  if (m_pictureboxFront != null) {
+                     m_pictureboxFront.Dispose();
+                     m_pictureboxFront = null;
+                  }
                   // Returning here also skips the rear image, so nothing is shown until a front
                   // bitmap exists.
                   if (m_frontImage.bitmap == null) {
@@ -242,6 +246,7 @@ namespace EvteTo
                   m_pictureboxFront.SizeMode = PictureBoxSizeMode.StretchImage;
                   // Load the bitmap into the picturebox image property
 
+                  m_pictureboxFront.Image.Dispose();
                   m_pictureboxFront.Image = (Bitmap)m_frontImage.bitmap.Clone();
                   // Clean up
                   if (m_frontImage.memoryStream != null) 
@@ -270,6 +275,14 @@ namespace EvteTo
                   // (160 - 90) / 2 = 195.
                   left = m_controlParent.ClientRectangle.Width /2 + (m_controlParent.ClientRectangle.Width/2 -  Convert.ToInt32(imagewidth))/2;
                   top = Convert.ToInt32((double)CountArea.CountAreaHeight() + ((m_pictureboxBack.Height - imageheight) / 2));
+                  if (m_pictureboxRear != null) {
+                     if (m_pictureboxRear.Image != null) {
+                        m_pictureboxRear.Image.Dispose();
+                        m_pictureboxRear.Image = null;
+                     }
+                     m_pictureboxRear.Dispose();
+                     m_pictureboxRear = null;
+                  }
                   m_pictureboxRear = new PictureBox();
                   m_pictureboxRear.Location = new Point(left, top);
                   m_pictureboxRear.Width = Convert.ToInt32(imagewidth);
@@ -279,6 +292,7 @@ namespace EvteTo
                   Utils.UseParent(ref m_pictureboxRear, m_controlParent);
                   m_pictureboxRear.SizeMode = PictureBoxSizeMode.StretchImage;
                   // Load the bitmap into the picturebox image property
+                  m_pictureboxRear.Image.Dispose();
                   m_pictureboxRear.Image = (Bitmap)m_rearImage.bitmap.Clone();
 
                   // Clean up
@@ -310,6 +324,13 @@ namespace EvteTo
              {
                 // Draws the title straight onto the background box's image, centred across 320
                 // pixels at y = 1; a string 100 wide starts at x = 110.
+                if (m_pictureboxBack.Image == null)
+                {
+                   m_pictureboxBack.Image = new Bitmap(m_pictureboxBack.Width, m_pictureboxBack.Height);
+                   using (Graphics gfxClear = Graphics.FromImage(m_pictureboxBack.Image))
+                      gfxClear.Clear(m_pictureboxBack.BackColor);
+                }
+                m_pictureboxBack.Invalidate();
                 float stringWidth;
                 using ( Font titleFont = Utils.CreateFont(11))
                 using ( SolidBrush titleBrush = new SolidBrush( Utils.colorTitleArea ) )
