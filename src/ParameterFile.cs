@@ -113,6 +113,11 @@ namespace EvteTo
             catch
             {
                 SystemManager.Trace("Error parsing Alteration file");
+                m_parameters.Clear();
+                foreach (Parameter param in m_origParameters)
+                {
+                    m_parameters.Add(new Parameter(param));
+                }
             }
         }
 
@@ -471,7 +476,7 @@ namespace EvteTo
 
         private string FormatAlterationLine(Parameter a_parameter)
         {
-           return String.Format(a_parameter.Name + "     " + a_parameter.Value +  "\r\n");
+           return String.Format("{0}     {1}\r\n", a_parameter.Name, a_parameter.Value);
         }
     }
 }
