@@ -203,6 +203,11 @@ namespace EvteTo
 					m_patchDataBrush.Dispose();
 					m_patchDataBrush = null;
 				}
+				if(m_fillBrush != null)
+				{
+					m_fillBrush.Dispose();
+					m_fillBrush = null;
+				}
 				if( m_bitmapPatchTable != null)
 				{
 					m_bitmapPatchTable.Dispose();
@@ -354,7 +359,10 @@ namespace EvteTo
 							
 					// Clears the whole bitmap, erasing the previous page's labels and values
 					// before redrawing.
-					g.FillRectangle(new SolidBrush(Utils.color_GCG_LT_GRAY), 0,0,m_bitmapPatchTable.Width,m_bitmapPatchTable.Height);
+					using (SolidBrush brushBackground = new SolidBrush(Utils.color_GCG_LT_GRAY))
+					{
+						g.FillRectangle(brushBackground, 0,0,m_bitmapPatchTable.Width,m_bitmapPatchTable.Height);
+					}
 							
 					g.DrawLine(penLine,topLeft.X,topLeft.Y,topLeft.X+m_bitmapPatchTable.Width-1,topLeft.Y);
 					g.DrawLine(penLine,heading.X,heading.Y,heading.X+m_bitmapPatchTable.Width-1,heading.Y);
