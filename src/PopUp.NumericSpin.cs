@@ -245,13 +245,19 @@ namespace EvteTo
 					using (Graphics graphics = Graphics.FromImage(m_pictureboxLabelBack.Image))
 					{
 						Rectangle bounds = new Rectangle (0, 0, m_pictureboxLabelBack.Width - 1, m_pictureboxLabelBack.Height - 1);
-						graphics.FillRectangle (new SolidBrush (Utils.editControlbackground), bounds);
+						using (SolidBrush brush = new SolidBrush (Utils.editControlbackground))
+						{
+							graphics.FillRectangle (brush, bounds);
+						}
 					}
 					
 					using (Graphics graphics = Graphics.FromImage(m_pictureboxLabelBack.Image))
 					{
 						Rectangle bounds = new Rectangle (0, 0, m_pictureboxLabelBack.Width - 1, m_pictureboxLabelBack.Height-1);
-						graphics.DrawRectangle (new Pen	(Utils.editControlOutline), bounds);
+						using (Pen pen = new Pen (Utils.editControlOutline))
+						{
+							graphics.DrawRectangle (pen, bounds);
+						}
 					}
 
 					m_pictureboxLabelBack.BackColor = Utils.color_GCG_LT_GRAY;
@@ -356,6 +362,16 @@ namespace EvteTo
         
 		private void Cleanup()
 		{
+			if (m_timer != null)
+			{
+				m_timer.Dispose();
+				m_timer = null;
+			}
+			if (m_incrementTimer != null)
+			{
+				m_incrementTimer.Dispose();
+				m_incrementTimer = null;
+			}
 			if (m_pictureboxBack != null)
 			{
 				m_pictureboxBack.Dispose();
@@ -491,7 +507,10 @@ namespace EvteTo
 		private void IncrementTimerEventProcessor(Object myObject, EventArgs myEventArgs) 
 		{
 			// Integer halving: 500 becomes 250 after one second, 125 after two and 62 after three.
-			m_timer.Interval /= 2;
+			if (m_timer.Interval > 1)
+			{
+				m_timer.Interval /= 2;
+			}
 		}
 
 
