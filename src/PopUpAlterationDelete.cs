@@ -209,7 +209,7 @@ namespace EvteTo
 				for (int param = 0; param < m_alterations.Count; param++)
 				{
 					SizeF size = graphic.MeasureString(m_alterations[param].Name, font_measure);
-					while (size.Width > menuItemSpace)
+					while (size.Width > menuItemSpace && font_size > 7)
 					{
 						font_size--;
 						font_measure.Dispose();
