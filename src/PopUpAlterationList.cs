@@ -119,13 +119,19 @@ namespace EvteTo
 		{
 			Utils.Button a_button = (Utils.Button) a_buttoneventargs.Button;
 		
-			// Go opens a fresh new-alteration popup; whichever button was pressed, this list is
+			// Go opens the new-alteration popup; whichever button was pressed, this list is
 			// then hidden.
 			if(a_button == Utils.Button.Go)
 			{
 				TopMostForm = false;
 
-				m_popupalterationnew = new PopUpAlterationNew();
+				if(m_popupalterationnew == null)
+				{
+					m_popupalterationnew = new PopUpAlterationNew();
+					m_popupalterationnew.ClickEvent += new ButtonEventArgs.ButtonEventHandler(OnNewAlteration);
+				}
+
+				m_popupalterationnew.Init();
 				m_popupalterationnew.Show();
 			}
 
