@@ -174,12 +174,14 @@ namespace EvteTo
 				using (Graphics g = Graphics.FromImage(m_pictureboxLabelBack.Image))
 				{
 					Rectangle rect = new Rectangle(0, 0, m_pictureboxLabelBack.Width - 1, m_pictureboxLabelBack.Height - 1);
-					g.FillRectangle(new SolidBrush(Utils.editControlbackground), rect);
+					using (SolidBrush brush = new SolidBrush(Utils.editControlbackground))
+						g.FillRectangle(brush, rect);
 				}
 				using (Graphics g = Graphics.FromImage(m_pictureboxLabelBack.Image))
 				{
 					Rectangle rect = new Rectangle(0, 0, m_pictureboxLabelBack.Width - 1, m_pictureboxLabelBack.Height - 1);
-					g.DrawRectangle(new Pen(Utils.editControlOutline), rect);
+					using (Pen pen = new Pen(Utils.editControlOutline))
+						g.DrawRectangle(pen, rect);
 				}
 				m_pictureboxLabelBack.BackColor = Utils.color_GCG_LT_GRAY;
 				m_pictureboxLabelBack.Parent = this;
@@ -365,6 +367,13 @@ namespace EvteTo
 				m_pictureboxBack.Dispose();
 				m_pictureboxBack = null;
 			}
+			if (m_pictureboxLabelBack != null)
+			{
+				if (m_pictureboxLabelBack.Image != null)
+					m_pictureboxLabelBack.Image.Dispose();
+				m_pictureboxLabelBack.Dispose();
+				m_pictureboxLabelBack = null;
+			}
 			if (m_label != null)
 			{
 				m_label.Dispose();
@@ -420,7 +429,7 @@ namespace EvteTo
 
 		/// <summary>
 		/// Splits on '.', for example "A.0012.03.7" gives fixed "A", level 3 "0012", level 2 "03",
-		/// level 1 "7". Level 1 is taken only when there are exactly four parts.
+		/// level 1 "7". Level 1 is taken when there are four or more parts.
 		/// </summary>
 		private void InitIAFields()
 		{
@@ -437,7 +446,7 @@ namespace EvteTo
 						m_IAFieldLevel3 = substr[1];
 					if (substr.Length >= 3)
 						m_IAFieldLevel2 = substr[2];
-					if (substr.Length == 4)
+					if (substr.Length >= 4)
 						m_IAFieldLevel1 = substr[3];
 				}
 			}
