@@ -367,6 +367,29 @@ namespace EvteTo
         private Font m_DefaultFont = null;
 
         /// <summary>
+        /// Releases the form's fonts and clears their fields.
+        /// </summary>
+        private void DisposeFonts()
+        {
+            Font[] fonts = { m_TraditionalChineseFont, m_SimplifiedChineseFont, m_KoreanFont,
+                             m_JapaneseFont, m_GreekFont, m_CurrentFont, m_DefaultFont };
+            foreach (Font font in fonts)
+            {
+                if (font != null)
+                {
+                    font.Dispose();
+                }
+            }
+            m_TraditionalChineseFont = null;
+            m_SimplifiedChineseFont = null;
+            m_KoreanFont = null;
+            m_JapaneseFont = null;
+            m_GreekFont = null;
+            m_CurrentFont = null;
+            m_DefaultFont = null;
+        }
+
+        /// <summary>
         /// Create buttons for the items
         /// </summary>
         private void CreateButtons()
@@ -378,6 +401,7 @@ namespace EvteTo
                 m_groups.Dispose();
                 m_groups = null;
             }
+            DisposeFonts();
             m_groups = new Groups();
             m_groups.Type = Groups.GroupType.PopUpBwThres;   // USE ONLY THIS METHOD OF BUTTON PAINTING! 
             m_groups.Title = ResourceString.LoadStr("LANGUAGE");
