@@ -107,12 +107,12 @@ namespace EvteTo {
             // Closes whichever pop-ups are still referenced. Dispose calls this only on its
             // disposing path, never from the finalizer.
             if (m_popupmaintenanceintervals != null) {
-                m_popupmaintenanceintervals.Click -= OnClickItem;
+                m_popupmaintenanceintervals.ClickEvent -= OnClickButton;
                 m_popupmaintenanceintervals.Close();
                 m_popupmaintenanceintervals = null;
             }
             if (m_popupyesno != null) {
-                m_popupyesno.Click -= OnClickItem;
+                m_popupyesno.ClickEvent -= OnClickButton;
                 m_popupyesno.Close();
                 m_popupyesno = null;
             }
