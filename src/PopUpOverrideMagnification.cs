@@ -69,7 +69,7 @@ namespace EvteTo
 					ClickEvent( this, new ButtonEventArgs( Utils.Button.None ) );
 			}
 			else if( a_buttoneventargs.Button == Utils.Button.Cancel )
-				Value = (int)HostOverrides.MagnificationY;
+				Value = HostOverrides.MagnificationY != UInt32.MaxValue ? (int)HostOverrides.MagnificationY : 10000;
 			// Runs for every button, not only Go and Cancel.
 			GardeRia_Hide( );
 		}
