@@ -138,7 +138,10 @@ namespace EvteTo
 					{
 						// Create a rectangle for the picture box.
 						Rectangle rect = new Rectangle(0, 0, m_pictureboxLabelBack.Width - 1, m_pictureboxLabelBack.Height - 1);
-						g.FillRectangle(new SolidBrush(Utils.editControlbackground), rect);  
+						using (SolidBrush brush = new SolidBrush(Utils.editControlbackground))
+						{
+							g.FillRectangle(brush, rect);
+						}
 					}
 				
 					using (Graphics g = Graphics.FromImage(m_pictureboxLabelBack.Image))
@@ -146,7 +149,10 @@ namespace EvteTo
 						// Create a rectangle for the picture box.
 						Rectangle rect = new Rectangle(0, 0, m_pictureboxLabelBack.Width - 1, m_pictureboxLabelBack.Height - 1);
 						// Color the rectangle outline.
-						g.DrawRectangle(new Pen(Utils.editControlOutline), rect);
+						using (Pen pen = new Pen(Utils.editControlOutline))
+						{
+							g.DrawRectangle(pen, rect);
+						}
 					}
 				
 					m_pictureboxLabelBack.BackColor = Utils.color_SelectedItem;
@@ -425,6 +431,10 @@ namespace EvteTo
 			}
 			// Marking the press handled before anything else keeps the MouseUp handlers from
 			// adding a second fine step.
+			if(m_clickeventhandled)
+			{
+				return;
+			}
 			m_clickeventhandled = true;
 			// We are premptively incrementing or decrementing via the up/down timer.
 			if(m_courseadjustment)
@@ -540,6 +550,18 @@ namespace EvteTo
 					m_pictureboxBack = null;
 				}
 
+				if(null != m_pictureboxLabelBack)
+				{
+					Image imageLabelBack = m_pictureboxLabelBack.Image;
+					m_pictureboxLabelBack.Image = null;
+					m_pictureboxLabelBack.Dispose();
+					m_pictureboxLabelBack = null;
+					if(null != imageLabelBack)
+					{
+						imageLabelBack.Dispose();
+					}
+				}
+
 				// Get rid of the resources for the text label.
 				if(null != m_printOffsetLabel)
                 {
@@ -557,8 +579,8 @@ namespace EvteTo
 				if(null != m_buttonDecrement)
 				{
 					m_buttonDecrement.Click -= new EventHandler(OnClick);
-					m_buttonDecrement.MouseDown -= new MouseEventHandler(m_buttonIncrement_MouseDown);
-					m_buttonDecrement.MouseUp -= new MouseEventHandler(m_buttonIncrement_MouseUp);
+					m_buttonDecrement.MouseDown -= new MouseEventHandler(m_buttonDecrement_MouseDown);
+					m_buttonDecrement.MouseUp -= new MouseEventHandler(m_buttonDecrement_MouseUp);
 					m_buttonDecrement.Dispose();
 					m_buttonDecrement = null;
 				}
