@@ -316,6 +316,7 @@ namespace EvteTo
                 m_changeLanguage = false;
                 m_changeCounterState = false;
                 m_changeElevatorState = false;
+                m_changeExitDualStackExitPatchState = false;
 
                 m_groups.FirstInView = 0;
                 m_groups.Highlight = 0;
@@ -685,8 +686,8 @@ namespace EvteTo
                 }
                 else if (l_items.ScanSetting == ((int)ButtonID.ExitTrayTogglePatch))
                 {
-                    // Only the value is refreshed for this row; its label keeps the text
-                    // CreateButtons gave it.
+                    // Both the label and the value are refreshed for this row.
+                    l_items.Description = ResourceString.LoadStr("EXIT_TRAY_TOGGLE_PATCH");
                     l_items.Actual = Settings.GetExitTogglePatchString(Settings.ExitTogglePatch);
                 }
                 else if (l_items.ScanSetting == ((int)ButtonID.ApplicationOverrides ))
