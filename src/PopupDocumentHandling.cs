@@ -259,7 +259,7 @@ namespace EvteTo
 				if(JobOverrides.DocumentHandling == ADFHandling.StackingImproved)
 				{
 					i.Selected = true;
-					m_groups.Highlight = (int) ButtonID.DocumentHandlingImprovedStacking;					
+					m_groups.Highlight = m_groups.Entries.Count;
 				}
 				m_groups.Entries.Add(i);
 
@@ -272,7 +272,7 @@ namespace EvteTo
 				if(JobOverrides.DocumentHandling == ADFHandling.StackingBest)
 				{
 					i.Selected = true;
-					m_groups.Highlight = (int) ButtonID.DocumentHandlingBestStacking;					
+					m_groups.Highlight = m_groups.Entries.Count;
 				}
 				m_groups.Entries.Add(i);
 			}
