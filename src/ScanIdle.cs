@@ -234,6 +234,18 @@ namespace EvteTo
                 // the same way CreateButtons passes ButtonID.ToggleCounter.
                 userCountReset.Description = ResourceString.LoadStr("RESET_USER_COUNTER");
 
+                foreach (Items existing in m_groups.Entries)
+                {
+                    // A reset entry may already be listed, disabled, when settings enabled the
+                    // user counter while the document counter was active.
+                    if (existing.ScanSetting == 2)
+                    {
+                        existing.Enabled = true;
+                        m_itemscroll.SetItems(m_groups);
+                        return;
+                    }
+                }
+
                 /// start the action items right after the toggle counter menu item.
                 int position = 0;
                 // Inserting at the toggle's own index puts the reset entry directly before the

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -263,8 +264,13 @@ namespace EvteTo.Tests
                 p.OnUi(() => { Settings.UserCounterEnabled = true; Settings.Counter = Settings.CounterType.DocumentCounter; });
                 ScanIdle s = Idle();
                 Assert.DoesNotContain(ResourceString.LoadStr("RESET_USER_COUNTER"), Rows(s));
+                // The Settings screen turning the user counter on lists the reset row, disabled;
+                // the toggle enables that row rather than adding another.
+                p.OnUi(() => typeof(ScanIdle).GetMethod("OnNewSettings", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(s, new object[] { s, new ButtonEventArgs(Utils.Button.UserCounterState) }));
                 TapRow(s, "TOGGLE_COUNTER");
                 Assert.Equal(Settings.CounterType.UserCounter, p.OnUi(() => Settings.Counter));
+                Assert.Single(Rows(s), ResourceString.LoadStr("RESET_USER_COUNTER"));
                 p.OnUi(() => { Settings.IncrementUserCounter(); Settings.IncrementUserCounter(); CountArea.SetCount(Settings.UserCount); });
                 TapRow(s, "RESET_USER_COUNTER");
                 Assert.Equal(0u, p.OnUi(() => Settings.UserCount));
