@@ -660,6 +660,7 @@ namespace EvteTo
                         }
                     case ButtonID.OmitLengthCheck:
                         {// Omit option behavior               
+                            Settings.ToggleMaxDocumentLengthState = item.Selected;
                             //H200 IPB messages occupy 1-255 range and reserved SCB messages occupy 256 onwards range.
                             //Sending same message with different destination set to allow proper messages dispatch and parsing in IPB and SCB.
                             MessageMgr.SendMessage(new InternalMsg(ScannerMessage.MaxDocLenghtOverride, OCPClient.IPB, Convert.ToInt32(item.Selected)));
