@@ -328,7 +328,7 @@ namespace EvteTo
                 m_bitmapPatchTable = null;
             }
             // Keeps a private copy, so the caller may dispose a_patchBmp once this returns.
-            m_bitmapPatchTable = new Bitmap(a_patchBmp);
+            m_bitmapPatchTable = (a_patchBmp != null) ? new Bitmap(a_patchBmp) : null;
 
             if (m_picturebox != null)
             {
