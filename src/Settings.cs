@@ -963,6 +963,7 @@ namespace EvteTo
 					// RestoreFactoryDefaults covers are overwritten with defaults, while the
 					// fields it does not cover keep whatever earlier elements already set.
 					SystemManager.Trace("Error caught parsing settings");
+                    xmlReader.Close();
                     Settings.RestoreFactoryDefaults();
                 }
 			

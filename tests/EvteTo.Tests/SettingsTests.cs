@@ -177,6 +177,10 @@ namespace EvteTo.Tests
                 Close(s);
                 Assert.Contains("<UserCounter Enabled=\"True\" />", Xml());
                 Assert.True(Restart(() => Settings.UserCounterEnabled = false, () => Settings.UserCounterEnabled));
+                // A file cut short is replaced with the factory settings at the next start.
+                File.WriteAllText(Panel.HardDisk + "Settings.xml", "<Settings><UserCounter Enabled=\"True\" />");
+                Assert.False(Restart(() => { }, () => Settings.UserCounterEnabled));
+                Assert.Contains("<UserCounter Enabled=\"False\" />", Xml());
             });
         }
 
