@@ -372,11 +372,18 @@ namespace EvteTo
             int i = 0;
             ASCIIEncoding enc = new ASCIIEncoding();
             Byte[] line;
-            foreach (string logline in m_log)
+            lock (m_log)
             {
-                line = enc.GetBytes(logline);
-                Array.Copy(line, 0, a_buffer, i, line.Length);
-                i += line.Length;
+                foreach (string logline in m_log)
+                {
+                    line = enc.GetBytes(logline);
+                    if (i + line.Length > a_buffer.Length)
+                    {
+                        break;
+                    }
+                    Array.Copy(line, 0, a_buffer, i, line.Length);
+                    i += line.Length;
+                }
             }
         }
   
