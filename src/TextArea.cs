@@ -57,6 +57,8 @@ namespace EvteTo
             //get the size of the string, storing it in an object
             SizeF TextSize;
             TextSize = graphicsobject.MeasureString(TestString, testfont);
+            graphicsobject.Dispose();
+            ControlReference.Dispose();
 
 			textAreaFont = testfont;
             m_pictureboxBack = new PictureBox();
@@ -91,6 +93,8 @@ namespace EvteTo
 			//get the size of the string, storing it in an object
 			SizeF TextSize;
 			TextSize = graphicsobject.MeasureString(TestString, testfont);
+			graphicsobject.Dispose();
+			ControlReference.Dispose();
 			textAreaFont = testfont;
 			m_labelText = Utils.CreateLabel(m_pictureboxBack, Utils.BorderLeft + 4, (m_pictureboxBack.Height - (int)TextSize.Height * 2 )/ 2, m_pictureboxBack.Width - 5, (int)TextSize.Height * 2, Utils.colorTOP_TEXT);
 			m_labelText.TextAlign = ContentAlignment.TopRight;
@@ -175,7 +179,7 @@ namespace EvteTo
 					    int dummy = 0;
 					    foreach (string str in textarray)
 					    {
-						    if (textStr.Contains(" ") == false)
+						    if (str.Contains(" ") == false)
 							    if (graphicsobject.MeasureString(str, m_labelText.Font).Width > m_labelText.Width)
 							    {
 								    string findStr = str;
@@ -201,6 +205,8 @@ namespace EvteTo
 						    numberOfLines += (int)Math.Ceiling((textSize.Height / lineSize.Height));
 					    if (numberOfLines > maxLines)
 					    {
+						    ContentAlignment oldAlign = m_labelText.TextAlign;
+						    Color oldBackColor = m_labelText.BackColor;
 						    if (null != m_labelText)
 						    {
 							    m_labelText.Dispose();
@@ -208,12 +214,15 @@ namespace EvteTo
 						    }
 
 						    m_labelText = Utils.CreateLabel(m_pictureboxBack, Utils.BorderLeft + 4, (m_pictureboxBack.Height - (int)lineSize.Height * (numberOfLines + 1)) / 2, m_pictureboxBack.Width - 5, (int)lineSize.Height * (numberOfLines + 1), Utils.colorTOP_TEXT);
+						    m_labelText.TextAlign = oldAlign;
+						    m_labelText.BackColor = oldBackColor;
 						    if (null == m_labelText.Font)
 							    m_labelText.Font = EvteTo.Utils.CreateFont(12);
 						    else
 							    m_labelText.Font = textAreaFont;
 					    }
 				    }
+				    messageControl.Dispose();
 					 m_labelText.Text = textStr;
 					 m_labelText.Update();
 		      }
