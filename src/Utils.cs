@@ -379,6 +379,9 @@ namespace EvteTo
         /// <returns>Height of text draw, 0 on Error.</returns>
         [DllImport("coredll.dll")]
         public static extern int DrawText(IntPtr hdc, string lpString, int nCount, ref RECT lpRect, uint uFormat);
+
+        [DllImport("coredll.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         #endregion
 
         #region Utility
@@ -464,7 +467,7 @@ namespace EvteTo
 						ImageAttributes imageAttributes = new ImageAttributes();
 						// With equal low and high bounds the key matches exactly one color;
 						// DrawImage leaves pixels of that color undrawn.
-						imageAttributes.SetColorKey(bitmap.GetPixel(0,0), bitmap.GetPixel(0,0));
+						imageAttributes.SetColorKey(colorTransparent, colorTransparent);
 						// Draw graphic to background buffer with transparency
 						Rectangle rectDest = new Rectangle(0,0,tempBitmap.Width,tempBitmap.Height);
 						// The full source rectangle is drawn into a same-size destination, so no
@@ -543,6 +546,8 @@ namespace EvteTo
 						graphics.DrawImage(bitmap, rectDest, 0,0, bitmap.Width, bitmap.Height, GraphicsUnit.Pixel, imageAttributes);
 					}
 				}
+                else
+                    tempBitmap = new Bitmap(bitmap); // Use Bitmap copy constructor
             }
 			// Need to close stream read.net bug (PA00000983)
 			stream.Close();
@@ -692,7 +697,7 @@ namespace EvteTo
 			labelNew.Top = a_iTop;
 			labelNew.Width = a_iWidth;
 			if (a_iWidth == iLABEL_FILL)
-				labelNew.Width = 5;
+				labelNew.Width = a_controlParent.Width - a_iLeft;
 			labelNew.Height = a_iHeight;
 			labelNew.TextAlign = ContentAlignment.TopLeft;
 			labelNew.Font = fontLabel;
@@ -802,6 +807,12 @@ namespace EvteTo
                         {
                             // Find the last space in the string
                             spaceIndex = insertString.LastIndexOf(' ', spaceIndex - 1);
+                            if (spaceIndex < 0)
+                            {
+                                tempStr1 = insertString;
+                                tempStr2 = "";
+                                break;
+                            }
                             // tempStr2 is always everything after the current break space, so it
                             // holds all the words peeled off so far, not only the last one.
                             tempStr2 = insertString.Substring(spaceIndex + 1, insertString.Length - spaceIndex - 1);
@@ -858,6 +869,8 @@ namespace EvteTo
                 stxFilePtr = File.OpenWrite("\\Hard Disk\\TouchCalStrings.txt");
             }
 
+            try
+            {
             // Both texts come from resources for the current Settings.Language, so the file must
             // be rewritten whenever the language changes.
             string resourceString = ResourceString.LoadStr("TOUCH_MSG", Settings.Language);
@@ -885,8 +898,12 @@ namespace EvteTo
             // The text is stored as UTF-16 little-endian without a byte-order mark.
             byte[] output = UnicodeStrToByteArray(strTextStart);
             stxFilePtr.Write(output,0, output.Length);
-            // Closing flushes the bytes to disk.
-            stxFilePtr.Close();
+            }
+            finally
+            {
+                // Closing flushes the bytes to disk.
+                stxFilePtr.Close();
+            }
         }
 
         /// <summary>
@@ -904,8 +921,8 @@ namespace EvteTo
                                             int a_iWidth, int a_iHeight, Color a_color, bool a_blMultiline)
         {
             TextBox     textboxNew;
-            // The font is built at menu-label size and disposed when this block ends.
-            using (Font fontLabel = CreateFont(iTEXT_POINT_SIZE_MENU_LABEL))
+            // The font is built at menu-label size and stays with the text box.
+            Font fontLabel = CreateFont(iTEXT_POINT_SIZE_MENU_LABEL);
             {
                 // Create a new textbox and set parameters
                 textboxNew				= new TextBox();
@@ -1295,7 +1312,8 @@ namespace EvteTo
 
                     // Get the string height:
                     IntPtr hdc      = Utils.GetDC(IntPtr.Zero);
-                    Utils.SelectObject(hdc, tempLabel.Font.ToHfont());
+                    IntPtr hFont    = tempLabel.Font.ToHfont();
+                    IntPtr hOldFont = Utils.SelectObject(hdc, hFont);
 
                     // Left, Top and Bottom start at 0 with Right at the label width. With
                     // DT_CALCRECT, DrawText writes the needed rectangle back without drawing, and
@@ -1306,7 +1324,9 @@ namespace EvteTo
 
                     // The device context is released right after measuring, before the width
                     // checks below.
+                    Utils.SelectObject(hdc, hOldFont);
                     Utils.ReleaseDC(IntPtr.Zero, hdc);
+                    DeleteObject(hFont);
 
                     // A string with no spaces cannot word-wrap, so DrawText reports one too-wide
                     // line. Here the lines are counted by hand: line height 16, measured width 250
@@ -1480,6 +1500,20 @@ namespace EvteTo
                     // The new frame bitmap is cleared to the picture box's background before the
                     // box is given it.
                     g.Clear(a_picturebox.BackColor);
+                    int iW = bitmapFrame.Width;
+                    int iH = bitmapFrame.Height;
+                    g.DrawImage(bitmapTopFrame, new Rectangle(bitmapULFrame.Width, 0, iW - bitmapULFrame.Width - bitmapURFrame.Width, bitmapTopFrame.Height),
+                        new Rectangle(0, 0, bitmapTopFrame.Width, bitmapTopFrame.Height), GraphicsUnit.Pixel);
+                    g.DrawImage(bitmapBottomFrame, new Rectangle(bitmapLLFrame.Width, iH - bitmapBottomFrame.Height, iW - bitmapLLFrame.Width - bitmapLRFrame.Width, bitmapBottomFrame.Height),
+                        new Rectangle(0, 0, bitmapBottomFrame.Width, bitmapBottomFrame.Height), GraphicsUnit.Pixel);
+                    g.DrawImage(bitmapLeftFrame, new Rectangle(0, bitmapULFrame.Height, bitmapLeftFrame.Width, iH - bitmapULFrame.Height - bitmapLLFrame.Height),
+                        new Rectangle(0, 0, bitmapLeftFrame.Width, bitmapLeftFrame.Height), GraphicsUnit.Pixel);
+                    g.DrawImage(bitmapRightFrame, new Rectangle(iW - bitmapRightFrame.Width, bitmapURFrame.Height, bitmapRightFrame.Width, iH - bitmapURFrame.Height - bitmapLRFrame.Height),
+                        new Rectangle(0, 0, bitmapRightFrame.Width, bitmapRightFrame.Height), GraphicsUnit.Pixel);
+                    g.DrawImage(bitmapULFrame, 0, 0);
+                    g.DrawImage(bitmapURFrame, iW - bitmapURFrame.Width, 0);
+                    g.DrawImage(bitmapLLFrame, 0, iH - bitmapLLFrame.Height);
+                    g.DrawImage(bitmapLRFrame, iW - bitmapLRFrame.Width, iH - bitmapLRFrame.Height);
                     // The picture box now holds the bitmap, so the image-size check above skips
                     // the next call until the box is resized.
                     a_picturebox.Image = bitmapFrame;

@@ -4,7 +4,8 @@
  * touch calibration / sounds accepted, a font file registered with fontconfig (which libgdiplus
  * looks up), free disk space from statvfs, and DrawText
  * measuring and drawing through libgdiplus (under Mono, Font.ToHfont() is the GpFont* and
- * Graphics.GetHdc() the GpGraphics*). Strings arrive as UTF-8 (DllImport without CharSet).
+ * Graphics.GetHdc() the GpGraphics*), and DeleteObject of that font. Strings arrive as UTF-8
+ * (DllImport without CharSet).
  */
 #include <stdlib.h>
 #include <string.h>
@@ -155,6 +156,9 @@ void *SelectObject(void *hdc, void *obj)
     cur_font = obj;
     return old;
 }
+
+/* Font.ToHfont() is the Font's own GpFont, which the Font frees: nothing to delete here. */
+int DeleteObject(void *obj) { return 1; }
 
 /* UTF-8 to UTF-16, at most max units (max < 0: all) */
 static int to_utf16(const char *s, int max, WCHAR *out)
