@@ -377,6 +377,13 @@ namespace EvteTo
 				m_pictureboxBack.Dispose();
 				m_pictureboxBack = null;
 			}
+			if (m_pictureboxLabelBack != null)
+			{
+				if (m_pictureboxLabelBack.Image != null)
+					m_pictureboxLabelBack.Image.Dispose();
+				m_pictureboxLabelBack.Dispose();
+				m_pictureboxLabelBack = null;
+			}
 			if (m_label != null)
 			{
 				m_label.Dispose();
@@ -393,8 +400,8 @@ namespace EvteTo
 			if (m_buttonDecrement != null)
 			{
 				m_buttonDecrement.Click     -= new EventHandler(OnClick);
-				m_buttonDecrement.MouseDown -= new MouseEventHandler(m_buttonIncrement_MouseDown);
-				m_buttonDecrement.MouseUp   -= new MouseEventHandler(m_buttonIncrement_MouseUp);
+				m_buttonDecrement.MouseDown -= new MouseEventHandler(m_buttonDecrement_MouseDown);
+				m_buttonDecrement.MouseUp   -= new MouseEventHandler(m_buttonDecrement_MouseUp);
 				m_buttonDecrement.Dispose();
 				m_buttonDecrement = null;
 			}
@@ -528,7 +535,12 @@ namespace EvteTo
 			{
 				return;
 			}
-			// Setting this first stops the MouseUp handler from stepping again for the same press.
+			// A press that MouseUp has already stepped is not stepped again; setting the flag
+			// stops the MouseUp handler from stepping again for the same press.
+			if (m_clickeventhandled)
+			{
+				return;
+			}
 			m_clickeventhandled   = true;
 			if (m_courseadjustment) 
 			{
