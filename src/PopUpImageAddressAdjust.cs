@@ -748,13 +748,15 @@ namespace EvteTo
 		}
 
 		/// <summary>
-		/// Marks the press as counted for MouseUp. If timer ticks already stepped the value, it
+		/// Leaves a press that MouseUp already stepped; otherwise marks it as counted for MouseUp. If timer ticks already stepped the value, it
 		/// clears the marker and returns. Otherwise it steps once in the direction of the sending
 		/// button.
 		/// </summary>
 		private void OnClick(object a_objectSender, System.EventArgs a_eventargs)
 		{
 			if (a_objectSender == null)
+				return;
+			if (m_clickeventhandled)
 				return;
 			m_clickeventhandled = true;
 			if (m_courseadjustment)
