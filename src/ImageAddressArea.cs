@@ -347,15 +347,15 @@ namespace EvteTo
             try
             {    
                 imageAddress = a_imageAddress.Split(new char[] { '.' });
-                // Parts 1 to 3 use templates B, C and D; part 3 is formatted only when there are
-                // exactly four parts.
+                // Parts 1 to 3 use templates B, C and D; part 3 also when a trailing dot
+                // makes a fifth, empty part.
                 if (formattingRequired)
                 {
                     if (imageAddress.Length >= 2)
                         imageAddress[1] = FormatIAField(JobSetup.IATemplateB, imageAddress[1]);
                     if (imageAddress.Length >= 3)
                         imageAddress[2] = FormatIAField(JobSetup.IATemplateC, imageAddress[2]);
-                    if (imageAddress.Length == 4)
+                    if (imageAddress.Length >= 4)
                         imageAddress[3] = FormatIAField(JobSetup.IATemplateD, imageAddress[3]);
                 }
             }
