@@ -482,6 +482,7 @@ namespace EvteTo
             {
                 // Omit Multifeed
                 case ButtonID.OmitMultifeed:
+                    Settings.ToggleMultifeedState = l_item.Selected;
                     // The checkbox state goes out as 1 when selected and 0 when not.
                     InternalMsg multifeedMsg = new InternalMsg(ScannerMessage.SuspendMultifeeds, OCPClient.SCB, Convert.ToInt32(l_item.Selected));
                     MessageMgr.SendMessage(multifeedMsg);
@@ -489,12 +490,14 @@ namespace EvteTo
 
                 // Omit Print
                 case ButtonID.OmitPrint:
+                    Settings.TogglePrinterState = l_item.Selected;
                     InternalMsg printingMsg = new InternalMsg(ScannerMessage.SuspendPrinting, OCPClient.SCB, Convert.ToInt32(l_item.Selected));
                     MessageMgr.SendMessage(printingMsg);
                     break;
 
                 // Omit Length Check
                 case ButtonID.OmitLengthCheck:
+                    Settings.ToggleMaxDocumentLengthState = l_item.Selected;
                     // The length override goes to both the IPB and the SCB, so both apply the same
                     // document-length rule.
                     InternalMsg lengthMsg = new InternalMsg(ScannerMessage.MaxDocLenghtOverride, OCPClient.IPB,Convert.ToInt32(l_item.Selected));
