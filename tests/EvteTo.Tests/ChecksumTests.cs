@@ -4,7 +4,7 @@ using Xunit;
 namespace EvteTo.Tests
 {
     /// <summary>
-    /// The download checksum (issue 3: Md5) that FileDownloadCmd / WriteFileCmd check.
+    /// The download checksum (Md5) that FileDownloadCmd / WriteFileCmd check.
     /// </summary>
     public class ChecksumTests
     {

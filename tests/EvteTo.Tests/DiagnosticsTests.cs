@@ -11,7 +11,7 @@ using Xunit;
 namespace EvteTo.Tests
 {
     /// <summary>
-    /// Issue 16: Diagnostics (meters, tests, patch test table, touch calibration) and alterations,
+    /// Diagnostics (meters, tests, patch test table, touch calibration) and alterations,
     /// opened from the Idle menu's Diagnostics row and driven by taps and board messages.
     /// </summary>
     [Collection("panel")]

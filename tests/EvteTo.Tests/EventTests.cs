@@ -9,7 +9,7 @@ using Xunit;
 namespace EvteTo.Tests
 {
     /// <summary>
-    /// Issue 13: events with text (45) into the operator log, the count area and the tones; the
+    /// Events with text (45) into the operator log, the count area and the tones; the
     /// SCB's state by severity; clear event (69); paper status (25); the operator log screen's
     /// pages; the count area's counter.
     /// </summary>

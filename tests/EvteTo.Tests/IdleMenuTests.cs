@@ -8,7 +8,7 @@ using Xunit;
 
 namespace EvteTo.Tests
 {
-    /// <summary>Issue 10: the machine-type handshake and the rows of the Idle menu.</summary>
+    /// <summary>The machine-type handshake and the rows of the Idle menu.</summary>
     [Collection("panel")]
     public class IdleMenuTests
     {

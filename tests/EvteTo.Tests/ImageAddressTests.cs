@@ -8,7 +8,7 @@ using Xunit;
 namespace EvteTo.Tests
 {
     /// <summary>
-    /// Issue 12: the image-address strip, the ready screen's image-address, batch and print count
+    /// The image-address strip, the ready screen's image-address, batch and print count
     /// adjustments, and the multifeed preview.
     /// </summary>
     [Collection("panel")]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace EvteTo.Tests
 {
-    /// <summary>Issue 11: job setup, the ready (paused) screen, job overrides, the scanning screen.</summary>
+    /// <summary>Job setup, the ready (paused) screen, job overrides, the scanning screen.</summary>
     [Collection("panel")]
     public class JobTests
     {

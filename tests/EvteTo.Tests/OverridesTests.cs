@@ -7,7 +7,7 @@ using Xunit;
 
 namespace EvteTo.Tests
 {
-    /// <summary>Issue 15: application overrides, their files to and from the boards, the language switch.</summary>
+    /// <summary>Application overrides, their files to and from the boards, the language switch.</summary>
     [Collection("panel")]
     public class OverridesTests
     {

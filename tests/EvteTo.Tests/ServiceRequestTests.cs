@@ -12,7 +12,7 @@ using Xunit;
 namespace EvteTo.Tests
 {
     /// <summary>
-    /// Issue 17: the progress pop-up, downloads into the panel, the energy-star countdown,
+    /// The progress pop-up, downloads into the panel, the energy-star countdown,
     /// standby and the IPB's service requests.
     /// </summary>
     [Collection("panel")]

@@ -7,7 +7,7 @@ using Xunit;
 namespace EvteTo.Tests
 {
     /// <summary>
-    /// Issue 14: the Settings screen and its pop-ups, kept in Settings.xml. Each test opens the
+    /// The Settings screen and its pop-ups, kept in Settings.xml. Each test opens the
     /// screen from the idle menu after the board's machine type, taps as the operator does (screen
     /// points of the 320x240 window), and shows a restart as the program's own ReadSettings of the
     /// saved file.

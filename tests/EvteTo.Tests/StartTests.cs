@@ -4,7 +4,7 @@ using Xunit;
 
 namespace EvteTo.Tests
 {
-    /// <summary>Issue 9: from Program's Form1 to the Idle menu (the Panel fixture takes the steps, in order, and keeps what each showed).</summary>
+    /// <summary>From Program's Form1 to the Idle menu (the Panel fixture takes the steps, in order, and keeps what each showed).</summary>
     [Collection("panel")]
     public class StartTests
     {
