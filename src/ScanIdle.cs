@@ -228,12 +228,6 @@ namespace EvteTo
             /// Is it toggleling to the user counter?
             if (Settings.Counter == Settings.CounterType.UserCounter)
             {                
-                /// Create the delete counter menu item.
-                Items userCountReset = new Items(Items.ItemStyle.Action, 2, m_groups);
-                // The second constructor argument becomes ScanSetting, here 2 (ResetUserCounter),
-                // the same way CreateButtons passes ButtonID.ToggleCounter.
-                userCountReset.Description = ResourceString.LoadStr("RESET_USER_COUNTER");
-
                 foreach (Items existing in m_groups.Entries)
                 {
                     // A reset entry may already be listed, disabled, when settings enabled the
@@ -245,6 +239,12 @@ namespace EvteTo
                         return;
                     }
                 }
+
+                /// Create the delete counter menu item.
+                Items userCountReset = new Items(Items.ItemStyle.Action, 2, m_groups);
+                // The second constructor argument becomes ScanSetting, here 2 (ResetUserCounter),
+                // the same way CreateButtons passes ButtonID.ToggleCounter.
+                userCountReset.Description = ResourceString.LoadStr("RESET_USER_COUNTER");
 
                 /// start the action items right after the toggle counter menu item.
                 int position = 0;
