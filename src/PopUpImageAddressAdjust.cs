@@ -748,9 +748,9 @@ namespace EvteTo
 		}
 
 		/// <summary>
-		/// Leaves a press that MouseUp already stepped; otherwise marks it as counted for MouseUp. If timer ticks already stepped the value, it
-		/// clears the marker and returns. Otherwise it steps once in the direction of the sending
-		/// button.
+		/// Leaves a press that MouseUp already stepped; otherwise marks it as counted for MouseUp.
+		/// If timer ticks already stepped the value, it clears the marker and returns. Otherwise
+		/// it steps once in the direction of the sending button.
 		/// </summary>
 		private void OnClick(object a_objectSender, System.EventArgs a_eventargs)
 		{
