@@ -389,11 +389,24 @@ namespace EvteTo
                     try
                     {
                         nBytesReceived = m_ReceiveSock.Receive(readbuffer, readbuffer.Length, 0);
+                        // TCP may deliver the header in pieces: the rest is read until all 8
+                        // bytes are in or the connection ends.
+                        for(int n = nBytesReceived; 0 < n && nBytesReceived < readbuffer.Length; nBytesReceived += n)
+                        {
+                            n = m_ReceiveSock.Receive(readbuffer, nBytesReceived, readbuffer.Length - nBytesReceived, 0);
+                        }
                     }
                     catch
                     {
+                        nBytesReceived = 0;
                         SystemManager.Trace("Socket(" + localMachineAddress + ":"+ m_LocalPort + ")" 
                             + "Socket Receive Header Failed:");
+                    }
+                    // A connection that ended or failed before a whole header ends the loop, so
+                    // the last header is not handled again.
+                    if(nBytesReceived < readbuffer.Length)
+                    {
+                        break;
                     }
                     nBytesRead = 0;
 
@@ -429,7 +442,8 @@ namespace EvteTo
                         //receive command data from host PC
                         try
                         {
-                            while(0 < nRemaining)
+                            // A connection closed mid-body returns 0, which ends the loop.
+                            while(0 < nRemaining && 0 < nBytesReceived)
                             {
                                 nBytesReceived = m_ReceiveSock.Receive(qData, nBytesRead, nRemaining, 0);
                                 nRemaining = nRemaining - nBytesReceived;
@@ -448,6 +462,9 @@ namespace EvteTo
                     {
                         SystemManager.Trace("Socket(" + localMachineAddress + ":"+ m_LocalPort + ")" + 
                             "Rec Bad Header:" + SystemManager.ToHexString( readbuffer));
+                        // Nothing is handed on, so the next header is read at once.
+                        m_syncReceiveEvents.Set();
+                        continue;
                     }
                 }
                 else
@@ -458,6 +475,7 @@ namespace EvteTo
                     }
                     catch
                     {
+                        nBytesReceived = 0;
                         SystemManager.Trace("Socket(" + localMachineAddress + ":"+ m_LocalPort + ")" + 
                             "Socket Receive Download Failed:");
                     }

@@ -1,10 +1,11 @@
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace EvteTo.Tests
 {
-    /// <summary>From Program's Form1 to the Idle menu (the Panel fixture takes the steps, in order, and keeps what each showed).</summary>
+    /// <summary>From Program's Form1 to the Idle menu (the Panel fixture takes the steps, in order, and keeps what each showed), and the boards' link.</summary>
     [Collection("panel")]
     public class StartTests
     {
@@ -47,6 +48,27 @@ namespace EvteTo.Tests
             Assert.Equal("IpbOverrides.txt", FileName(p.IpbUpload));
             Assert.NotNull(p.IpbMeters);
             Assert.True(p.IdleMenu);
+        }
+
+        [Fact]
+        public void BoardMessageIsReadWhenItsHeaderComesInPiecesAndAfterABadHeader()
+        {
+            // A header whose size is below 8 is dropped, and the next report is still handled.
+            byte[] bad = new byte[8];
+            Board.Put(bad, 0, (int)ScannerMessage.ScannerState);
+            Board.Put(bad, 4, 4);
+            p.Scb.SendRaw(bad);
+            p.Idle();
+            // An Idle report whose header comes in two pieces is handled as one.
+            byte[] idle = new byte[12];
+            Board.Put(idle, 0, (int)ScannerMessage.ScannerState);
+            Board.Put(idle, 4, idle.Length);
+            Board.Put(idle, 8, (int)ScannerState.Idle);
+            int meters = p.Ipb.Received(ScannerMessage.GetPerformanceMeterReq).Count;
+            p.Scb.SendRaw(idle.Take(3).ToArray());
+            System.Threading.Thread.Sleep(300);
+            p.Scb.SendRaw(idle.Skip(3).ToArray());
+            p.WaitUntil(() => p.Ipb.Received(ScannerMessage.GetPerformanceMeterReq).Count > meters);
         }
     }
 }
