@@ -52,13 +52,13 @@ namespace EvteTo
 		}
 
 		/// <summary>
-		/// Maps a state onto the button: SensorOn shows a check and SensorOff an empty square. Any
-		/// other value, such as SensorOnIgnoreZone, sets Disabled and leaves the graphic unchanged,
-		/// and nothing here sets Disabled back to false.
+		/// Maps a state onto the button: SensorOn and SensorOnIgnoreZone show a check, as OnClick
+		/// draws them, and SensorOff an empty square. Any other value sets Disabled and leaves the
+		/// graphic unchanged, and nothing here sets Disabled back to false.
 		/// </summary>
 		private void InitializeSensorButton(ref Buttons a_button, UDDSSensorState a_sensorstate)
 		{
-			if(a_sensorstate == UDDSSensorState.SensorOn)
+			if(a_sensorstate == UDDSSensorState.SensorOn || a_sensorstate == UDDSSensorState.SensorOnIgnoreZone)
 				a_button.SetLabelGraphic("Selection.ItemCheck.png");
 			else if(a_sensorstate == UDDSSensorState.SensorOff)
 				a_button.SetLabelGraphic("Selection.ItemSquare.png");

@@ -268,8 +268,9 @@ namespace EvteTo.Tests
             p.Idle();
             try
             {
-                // Printing, UDDS sensitivity Low with the five sensors on, dual stacking.
-                Job((104, 1), (64, 1), (72, 1), (76, 1), (80, 1), (84, 1), (88, 1), (668, 1));
+                // Printing, UDDS sensitivity Low with the five sensors on (the left one with its
+                // ignore zone), dual stacking.
+                Job((104, 1), (64, 1), (72, 2), (76, 1), (80, 1), (84, 1), (88, 1), (668, 1));
                 Assert.True(JobOverrides.PrintingEnabled && JobOverrides.MultifeedEnabled && JobOverrides.DualStacking);
                 State(ScannerState.WaitForStart, "m_scanenabled");
                 p.Tap(p.Form, Right, Bottom);
@@ -292,9 +293,13 @@ namespace EvteTo.Tests
 
                 TapRow(ov, "MUTLIFEED_SENSORS");
                 Form sensors = (Form)p.OnUi(() => Panel.Field(ov, "m_multifeedsensors"));
-                p.WaitUntil(() => sensors.Visible);
+                p.WaitUntil(() => sensors.Visible && (bool)Panel.Field(sensors, "m_bOKtoClick"));
+                // The left sensor, on with its ignore zone, is shown checked and can be turned off.
+                Control left = p.OnUi(() => (Control)Panel.Field(Panel.Field(sensors, "m_multifeedsensorleft"), "m_pictureboxButton"));
+                var at = p.OnUi(() => sensors.PointToClient(left.PointToScreen(new System.Drawing.Point(left.Width / 2, left.Height / 2))));
+                p.Tap(sensors, at.X, at.Y);
                 TapPopUp(sensors, Left);
-                p.Scb.WaitFor(ScannerMessage.UDDSSensorSelect);
+                Assert.Equal((int)UDDSSensorState.SensorOff, Sent(p.Scb, ScannerMessage.UDDSSensorSelect));
 
                 // Printing off drops the print offset link (and only it); on brings it back.
                 TapRow(ov, "DISABLE_PRINTING");
