@@ -224,7 +224,11 @@ namespace EvteTo
 			{
 				AddEvent(date, ptime, 0, description);
 			}
-			DrawList();
+			// As in AddEvent: before Log_Load the list box is null, so only the data changes.
+			if(null != m_pictureboxList)
+			{
+				DrawList();
+			}
 		}
 		#region Event Handlers
 		// Form event handler
@@ -907,7 +911,8 @@ namespace EvteTo
 								// drawing may happen between the two calls.
 								IntPtr dc = g.GetHdc();
 								IntPtr hdc = Utils.GetDC(dc);
-								Utils.SelectObject(dc, font.ToHfont());
+								IntPtr hFont = font.ToHfont();
+								Utils.SelectObject(dc, hFont);
 
 								Utils.DrawText(dc, a.description,
 									a.description.Length, 
@@ -915,6 +920,7 @@ namespace EvteTo
 
 								Utils.ReleaseDC(IntPtr.Zero, hdc);
 								g.ReleaseHdc(dc);
+								Utils.DeleteObject(hFont);
 							}
 
 							top += iLine*m_textHeight;
@@ -939,7 +945,8 @@ namespace EvteTo
 								);
 							IntPtr dc = g.GetHdc();
 							IntPtr hdc = Utils.GetDC(dc);
-							Utils.SelectObject(dc, font.ToHfont());
+							IntPtr hFont = font.ToHfont();
+							Utils.SelectObject(dc, hFont);
 
 							Utils.DrawText(dc, a.description,
 								a.description.Length, 
@@ -947,6 +954,7 @@ namespace EvteTo
 
 							Utils.ReleaseDC(IntPtr.Zero, hdc);
 							g.ReleaseHdc(dc);
+							Utils.DeleteObject(hFont);
 						}
 						top += iLine*m_textHeight;
 					}
@@ -1084,7 +1092,8 @@ namespace EvteTo
 				numberOfPages = Convert.ToInt32(numberPg);
 				m_nCurrentPage = Convert.ToInt32(Math.Ceiling((float)m_startTextIndex/(float)m_maxDisplayLines));
 				heightOfIndicator = (int)((float)m_scrollIndicator.Height/(float)numberOfPages*1.4);
-				heightOnScrollArea = (m_scrollIndicator.Height-heightOfIndicator)/(numberOfPages-1);
+				// One page has no later page to step to, so the step divides by at least 1.
+				heightOnScrollArea = (m_scrollIndicator.Height-heightOfIndicator)/Math.Max(1, numberOfPages-1);
 				
 				indicator  = new Rectangle(0, (heightOnScrollArea*m_nCurrentPage), m_scrollIndicator.Width, heightOfIndicator);
 				upper = new Rectangle(0, 0, m_scrollIndicator.Width, indicator.Top-1);

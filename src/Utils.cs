@@ -381,7 +381,7 @@ namespace EvteTo
         public static extern int DrawText(IntPtr hdc, string lpString, int nCount, ref RECT lpRect, uint uFormat);
 
         [DllImport("coredll.dll")]
-        private static extern bool DeleteObject(IntPtr hObject);
+        public static extern bool DeleteObject(IntPtr hObject);
         #endregion
 
         #region Utility
@@ -628,8 +628,8 @@ namespace EvteTo
 		public static Label CreateLabel(Control a_controlParent, int a_iLeft, int a_iTop, int a_iWidth, int a_iHeight, Color a_color, int a_iPointSize)
         {
 		    Label labelNew;
-            // The label font is built at the menu-label size.
-            Font fontLabel = CreateFont(iTEXT_POINT_SIZE_MENU_LABEL);
+            // The label font is built at the given point size.
+            Font fontLabel = CreateFont(a_iPointSize);
             labelNew = new Label();
 			// Set label properties
 			labelNew.Left = a_iLeft;
