@@ -41,8 +41,8 @@ namespace EvteTo
 			m_yOffsetInPixels = a_iOffset;	
 			m_messageType = a_messageType;
 			
-			// Only message type 0 creates the count label. SetTimout, the timer ticks and Load all
-			// use that label, so they expect this type.
+			// Only message type 0 creates the count label. SetTimout, the timer ticks and Load
+			// skip it when it is missing.
 			if (m_messageType == 0u)
 			{
 				m_Font = Utils.CreateFont(48);
@@ -74,6 +74,8 @@ namespace EvteTo
 			// redrawn and re-centred, because a shorter count such as ':9' is narrower than ':59'.
 			if (60 > timeout)
 				m_alarmCounter = timeout;
+			if (null == m_countLabel)
+				return;
 			m_countLabel.Text = ":" + m_alarmCounter.ToString();
 
 			Size s = Utils.GetTextSize(m_countLabel);
@@ -83,7 +85,7 @@ namespace EvteTo
 		private void TimerEventProcessor(Object myObject, EventArgs myEventArgs)
 		{
 			// Counts down to zero and stops there. The timer keeps ticking, but ':0' stays shown.
-			if ( m_alarmCounter != 0 )
+			if ( m_alarmCounter != 0 && null != m_countLabel )
 			{
 				m_alarmCounter--;
 				m_countLabel.Text = ":" + m_alarmCounter.ToString();
@@ -108,7 +110,8 @@ namespace EvteTo
 				m_pictureboxBack.BringToFront();
             }
 
-            m_countLabel.BringToFront();
+            if (null != m_countLabel)
+                m_countLabel.BringToFront();
 			// The timer ticks once per second, so each decrement is one second.
 			m_timer.Tick += new EventHandler(TimerEventProcessor);
 			m_timer.Interval = 1000;
