@@ -294,9 +294,8 @@ namespace EvteTo
             }
             set
             {
-                // The set applies only while the absolute highlight index is below the view size;
-                // otherwise it is ignored.
-                if (m_iIndexHighlightedItem < m_iNumberItemsInView)
+                // The set applies only to a position within the view; otherwise it is ignored.
+                if (value < m_iNumberItemsInView)
                 {
                     m_iIndexHighlightedItem = m_iIndexFirstItemInView + value;
                 }
